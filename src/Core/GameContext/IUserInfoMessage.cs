@@ -1,0 +1,10 @@
+namespace Belsavel.Core.GameContext
+{
+    /// <summary>
+    /// Exposes the UserInfoMessage of the implementing type.
+    /// </summary>
+    public interface IUserInfoMessage
+    {
+        UserInfoMessage UserInfo { get; }
+    }
+}

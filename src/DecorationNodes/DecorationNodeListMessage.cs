@@ -1,0 +1,13 @@
+using System;
+using Belsavel.Core.Protobuf;
+using Belsavel.Core.Proxy;
+using ProtoBuf;
+
+namespace Belsavel.DecorationNodes
+{
+	/// <summary>
+	/// Dictionary from int keys to untyped values.
+	/// </summary>
+	[Serializable, ProtoContractTemplate(true)]
+	public class DecorationNodeListMessage : ProtobufDictionary <int, object> {}
+}

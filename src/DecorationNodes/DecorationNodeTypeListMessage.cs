@@ -1,0 +1,12 @@
+using System;
+using Belsavel.Core.Protobuf;
+using Belsavel.Core.Proxy;
+using ProtoBuf;
+
+namespace Belsavel.DecorationNodes {
+	/// <summary>
+	/// Maps a node type name to its weighted entries.
+	/// </summary>
+	[Serializable, ProtoContractTemplate]
+	public class DecorationNodeTypeListMessage : ProtobufDictionary <string, DecorationNodeTypeMessage> {}
+}

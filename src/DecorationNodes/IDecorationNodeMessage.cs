@@ -1,0 +1,10 @@
+namespace Belsavel.DecorationNodes
+{
+    /// <summary>
+    /// Exposes the underlying DecorationNodeMessage.
+    /// </summary>
+    public interface IDecorationNodeMessage
+    {
+        DecorationNodeMessage BaseDecorationNodeMessage { get; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Belsavel.Game
+{
+    /// <summary>
+    /// Moves to the previous or the next grocer model.
+    /// </summary>
+    public interface IGrocerInventoryDelegate
+    {
+        void OnPrevGrocerModel();
+        void OnNextGrocerModel();
+    }
+}

@@ -1,0 +1,10 @@
+namespace Belsavel.Levels
+{
+	/// <summary>
+	/// Creates an ILevelProgressMessage.
+	/// </summary>
+	public interface ILevelProgressFactory
+	{
+		ILevelProgressMessage MakeLevelProgress();
+	}
+}
