@@ -1,0 +1,143 @@
+// The console player: the host that stands in for the Unity player and its screen. It loads the start scene, runs frames and reads commands, one a line.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using Belsavel.Game;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+namespace Player {
+
+	public static class Program {
+		public static int Main(string[] args) {
+			using (var input = args.Length > 0 ? File.OpenText(args[0]) : Console.In) {
+				return Run(input, Console.Out);
+			}
+		}
+
+		/// <summary>
+		/// Commands: tap PATH, wait SECONDS, frames N, show [PATH], pause, resume, quit. The end of
+		/// the input quits too.
+		/// </summary>
+		public static int Run(TextReader input, TextWriter output) {
+			LoadStartScene();
+			PlayerLoop.RunFrame();
+			string line;
+			while ((line = input.ReadLine()) != null) {
+				var words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+				if (words.Length == 0) {
+					continue;
+				}
+				string argument = words.Length > 1 ? words[1].Trim() : "";
+				switch (words[0]) {
+					case "frames":
+						RunFrames(output, argument, 1f);
+						break;
+					case "wait":
+						RunFrames(output, argument, Time.kFrameStep);
+						break;
+					case "show":
+						Show(output, argument);
+						break;
+					case "tap":
+						Tap(output, argument);
+						break;
+					case "pause":
+						PlayerLoop.SendToAll("OnApplicationPause", true);
+						break;
+					case "resume":
+						PlayerLoop.SendToAll("OnApplicationPause", false);
+						break;
+					case "quit":
+						return 0;
+					default:
+						output.WriteLine("unknown command: " + words[0]);
+						break;
+				}
+			}
+			return 0;
+		}
+
+		/// <summary>
+		/// The start scene: one object holding the game's start component.
+		/// </summary>
+		static void LoadStartScene() {
+			new GameObject("Game").AddComponent<GameStart>();
+		}
+
+		static void RunFrames(TextWriter output, string argument, float unit) {
+			if (!float.TryParse(argument, NumberStyles.Float, CultureInfo.InvariantCulture, out float amount) || amount < 0f) {
+				output.WriteLine("not a number: " + argument);
+				return;
+			}
+			for (int frames = (int)Math.Ceiling(amount / unit - 1e-4); frames > 0; frames--) {
+				PlayerLoop.RunFrame();
+			}
+		}
+
+		static void Tap(TextWriter output, string path) {
+			var target = Find(output, path);
+			if (target == null) {
+				return;
+			}
+			if (!Pointer.Tap(target)) {
+				output.WriteLine("nothing takes a tap on " + path);
+			}
+			PlayerLoop.RunFrame();
+		}
+
+		/// <summary>
+		/// Prints the active hierarchy under the path, or every active root, one object a line,
+		/// indented by depth.
+		/// </summary>
+		static void Show(TextWriter output, string path) {
+			if (path.Length == 0) {
+				foreach (var root in PlayerLoop.Roots.Where(root => root.activeSelf)) {
+					Print(output, root, 0);
+				}
+				return;
+			}
+			var target = Find(output, path);
+			if (target != null) {
+				Print(output, target, 0);
+			}
+		}
+
+		static void Print(TextWriter output, GameObject gameObject, int depth) {
+			output.WriteLine(new string(' ', depth * 2) + gameObject.name);
+			foreach (var child in gameObject.transform._children.Where(child => child.gameObject.activeSelf)) {
+				Print(output, child.gameObject, depth + 1);
+			}
+		}
+
+		/// <summary>
+		/// A path names an active object by the names from its root down, joined by '/', or by its
+		/// own name where that is unique.
+		/// </summary>
+		static GameObject Find(TextWriter output, string path) {
+			var matches = new List<GameObject>();
+			foreach (var root in PlayerLoop.Roots) {
+				Collect(root, root.name, path, matches);
+			}
+			if (matches.Count != 1) {
+				output.WriteLine(matches.Count == 0 ? "no active object " + path : path + " names " + matches.Count + " objects");
+				return null;
+			}
+			return matches[0];
+		}
+
+		static void Collect(GameObject gameObject, string objectPath, string path, List<GameObject> matches) {
+			if (!gameObject.activeInHierarchy) {
+				return;
+			}
+			if (objectPath == path || (!path.Contains('/') && gameObject.name == path)) {
+				matches.Add(gameObject);
+			}
+			foreach (var child in gameObject.transform._children) {
+				Collect(child.gameObject, objectPath + "/" + child.gameObject.name, path, matches);
+			}
+		}
+	}
+}

@@ -1,0 +1,53 @@
+// Stand-in for UnityEngine.Component and Behaviour: a part of a GameObject; a Behaviour can be enabled and disabled.
+namespace UnityEngine {
+
+	public class Component : Object {
+		public GameObject gameObject { get; internal set; }
+
+		public Transform transform {
+			get { return gameObject.transform; }
+		}
+	}
+
+	public class Behaviour : Component {
+		bool _enabled = true;
+		internal bool _awoken;
+
+		/// <summary>
+		/// OnEnable and OnDisable follow the flag once the component is awake on an active object.
+		/// </summary>
+		public bool enabled {
+			get { return _enabled; }
+			set {
+				if (_enabled == value) {
+					return;
+				}
+				_enabled = value;
+				if (_awoken && gameObject.activeInHierarchy) {
+					Send(value ? "OnEnable" : "OnDisable");
+				}
+			}
+		}
+
+		internal bool isActiveAndEnabled {
+			get { return _enabled && gameObject.activeInHierarchy; }
+		}
+
+		internal void Wake() {
+			if (_awoken) {
+				return;
+			}
+			_awoken = true;
+			Send("Awake");
+			if (_enabled) {
+				Send("OnEnable");
+			}
+		}
+
+		/// <summary>
+		/// Engine components answer no messages; scripts find theirs by name.
+		/// </summary>
+		internal virtual void Send(string message, params object[] args) {
+		}
+	}
+}

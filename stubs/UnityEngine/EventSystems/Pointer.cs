@@ -1,0 +1,56 @@
+// Stand-in for Unity's EventSystem: a tap on an object reaches the nearest pointer handlers on it or above it.
+using System.Linq;
+
+namespace UnityEngine.EventSystems {
+
+	public interface IEventSystemHandler {
+	}
+
+	public interface IPointerDownHandler : IEventSystemHandler {
+		void OnPointerDown(PointerEventData eventData);
+	}
+
+	public interface IPointerUpHandler : IEventSystemHandler {
+		void OnPointerUp(PointerEventData eventData);
+	}
+
+	public interface IPointerClickHandler : IEventSystemHandler {
+		void OnPointerClick(PointerEventData eventData);
+	}
+
+	public class PointerEventData {
+	}
+
+	internal static class Pointer {
+		/// <summary>
+		/// Down, up and click, each to the nearest object, from the tapped one upward, whose active
+		/// and enabled components handle it; false when nothing took the tap.
+		/// </summary>
+		internal static bool Tap(GameObject target) {
+			var eventData = new PointerEventData();
+			bool handled = false;
+			handled |= Execute<IPointerDownHandler>(target, handler => handler.OnPointerDown(eventData));
+			handled |= Execute<IPointerUpHandler>(target, handler => handler.OnPointerUp(eventData));
+			handled |= Execute<IPointerClickHandler>(target, handler => handler.OnPointerClick(eventData));
+			return handled;
+		}
+
+		static bool Execute<T>(GameObject target, System.Action<T> call) where T : IEventSystemHandler {
+			for (var transform = target.transform; transform != null; transform = transform.parent) {
+				var handlers = transform.gameObject._components.OfType<T>().Where(handler => !(handler is Behaviour behaviour) || behaviour.isActiveAndEnabled).ToList();
+				if (handlers.Count > 0) {
+					foreach (var handler in handlers) {
+						try {
+							call(handler);
+						}
+						catch (System.Exception e) {
+							Debug.LogException(e);
+						}
+					}
+					return true;
+				}
+			}
+			return false;
+		}
+	}
+}

@@ -1,0 +1,68 @@
+// Stand-in for UnityEngine.GameObject: a named holder of components in the scene's hierarchy.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine {
+
+	public sealed class GameObject : Object {
+		internal readonly List<Component> _components = new List<Component>();
+		bool _activeSelf = true;
+
+		public GameObject(string name) {
+			this.name = name;
+			this.transform = new Transform();
+			Attach(this.transform);
+			PlayerLoop.Register(this);
+		}
+
+		public Transform transform { get; private set; }
+
+		public bool activeSelf {
+			get { return _activeSelf; }
+		}
+
+		public bool activeInHierarchy {
+			get { return _activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+		}
+
+		/// <summary>
+		/// Activating wakes the components that have not woken yet and enables them; deactivating
+		/// disables them and stops their coroutines.
+		/// </summary>
+		public void SetActive(bool value) {
+			bool wasActive = activeInHierarchy;
+			_activeSelf = value;
+			PlayerLoop.ActivityChanged(this, wasActive);
+		}
+
+		/// <summary>
+		/// Awake (then OnEnable) runs at once when the object is active, as in Unity.
+		/// </summary>
+		public T AddComponent<T>() where T : Component {
+			return (T)AddComponent(typeof(T));
+		}
+
+		public Component AddComponent(Type type) {
+			var component = (Component)Activator.CreateInstance(type, true);
+			Attach(component);
+			if (activeInHierarchy && component is Behaviour behaviour) {
+				behaviour.Wake();
+			}
+			return component;
+		}
+
+		void Attach(Component component) {
+			component.gameObject = this;
+			_components.Add(component);
+		}
+
+		public T GetComponent<T>() {
+			foreach (var component in _components) {
+				if (component is T match) {
+					return match;
+				}
+			}
+			return default(T);
+		}
+	}
+}

@@ -1,0 +1,49 @@
+// Stand-in for UnityEngine.Transform: position and rotation in a parent-child hierarchy (no scale).
+using System.Collections.Generic;
+
+namespace UnityEngine {
+
+	public class Transform : Component {
+		internal readonly List<Transform> _children = new List<Transform>();
+
+		public Vector3 localPosition { get; set; }
+
+		public Quaternion localRotation { get; set; } = Quaternion.identity;
+
+		public Transform parent { get; private set; }
+
+		public Vector3 position {
+			get { return parent == null ? localPosition : parent.position + parent.rotation * localPosition; }
+			set { localPosition = parent == null ? value : Quaternion.Inverse(parent.rotation) * (value - parent.position); }
+		}
+
+		public Quaternion rotation {
+			get { return parent == null ? localRotation : parent.rotation * localRotation; }
+		}
+
+		/// <summary>
+		/// Turns by Euler angles in degrees about the object's own axes.
+		/// </summary>
+		public void Rotate(float xAngle, float yAngle, float zAngle) {
+			localRotation = localRotation * Quaternion.Euler(xAngle, yAngle, zAngle);
+		}
+
+		/// <summary>
+		/// Keeps the world position; the object's activity follows its new parent's.
+		/// </summary>
+		public void SetParent(Transform newParent) {
+			bool wasActive = gameObject.activeInHierarchy;
+			var worldPosition = position;
+			var worldRotation = rotation;
+			parent?._children.Remove(this);
+			parent = newParent;
+			parent?._children.Add(this);
+			localRotation = parent == null ? worldRotation : Quaternion.Inverse(parent.rotation) * worldRotation;
+			position = worldPosition;
+			PlayerLoop.ActivityChanged(gameObject, wasActive);
+		}
+	}
+
+	public class RectTransform : Transform {
+	}
+}
