@@ -1,6 +1,5 @@
 using System;
 using Belsavel.Core.Protobuf;
-using Belsavel.Core.Proxy;
 using ProtoBuf;
 
 namespace Belsavel.DecorationNodes

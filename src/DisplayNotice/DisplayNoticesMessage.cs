@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Belsavel.Core.Protobuf;
-using Belsavel.Core.Proxy;
 using ProtoBuf;
 
 namespace Belsavel.DisplayNotice {

@@ -1,5 +1,4 @@
 using Belsavel.CellBoard;
-using Belsavel.CellBoard.Storage;
 using Belsavel.Core.GameContext;
 using Belsavel.Core;
 using System;

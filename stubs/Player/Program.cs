@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using Belsavel.Core.Initialization;
 using Belsavel.Game;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -18,10 +19,19 @@ namespace Player {
 		}
 
 		/// <summary>
+		/// Starts the server stand-in at the address of the game's settings, then plays.
+		/// </summary>
+		public static int Run(TextReader input, TextWriter output) {
+			using (new GameServer.Server(AppConfig.Instance.serverUrl, Path.Combine(Resources.Root, "Content"), output)) {
+				return Play(input, output);
+			}
+		}
+
+		/// <summary>
 		/// Commands: tap PATH, wait SECONDS, frames N, show [PATH], pause, resume, quit. The end of
 		/// the input quits too.
 		/// </summary>
-		public static int Run(TextReader input, TextWriter output) {
+		static int Play(TextReader input, TextWriter output) {
 			LoadStartScene();
 			PlayerLoop.RunFrame();
 			string line;

@@ -7,6 +7,10 @@ namespace UnityEngine {
 		public Transform transform {
 			get { return gameObject.transform; }
 		}
+
+		public T GetComponent<T>() {
+			return gameObject.GetComponent<T>();
+		}
 	}
 
 	public class Behaviour : Component {

@@ -56,6 +56,10 @@ namespace UnityEngine {
 			_components.Add(component);
 		}
 
+		public Component GetComponent(Type type) {
+			return _components.Find(type.IsInstanceOfType);
+		}
+
 		public T GetComponent<T>() {
 			foreach (var component in _components) {
 				if (component is T match) {

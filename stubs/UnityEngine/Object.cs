@@ -16,6 +16,18 @@ namespace UnityEngine {
 			}
 		}
 
+		/// <summary>
+		/// The first live component of the type on an active object, or null.
+		/// </summary>
+		public static T FindObjectOfType<T>() where T : Object {
+			foreach (var component in PlayerLoop.ActiveComponents<Component>()) {
+				if (component is T match) {
+					return match;
+				}
+			}
+			return null;
+		}
+
 		public override bool Equals(object other) {
 			return this == other as Object;
 		}

@@ -14,6 +14,13 @@ namespace UnityEngine {
 			get { return kFrameStep; }
 		}
 
+		/// <summary>
+		/// Simulated too, so the game's clocks advance with the frames.
+		/// </summary>
+		public static float realtimeSinceStartup {
+			get { return (float)_time; }
+		}
+
 		internal static int frameCount { get; private set; }
 
 		internal static void Advance() {

@@ -1,4 +1,4 @@
-// Stand-ins for Unity's small value types and helpers: Color, Vector2, Bounds, Mathf.
+// Stand-ins for Unity's small value types and helpers: Color, Vector2, Bounds, Mathf, Random.
 namespace UnityEngine {
 
 	public struct Color {
@@ -16,12 +16,41 @@ namespace UnityEngine {
 	}
 
 	public static class Mathf {
+		public static int Abs(int value) {
+			return System.Math.Abs(value);
+		}
+
 		/// <summary>
 		/// t is clamped to 0..1, as in Unity.
 		/// </summary>
 		public static float Lerp(float a, float b, float t) {
 			t = t < 0f ? 0f : (t > 1f ? 1f : t);
 			return a + (b - a) * t;
+		}
+	}
+
+	/// <summary>
+	/// One shared generator, as in Unity: setting the seed makes the following draws repeat.
+	/// </summary>
+	public static class Random {
+		static System.Random _generator = new System.Random();
+
+		public static int seed {
+			set { _generator = new System.Random(value); }
+		}
+
+		/// <summary>
+		/// An int from min up to max, max left out.
+		/// </summary>
+		public static int Range(int min, int max) {
+			return _generator.Next(min, max);
+		}
+
+		/// <summary>
+		/// A float from min to max, both included.
+		/// </summary>
+		public static float Range(float min, float max) {
+			return min + (float)(_generator.Next(0, int.MaxValue) / (double)(int.MaxValue - 1)) * (max - min);
 		}
 	}
 }

@@ -6,14 +6,18 @@ namespace Game.Tests
 	public class PlayerTests : Scene
 	{
 		[Fact]
-		public void StartsTheSceneRunsFramesShowsItPausesResumesAndQuits()
+		public void StartsTheSceneLogsInRunsFramesShowsItPausesResumesAndQuits()
 		{
 			var output = new StringWriter();
 
 			int status = Player.Program.Run(new StringReader("frames 10\nshow\npause\nresume\nquit\nshow\n"), output);
 
 			Assert.Equal(0, status);
-			Assert.Equal("Game\n", output.ToString().Replace("\r", ""));
+			var lines = output.ToString().Replace("\r", "").Split('\n');
+			Assert.StartsWith("server: login baker; game context: AppConstants, AppUserInfo", lines[0]);
+			Assert.Equal("Game", lines[1]);
+			Assert.Contains("GameContextController", lines);
+			Assert.Single(lines, "Game");
 		}
 	}
 }

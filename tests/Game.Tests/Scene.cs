@@ -1,3 +1,7 @@
+using System;
+using System.IO;
+using Belsavel.Core.Initialization;
+using Belsavel.Game;
 using UnityEngine;
 using Xunit;
 
@@ -7,13 +11,27 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Each test starts on an empty scene with the clock at zero.
+	/// Each test starts on an empty scene with the clock at zero; StartGame starts the server
+	/// stand-in and the game's start, as the player does.
 	/// </summary>
-	public abstract class Scene
+	public abstract class Scene : IDisposable
 	{
+		protected GameServer.Server Server { get; private set; }
+
 		protected Scene()
 		{
 			PlayerLoop.Reset();
+		}
+
+		protected void StartGame()
+		{
+			Server = new GameServer.Server(AppConfig.Instance.serverUrl, Path.Combine(Resources.Root, "Content"), TextWriter.Null);
+			new GameObject("Game").AddComponent<GameStart>();
+		}
+
+		public void Dispose()
+		{
+			Server?.Dispose();
 		}
 
 		protected static void RunFrames(int count)

@@ -1,0 +1,9 @@
+namespace Belsavel.Core
+{
+	/// <summary>
+	/// An asset on its way from an IAssetLoader.
+	/// </summary>
+	public class AssetLoadRequest
+	{
+	}
+}

@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+namespace Belsavel.Core
+{
+	public static class CoreExtensions
+	{
+		public static T GetOrAddComponent<T>(this GameObject gameObject) where T : Component
+		{
+			return gameObject.GetComponent<T>() ?? gameObject.AddComponent<T>();
+		}
+
+		public static T GetOrAddComponent<T>(this Component component) where T : Component
+		{
+			return component.gameObject.GetOrAddComponent<T>();
+		}
+
+		public static Component GetOrAddComponent(this GameObject gameObject, Type type)
+		{
+			return gameObject.GetComponent(type) ?? gameObject.AddComponent(type);
+		}
+
+		/// <summary>
+		/// Destroys the component of the type, if there is one; it goes at the end of the frame.
+		/// </summary>
+		public static void RemoveComponent<T>(this GameObject gameObject) where T : Component
+		{
+			var component = gameObject.GetComponent<T>();
+			if (component != null)
+			{
+				UnityEngine.Object.Destroy(component);
+			}
+		}
+
+		public static void RemoveComponent<T>(this Component component) where T : Component
+		{
+			component.gameObject.RemoveComponent<T>();
+		}
+
+		/// <summary>
+		/// Throws when the object lacks the component, which its prefab must provide.
+		/// </summary>
+		public static T GetRequiredComponent<T>(this GameObject gameObject) where T : Component
+		{
+			var component = gameObject.GetComponent<T>();
+			if (component == null)
+			{
+				throw new InvalidOperationException(gameObject.name + " lacks its required " + typeof(T).Name);
+			}
+			return component;
+		}
+
+		public static T GetRequiredComponent<T>(this Component component) where T : Component
+		{
+			return component.gameObject.GetRequiredComponent<T>();
+		}
+
+		public static bool IsEmpty<T>(this IEnumerable<T> collection)
+		{
+			return !collection.Any();
+		}
+
+		public static T Random<T>(this IList<T> list)
+		{
+			return list[UnityEngine.Random.Range(0, list.Count)];
+		}
+
+		/// <summary>
+		/// The first element that no other comes before by the comparison.
+		/// </summary>
+		public static T Min<T>(this IEnumerable<T> collection, Comparison<T> comparison)
+		{
+			return collection.Aggregate((least, next) => comparison(next, least) < 0 ? next : least);
+		}
+
+		public static T GetFirst<T>(this IEnumerable<T> collection)
+		{
+			return collection.FirstOrDefault();
+		}
+
+		public static T GetLast<T>(this IEnumerable<T> collection)
+		{
+			return collection.LastOrDefault();
+		}
+	}
+}

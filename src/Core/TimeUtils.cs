@@ -1,0 +1,26 @@
+using System;
+using UnityEngine;
+
+namespace Belsavel.Core
+{
+	/// <summary>
+	/// Server time in whole seconds since 1970: the time the server last reported, advanced by the
+	/// game's own clock since then.
+	/// </summary>
+	public static class TimeUtils
+	{
+		private static long _serverTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		private static float _syncedAt;
+
+		public static long Now
+		{
+			get { return _serverTime + (long)(Time.realtimeSinceStartup - _syncedAt); }
+		}
+
+		public static void SyncServerTime(long serverTime)
+		{
+			_serverTime = serverTime;
+			_syncedAt = Time.realtimeSinceStartup;
+		}
+	}
+}

@@ -1,0 +1,103 @@
+// Stand-in for the game's server: answers the game's API requests over HTTP from the content files, and records and prints the change events it receives.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Threading;
+using Belsavel.Core;
+using Belsavel.Core.ChangeEvents;
+using Belsavel.Core.GameContext;
+using Belsavel.Core.Protobuf;
+
+namespace GameServer {
+
+	public sealed class Server : IDisposable {
+		const string kRequestPath = "/api/";
+
+		readonly HttpListener _listener = new HttpListener();
+		readonly Content _content;
+		readonly TextWriter _log;
+		readonly List<ProtobufMessage> _changeEvents = new List<ProtobufMessage>();
+
+		/// <summary>
+		/// Listens at the url, such as http://127.0.0.1:8131/, and serves the content of the folder.
+		/// </summary>
+		public Server(string url, string contentDirectory, TextWriter log) {
+			_content = new Content(contentDirectory);
+			_log = log;
+			_listener.Prefixes.Add(url);
+			_listener.Start();
+			new Thread(Listen) { IsBackground = true }.Start();
+		}
+
+		/// <summary>
+		/// The change events received so far, in order; a wrapped event stands inside its wrapper.
+		/// </summary>
+		public IReadOnlyList<ProtobufMessage> ChangeEvents {
+			get {
+				lock (_changeEvents) {
+					return _changeEvents.ToList();
+				}
+			}
+		}
+
+		void Listen() {
+			while (_listener.IsListening) {
+				HttpListenerContext context;
+				try {
+					context = _listener.GetContext();
+				}
+				catch (HttpListenerException) {
+					return;
+				}
+				catch (ObjectDisposedException) {
+					return;
+				}
+				var response = new ResponseMessage();
+				try {
+					Answer(context.Request, response);
+				}
+				catch (Exception e) {
+					response.errorMessage = e.Message;
+					_log.WriteLine("server: " + e.Message);
+				}
+				response.serverTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+				byte[] body = response.Serialize();
+				context.Response.ContentType = "application/octet-stream";
+				context.Response.OutputStream.Write(body, 0, body.Length);
+				context.Response.Close();
+			}
+		}
+
+		void Answer(HttpListenerRequest request, ResponseMessage response) {
+			string key = request.Url.AbsolutePath.StartsWith(kRequestPath) ? request.Url.AbsolutePath.Substring(kRequestPath.Length) : "";
+			byte[] body;
+			using (var stream = new MemoryStream()) {
+				request.InputStream.CopyTo(stream);
+				body = stream.ToArray();
+			}
+			var message = Messages.Decode(key, body);
+			if (message is LoginMessage login) {
+				response.gameContext.AddRange(_content.GameContext());
+				_log.WriteLine("server: login " + login.RequestMessage.userId + "; game context: " + string.Join(", ", response.gameContext.Select(entry => entry.key)));
+			}
+			else if (message is ChangeEventsMessage changeEvents) {
+				foreach (var entry in changeEvents.changeEvents) {
+					var changeEvent = Messages.Decode(entry.key, entry.data);
+					lock (_changeEvents) {
+						_changeEvents.Add(changeEvent);
+					}
+					_log.WriteLine("server: change event " + Messages.Describe(changeEvent));
+				}
+			}
+			else {
+				throw new InvalidOperationException("no answer for " + key);
+			}
+		}
+
+		public void Dispose() {
+			_listener.Close();
+		}
+	}
+}

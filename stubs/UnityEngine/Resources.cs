@@ -1,0 +1,64 @@
+// Stand-in for UnityEngine.Resources and TextAsset: assets load by name from Assets/Resources/<name>.json.
+using System;
+using System.IO;
+using System.Reflection;
+using System.Text.Json;
+
+namespace UnityEngine {
+
+	public class TextAsset : Object {
+		public string text { get; internal set; }
+	}
+
+	/// <summary>
+	/// A TextAsset holds the file's text; a ScriptableObject gets its serialized fields (public
+	/// ones and [SerializeField] ones) from the JSON object's members of the same names.
+	/// </summary>
+	public static class Resources {
+		static string _root;
+
+		public static T Load<T>(string path) where T : Object {
+			string file = Path.Combine(Root, path + ".json");
+			if (!File.Exists(file)) {
+				return null;
+			}
+			string text = File.ReadAllText(file);
+			Object asset;
+			if (typeof(T) == typeof(TextAsset)) {
+				asset = new TextAsset { text = text };
+			}
+			else {
+				asset = (Object)Activator.CreateInstance(typeof(T), true);
+				using (var json = JsonDocument.Parse(text)) {
+					foreach (var property in json.RootElement.EnumerateObject()) {
+						var field = typeof(T).GetField(property.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+						if (field != null && (field.IsPublic || field.IsDefined(typeof(SerializeField)))) {
+							field.SetValue(asset, property.Value.Deserialize(field.FieldType));
+						}
+					}
+				}
+			}
+			asset.name = Path.GetFileName(path);
+			return (T)asset;
+		}
+
+		/// <summary>
+		/// The nearest Assets/Resources folder above the program or the working directory.
+		/// </summary>
+		internal static string Root {
+			get {
+				if (_root == null) {
+					foreach (var start in new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory() }) {
+						for (var dir = new DirectoryInfo(start); dir != null && _root == null; dir = dir.Parent) {
+							string candidate = Path.Combine(dir.FullName, "Assets", "Resources");
+							if (Directory.Exists(candidate)) {
+								_root = candidate;
+							}
+						}
+					}
+				}
+				return _root ?? "Assets/Resources";
+			}
+		}
+	}
+}
