@@ -2,11 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Belsavel.Core
 {
 	public static class CoreExtensions
 	{
+		private static readonly HashSet<Toggle> _togglesSetByCode = new HashSet<Toggle>();
+
 		public static T GetOrAddComponent<T>(this GameObject gameObject) where T : Component
 		{
 			return gameObject.GetComponent<T>() ?? gameObject.AddComponent<T>();
@@ -83,6 +86,47 @@ namespace Belsavel.Core
 		public static T GetLast<T>(this IEnumerable<T> collection)
 		{
 			return collection.LastOrDefault();
+		}
+
+		/// <summary>
+		/// Shows the sprite of that name; no name, no sprite.
+		/// </summary>
+		public static void AsyncLoadSprite(this Image image, string spriteName)
+		{
+			image.sprite = string.IsNullOrEmpty(spriteName) ? null : Resources.Load<Sprite>(spriteName);
+		}
+
+		/// <summary>
+		/// Shows the picture at the URL. Pictures are art, which does not travel here: the sprite
+		/// takes the URL's file name.
+		/// </summary>
+		public static void AsyncLoadSpriteFromURL(this Image image, string url)
+		{
+			image.AsyncLoadSprite(url);
+		}
+
+		/// <summary>
+		/// Sets the toggle from code: its listeners see WasTouched false.
+		/// </summary>
+		public static void SetIsOn(this Toggle toggle, bool isOn)
+		{
+			_togglesSetByCode.Add(toggle);
+			try
+			{
+				toggle.isOn = isOn;
+			}
+			finally
+			{
+				_togglesSetByCode.Remove(toggle);
+			}
+		}
+
+		/// <summary>
+		/// Whether the toggle's change came from the user rather than from SetIsOn.
+		/// </summary>
+		public static bool WasTouched(this Toggle toggle)
+		{
+			return !_togglesSetByCode.Contains(toggle);
 		}
 	}
 }

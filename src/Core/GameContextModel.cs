@@ -1,3 +1,4 @@
+using Belsavel.Core.AppConstants;
 using Belsavel.Core.GameContext;
 using Belsavel.Core.Protobuf;
 
@@ -37,7 +38,7 @@ namespace Belsavel.Core
 		}
 
 		/// <summary>
-		/// A message that carries the user's info hands it on to UserInfo.
+		/// A message that carries the user's info or the shared constants hands them on.
 		/// </summary>
 		private object LoadData(byte[] bytes)
 		{
@@ -48,6 +49,11 @@ namespace Belsavel.Core
 			if (userInfoMessage != null)
 			{
 				UserInfo.Instance.Load(userInfoMessage.UserInfo);
+			}
+			var sharedConstants = message as ISharedConstants;
+			if (sharedConstants != null)
+			{
+				SharedConstants.Instance.Load(sharedConstants.SharedConstants);
 			}
 			return message;
 		}

@@ -1,7 +1,6 @@
 using Belsavel.Core;
 using Belsavel.UI;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.UI;
 
 namespace Belsavel.Game {

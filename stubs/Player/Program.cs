@@ -8,6 +8,7 @@ using Belsavel.Core.Initialization;
 using Belsavel.Game;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.UI;
 
 namespace Player {
 
@@ -28,10 +29,11 @@ namespace Player {
 		}
 
 		/// <summary>
-		/// Commands: tap PATH, wait SECONDS, frames N, show [PATH], pause, resume, quit. The end of
-		/// the input quits too.
+		/// Commands: tap PATH, back, wait SECONDS, frames N, show [PATH], pause, resume, quit. The
+		/// end of the input quits too.
 		/// </summary>
 		static int Play(TextReader input, TextWriter output) {
+			Debug.Output = output;
 			LoadStartScene();
 			PlayerLoop.RunFrame();
 			string line;
@@ -53,6 +55,10 @@ namespace Player {
 						break;
 					case "tap":
 						Tap(output, argument);
+						break;
+					case "back":
+						Input.PressKey(KeyCode.Escape);
+						PlayerLoop.RunFrame();
 						break;
 					case "pause":
 						PlayerLoop.SendToAll("OnApplicationPause", true);
@@ -99,13 +105,17 @@ namespace Player {
 		}
 
 		/// <summary>
-		/// Prints the active hierarchy under the path, or every active root, one object a line,
-		/// indented by depth.
+		/// Prints the active hierarchy under the path, or every open view (what stands under each
+		/// active canvas), one object a line, indented by depth, with its texts, toggles and sprites.
 		/// </summary>
 		static void Show(TextWriter output, string path) {
 			if (path.Length == 0) {
-				foreach (var root in PlayerLoop.Roots.Where(root => root.activeSelf)) {
-					Print(output, root, 0);
+				foreach (var canvas in PlayerLoop.ActiveComponents<Canvas>()) {
+					foreach (Transform view in canvas.transform) {
+						if (view.gameObject.activeSelf) {
+							Print(output, view.gameObject, 0);
+						}
+					}
 				}
 				return;
 			}
@@ -116,15 +126,30 @@ namespace Player {
 		}
 
 		static void Print(TextWriter output, GameObject gameObject, int depth) {
-			output.WriteLine(new string(' ', depth * 2) + gameObject.name);
+			output.WriteLine(new string(' ', depth * 2) + gameObject.name + string.Concat(gameObject._components.Select(Describe)));
 			foreach (var child in gameObject.transform._children.Where(child => child.gameObject.activeSelf)) {
 				Print(output, child.gameObject, depth + 1);
 			}
 		}
 
 		/// <summary>
-		/// A path names an active object by the names from its root down, joined by '/', or by its
-		/// own name where that is unique.
+		/// What a component shows: its text, a toggle's state, an image's sprite.
+		/// </summary>
+		static string Describe(Component component) {
+			switch (component) {
+				case Toggle toggle:
+					return toggle.isOn ? " [on]" : " [off]";
+				case Image image:
+					return image.sprite == null ? "" : " <" + image.sprite.name + ">";
+				default:
+					var text = component.GetType().GetProperty("text")?.GetValue(component) as string;
+					return text == null ? "" : " \"" + text + "\"";
+			}
+		}
+
+		/// <summary>
+		/// A path names an active object by the names from its root down, joined by '/', or by the
+		/// last of those names, as long as one object alone fits.
 		/// </summary>
 		static GameObject Find(TextWriter output, string path) {
 			var matches = new List<GameObject>();
@@ -142,7 +167,7 @@ namespace Player {
 			if (!gameObject.activeInHierarchy) {
 				return;
 			}
-			if (objectPath == path || (!path.Contains('/') && gameObject.name == path)) {
+			if (objectPath == path || objectPath.EndsWith("/" + path)) {
 				matches.Add(gameObject);
 			}
 			foreach (var child in gameObject.transform._children) {

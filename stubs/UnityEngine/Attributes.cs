@@ -23,4 +23,26 @@ namespace UnityEngine {
 
 	public class ScriptableObject : Object {
 	}
+
+	[AttributeUsage(AttributeTargets.Field)]
+	public class PropertyAttribute : Attribute {
+	}
+
+	public sealed class RangeAttribute : PropertyAttribute {
+		public RangeAttribute(float min, float max) {
+		}
+	}
+
+	/// <summary>
+	/// AddComponent adds the components that a class requires before the class itself, as Unity
+	/// does.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public sealed class RequireComponent : Attribute {
+		public readonly Type type;
+
+		public RequireComponent(Type type) {
+			this.type = type;
+		}
+	}
 }

@@ -11,6 +11,10 @@ namespace UnityEngine {
 		public T GetComponent<T>() {
 			return gameObject.GetComponent<T>();
 		}
+
+		public T[] GetComponents<T>() {
+			return gameObject.GetComponents<T>();
+		}
 	}
 
 	public class Behaviour : Component {

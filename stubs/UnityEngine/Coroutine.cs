@@ -54,6 +54,9 @@ namespace UnityEngine {
 					Debug.LogException(e);
 					break;
 				}
+				if (IsDone) {
+					return;
+				}
 				if (!more) {
 					_routines.Pop();
 					continue;

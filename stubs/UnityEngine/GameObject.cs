@@ -1,18 +1,28 @@
 // Stand-in for UnityEngine.GameObject: a named holder of components in the scene's hierarchy.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine {
 
 	public sealed class GameObject : Object {
 		internal readonly List<Component> _components = new List<Component>();
 		bool _activeSelf = true;
+		internal readonly System.Text.Json.JsonElement? _prefab;
 
 		public GameObject(string name) {
 			this.name = name;
 			this.transform = new Transform();
 			Attach(this.transform);
 			PlayerLoop.Register(this);
+		}
+
+		/// <summary>
+		/// A prefab asset: it stays out of the scene, and Instantiate builds copies of it.
+		/// </summary>
+		internal GameObject(string name, System.Text.Json.JsonElement prefab) {
+			this.name = name;
+			_prefab = prefab;
 		}
 
 		public Transform transform { get; private set; }
@@ -35,6 +45,10 @@ namespace UnityEngine {
 			PlayerLoop.ActivityChanged(this, wasActive);
 		}
 
+		internal void SetActiveQuietly(bool value) {
+			_activeSelf = value;
+		}
+
 		/// <summary>
 		/// Awake (then OnEnable) runs at once when the object is active, as in Unity.
 		/// </summary>
@@ -43,6 +57,11 @@ namespace UnityEngine {
 		}
 
 		public Component AddComponent(Type type) {
+			foreach (RequireComponent required in type.GetCustomAttributes(typeof(RequireComponent), true)) {
+				if (GetComponent(required.type) == null) {
+					AddComponent(required.type);
+				}
+			}
 			var component = (Component)Activator.CreateInstance(type, true);
 			Attach(component);
 			if (activeInHierarchy && component is Behaviour behaviour) {
@@ -67,6 +86,10 @@ namespace UnityEngine {
 				}
 			}
 			return default(T);
+		}
+
+		public T[] GetComponents<T>() {
+			return _components.OfType<T>().ToArray();
 		}
 	}
 }

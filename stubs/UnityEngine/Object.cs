@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine.Object: a destroyed object compares equal to null and is false, as in Unity.
 namespace UnityEngine {
 
-	public class Object {
+	public partial class Object {
 		internal bool _destroyed;
 
 		public string name { get; set; }

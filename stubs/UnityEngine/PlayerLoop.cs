@@ -22,6 +22,7 @@ namespace UnityEngine {
 		/// </summary>
 		internal static void RunFrame() {
 			Time.Advance();
+			Input.NextFrame();
 			foreach (var script in ActiveScripts()) {
 				if (!script._started && script.isActiveAndEnabled) {
 					script._started = true;

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Resources and TextAsset: assets load by name from Assets/Resources/<name>.json.
+// Stand-in for UnityEngine.Resources and TextAsset: assets load by name from Assets/Resources/<name>.json; a sprite is art and has only its name.
 using System;
 using System.IO;
 using System.Reflection;
@@ -11,7 +11,7 @@ namespace UnityEngine {
 	}
 
 	/// <summary>
-	/// A TextAsset holds the file's text; a ScriptableObject gets its serialized fields (public
+	/// A GameObject is a prefab (see Prefabs); a TextAsset holds the file's text; a ScriptableObject gets its serialized fields (public
 	/// ones and [SerializeField] ones) from the JSON object's members of the same names.
 	/// </summary>
 	public static class Resources {
@@ -19,6 +19,12 @@ namespace UnityEngine {
 
 		public static T Load<T>(string path) where T : Object {
 			string file = Path.Combine(Root, path + ".json");
+			if (typeof(T) == typeof(GameObject)) {
+				return (T)(Object)Prefabs.Load(file, Path.GetFileName(path));
+			}
+			if (typeof(T) == typeof(Sprite)) {
+				return (T)(Object)new Sprite { name = Path.GetFileName(path) };
+			}
 			if (!File.Exists(file)) {
 				return null;
 			}

@@ -1,9 +1,13 @@
 // Stand-in for UnityEngine.Transform: position and rotation in a parent-child hierarchy (no scale).
+using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine {
 
-	public class Transform : Component {
+	/// <summary>
+	/// Enumerating a transform gives its children, front-most last.
+	/// </summary>
+	public class Transform : Component, IEnumerable {
 		internal readonly List<Transform> _children = new List<Transform>();
 
 		public Vector3 localPosition { get; set; }
@@ -26,6 +30,20 @@ namespace UnityEngine {
 		/// </summary>
 		public void Rotate(float xAngle, float yAngle, float zAngle) {
 			localRotation = localRotation * Quaternion.Euler(xAngle, yAngle, zAngle);
+		}
+
+		public IEnumerator GetEnumerator() {
+			return _children.ToArray().GetEnumerator();
+		}
+
+		/// <summary>
+		/// Moves the object to the end of its parent's children: in front, for UI.
+		/// </summary>
+		public void SetAsLastSibling() {
+			if (parent != null) {
+				parent._children.Remove(this);
+				parent._children.Add(this);
+			}
 		}
 
 		/// <summary>

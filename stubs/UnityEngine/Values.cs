@@ -40,6 +40,13 @@ namespace UnityEngine {
 		}
 
 		/// <summary>
+		/// A float from 0 to 1, both included.
+		/// </summary>
+		public static float value {
+			get { return Range(0f, 1f); }
+		}
+
+		/// <summary>
 		/// An int from min up to max, max left out.
 		/// </summary>
 		public static int Range(int min, int max) {

@@ -15,9 +15,9 @@ namespace Game.Tests
 			Assert.Equal(0, status);
 			var lines = output.ToString().Replace("\r", "").Split('\n');
 			Assert.StartsWith("server: login baker; game context: AppConstants, AppUserInfo", lines[0]);
-			Assert.Equal("Game", lines[1]);
-			Assert.Contains("GameContextController", lines);
-			Assert.Single(lines, "Game");
+			Assert.StartsWith("Logged in; game context: AppConstants, AppUserInfo", lines[1]);
+			Assert.Single(lines, "MandatoryNoticeDialog");
+			Assert.Contains("  Header \"Welcome\"", lines);
 		}
 	}
 }

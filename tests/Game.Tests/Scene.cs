@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Belsavel.Core.Initialization;
 using Belsavel.Game;
 using UnityEngine;
@@ -18,9 +19,15 @@ namespace Game.Tests
 	{
 		protected GameServer.Server Server { get; private set; }
 
+		/// <summary>
+		/// What the game logged, and the URLs it opened.
+		/// </summary>
+		protected StringWriter Log { get; } = new StringWriter();
+
 		protected Scene()
 		{
 			PlayerLoop.Reset();
+			Debug.Output = Log;
 		}
 
 		protected void StartGame()
@@ -40,6 +47,30 @@ namespace Game.Tests
 			{
 				PlayerLoop.RunFrame();
 			}
+		}
+
+		/// <summary>
+		/// The active object whose hierarchy path ends with the path.
+		/// </summary>
+		protected static GameObject Find(string path)
+		{
+			return PlayerLoop.ActiveComponents<Transform>().Select(transform => transform.gameObject).Single(gameObject => PathOf(gameObject).EndsWith("/" + path));
+		}
+
+		private static string PathOf(GameObject gameObject)
+		{
+			return (gameObject.transform.parent == null ? "" : PathOf(gameObject.transform.parent.gameObject)) + "/" + gameObject.name;
+		}
+
+		protected static void Tap(string path)
+		{
+			UnityEngine.EventSystems.Pointer.Tap(Find(path));
+			RunFrames(1);
+		}
+
+		protected static bool IsOpen(string viewName)
+		{
+			return PlayerLoop.ActiveComponents<Transform>().Any(transform => transform.gameObject.name == viewName);
 		}
 
 		protected static void SetField(object target, string name, object value)

@@ -13,5 +13,7 @@ namespace Belsavel.Core.AppConstants
 	{
 		[ProtoMember(1)]
 		public string backgroundPrefab;
+		[ProtoMember(2)]
+		public string helpUrl;
 	}
 }

@@ -2,7 +2,6 @@ using UnityEngine;
 using Belsavel.Core;
 using Belsavel.Core.AppConstants;
 using Belsavel.UI;
-using Belsavel.UI.Experiments;
 
 namespace  Belsavel.Game.UI {
     /// <summary>

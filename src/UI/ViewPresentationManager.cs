@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Belsavel.UI
+{
+	/// <summary>
+	/// Decides when each view shows. A view is pushed as the action that shows it; once shown, it
+	/// counts as showing until its controller removes the action, which it does when the view is
+	/// dismissed. Background views show one at a time, in the order they came, while nothing else
+	/// shows.
+	/// </summary>
+	public class ViewPresentationManager : Singleton<ViewPresentationManager>
+	{
+		private class Entry
+		{
+			public Action show;
+			public ViewPresentation type;
+			public float showTime;
+		}
+
+		private readonly List<Entry> _waiting = new List<Entry>();
+		private readonly List<Action> _showing = new List<Action>();
+
+		public void Push(Action show, ViewPresentation type)
+		{
+			Push(show, type, 0f);
+		}
+
+		/// <summary>
+		/// The view shows no sooner than the delay, in seconds, from now.
+		/// </summary>
+		public void Push(Action show, ViewPresentation type, float delay)
+		{
+			_waiting.Add(new Entry { show = show, type = type, showTime = Time.time + delay });
+			ShowDueViews();
+		}
+
+		/// <summary>
+		/// Drops the view, whether it waits or shows.
+		/// </summary>
+		public void Remove(Action show)
+		{
+			_waiting.RemoveAll(entry => entry.show == show);
+			_showing.Remove(show);
+		}
+
+		void Update()
+		{
+			ShowDueViews();
+		}
+
+		private void ShowDueViews()
+		{
+			Entry next;
+			while ((next = NextDueView()) != null)
+			{
+				_waiting.Remove(next);
+				_showing.Add(next.show);
+				next.show();
+			}
+		}
+
+		private Entry NextDueView()
+		{
+			var due = _waiting.FindAll(entry => entry.showTime <= Time.time);
+			return due.Find(entry => entry.type == ViewPresentation.Immediate)
+				?? (_showing.Count == 0 ? due.Find(entry => entry.type == ViewPresentation.Background) : null);
+		}
+	}
+}

@@ -1,0 +1,76 @@
+// Stand-ins for Unity's UI components: images keep their sprite, and buttons and toggles take taps through the pointer handlers.
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.EventSystems {
+
+	public class UIBehaviour : MonoBehaviour {
+	}
+}
+
+namespace UnityEngine.UI {
+
+	public class Selectable : UIBehaviour {
+		public bool interactable { get; set; } = true;
+	}
+
+	public class Button : Selectable, IPointerClickHandler {
+		public UnityEvent onClick { get; set; } = new UnityEvent();
+
+		public void OnPointerClick(PointerEventData eventData) {
+			if (interactable) {
+				onClick.Invoke();
+			}
+		}
+	}
+
+	/// <summary>
+	/// A click flips isOn; every change of isOn raises onValueChanged.
+	/// </summary>
+	public class Toggle : Selectable, IPointerClickHandler {
+		bool _isOn;
+
+		public UnityEvent<bool> onValueChanged { get; set; } = new UnityEvent<bool>();
+
+		public bool isOn {
+			get { return _isOn; }
+			set {
+				if (_isOn != value) {
+					_isOn = value;
+					onValueChanged.Invoke(value);
+				}
+			}
+		}
+
+		public void OnPointerClick(PointerEventData eventData) {
+			if (interactable) {
+				isOn = !isOn;
+			}
+		}
+	}
+
+	public class Graphic : UIBehaviour {
+	}
+
+	public class MaskableGraphic : Graphic {
+	}
+
+	public class Image : MaskableGraphic {
+		public Sprite sprite { get; set; }
+	}
+}
+
+namespace UnityEngine {
+
+	/// <summary>
+	/// Art: a sprite has only its name.
+	/// </summary>
+	public class Sprite : Object {
+	}
+
+	/// <summary>
+	/// The root of a screen's UI; the player shows what stands under each active canvas.
+	/// </summary>
+	public class Canvas : Behaviour {
+	}
+}
