@@ -4,6 +4,11 @@ namespace UnityEngine {
 	public class Component : Object {
 		public GameObject gameObject { get; internal set; }
 
+		public override string name {
+			get { return gameObject.name; }
+			set { gameObject.name = value; }
+		}
+
 		public Transform transform {
 			get { return gameObject.transform; }
 		}
@@ -14,6 +19,10 @@ namespace UnityEngine {
 
 		public T[] GetComponents<T>() {
 			return gameObject.GetComponents<T>();
+		}
+
+		public void SendMessage(string methodName, object value, SendMessageOptions options) {
+			gameObject.SendMessage(methodName, value, options);
 		}
 	}
 
@@ -55,7 +64,8 @@ namespace UnityEngine {
 		/// <summary>
 		/// Engine components answer no messages; scripts find theirs by name.
 		/// </summary>
-		internal virtual void Send(string message, params object[] args) {
+		internal virtual bool Send(string message, params object[] args) {
+			return false;
 		}
 	}
 }

@@ -5,6 +5,11 @@ using System.Linq;
 
 namespace UnityEngine {
 
+	public enum SendMessageOptions {
+		RequireReceiver,
+		DontRequireReceiver
+	}
+
 	public sealed class GameObject : Object {
 		internal readonly List<Component> _components = new List<Component>();
 		bool _activeSelf = true;
@@ -86,6 +91,23 @@ namespace UnityEngine {
 				}
 			}
 			return default(T);
+		}
+
+		/// <summary>
+		/// Calls the method of that name on every script of the object.
+		/// </summary>
+		public void SendMessage(string methodName, object value, SendMessageOptions options) {
+			bool received = false;
+			foreach (var script in _components.OfType<MonoBehaviour>().ToList()) {
+				received |= script.Send(methodName, value);
+			}
+			if (!received && options == SendMessageOptions.RequireReceiver) {
+				Debug.LogWarning("SendMessage " + methodName + " has no receiver on " + name);
+			}
+		}
+
+		public Component[] GetComponents(Type type) {
+			return _components.FindAll(type.IsInstanceOfType).ToArray();
 		}
 
 		public T[] GetComponents<T>() {

@@ -33,10 +33,10 @@ namespace UnityEngine {
 		/// <summary>
 		/// An exception in a message is logged and the frame goes on, as in Unity.
 		/// </summary>
-		internal override void Send(string message, params object[] args) {
+		internal override bool Send(string message, params object[] args) {
 			var method = FindMessage(GetType(), message, args.Length);
 			if (method == null) {
-				return;
+				return false;
 			}
 			try {
 				method.Invoke(this, method.GetParameters().Length == 0 ? null : args);
@@ -44,6 +44,7 @@ namespace UnityEngine {
 			catch (TargetInvocationException e) {
 				Debug.LogException(e.InnerException);
 			}
+			return true;
 		}
 
 		/// <summary>

@@ -4,7 +4,7 @@ namespace UnityEngine {
 	public partial class Object {
 		internal bool _destroyed;
 
-		public string name { get; set; }
+		public virtual string name { get; set; }
 
 		/// <summary>
 		/// Takes effect at the end of the frame, as in Unity; a GameObject takes its children and

@@ -4,6 +4,7 @@
 //   {
 //     "name": "MessageDialog",             the object's name; the root's defaults to the file name
 //     "active": true,                      optional, true by default
+//     "position": [0, 10, -6], "rotation": [45, 0, 0],   optional: local position, and turn in degrees
 //     "components": [
 //       { "type": "Dialog" },              a component class by name (a full name where two share one)
 //       { "type": "MessageView", "_titleLabel": "Title" },
@@ -47,6 +48,8 @@ namespace UnityEngine {
 	internal static class Prefabs {
 		const BindingFlags kMembers = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
+		static readonly Dictionary<string, Type> _types = new Dictionary<string, Type>();
+
 		/// <summary>
 		/// The prefab asset of the file, or an empty placeholder where the prefab is only art and has
 		/// no file.
@@ -85,6 +88,12 @@ namespace UnityEngine {
 			if (parent != null) {
 				gameObject.transform.SetParent(parent.transform);
 			}
+			if (json.TryGetProperty("position", out var position)) {
+				gameObject.transform.localPosition = ToVector3(position);
+			}
+			if (json.TryGetProperty("rotation", out var rotation)) {
+				gameObject.transform.localRotation = Quaternion.Euler(ToVector3(rotation));
+			}
 			if (json.TryGetProperty("components", out var components)) {
 				foreach (var entry in components.EnumerateArray()) {
 					var component = gameObject.GetComponent(FindType(entry.GetProperty("type").GetString())) ?? gameObject.AddComponent(FindType(entry.GetProperty("type").GetString()));
@@ -103,6 +112,11 @@ namespace UnityEngine {
 				gameObject.SetActiveQuietly(true);
 			}
 			return gameObject;
+		}
+
+		static Vector3 ToVector3(JsonElement json) {
+			var values = json.EnumerateArray().Select(value => value.GetSingle()).ToArray();
+			return new Vector3(values[0], values[1], values[2]);
 		}
 
 		static void SetMember(Component component, GameObject root, string name, JsonElement value) {
@@ -124,7 +138,7 @@ namespace UnityEngine {
 				converted = FindObject(root, value.GetString()).GetComponent(type);
 			}
 			else {
-				converted = value.Deserialize(type, new JsonSerializerOptions { IncludeFields = true });
+				converted = value.Deserialize(type, new JsonSerializerOptions { IncludeFields = true, Converters = { new System.Text.Json.Serialization.JsonStringEnumConverter() } });
 			}
 			if (field != null) {
 				field.SetValue(component, converted);
@@ -175,12 +189,15 @@ namespace UnityEngine {
 		/// A component class by its name, or by its full name.
 		/// </summary>
 		static Type FindType(string name) {
+			if (_types.TryGetValue(name, out var known)) {
+				return known;
+			}
 			var matches = AppDomain.CurrentDomain.GetAssemblies().Where(assembly => !assembly.IsDynamic).SelectMany(assembly => assembly.GetExportedTypes())
 				.Where(type => typeof(Component).IsAssignableFrom(type) && (type.Name == name || type.FullName == name)).ToList();
 			if (matches.Count != 1) {
 				throw new InvalidOperationException(matches.Count == 0 ? "no component class " + name : "several component classes named " + name);
 			}
-			return matches[0];
+			return _types[name] = matches[0];
 		}
 	}
 }

@@ -27,6 +27,10 @@ namespace UnityEngine {
 			return Axis(0f, 1f, 0f, y) * Axis(1f, 0f, 0f, x) * Axis(0f, 0f, 1f, z);
 		}
 
+		public static Quaternion Euler(Vector3 euler) {
+			return Euler(euler.x, euler.y, euler.z);
+		}
+
 		static Quaternion Axis(float ax, float ay, float az, float degrees) {
 			double half = degrees * Math.PI / 360.0;
 			float s = (float)Math.Sin(half);

@@ -1,11 +1,33 @@
-// Stand-ins for Unity's rendering objects (Camera, Light, Texture, RenderTexture, Material, Graphics): nothing renders; they keep what the game sets on them.
+// Stand-ins for Unity's rendering objects (Camera, Screen, Ray, Light, Texture, RenderTexture, Material, Graphics): nothing renders; they keep what the game sets on them.
 using System.Collections.Generic;
 
 namespace UnityEngine {
 
+	/// <summary>
+	/// A perspective camera; it maps screen points with plain math.
+	/// </summary>
 	public class Camera : Behaviour {
 		internal readonly RenderTexture _source = new RenderTexture();
 		internal readonly RenderTexture _destination = new RenderTexture();
+
+		public float fieldOfView { get; set; } = 60f;
+
+		/// <summary>
+		/// The first active, enabled camera.
+		/// </summary>
+		public static Camera main {
+			get { return PlayerLoop.ActiveComponents<Camera>().Find(camera => camera.enabled); }
+		}
+
+		/// <summary>
+		/// The ray from the camera through a screen point (pixels from the bottom left).
+		/// </summary>
+		public Ray ScreenPointToRay(Vector3 position) {
+			float tanHalf = (float)System.Math.Tan(fieldOfView * System.Math.PI / 360.0);
+			float aspect = (float)Screen.width / Screen.height;
+			var local = new Vector3((position.x / Screen.width * 2f - 1f) * tanHalf * aspect, (position.y / Screen.height * 2f - 1f) * tanHalf, 1f);
+			return new Ray(transform.position, transform.rotation * local);
+		}
 
 		/// <summary>
 		/// After the frame, the scripts on the camera's object get OnRenderImage, as image effects
@@ -17,6 +39,34 @@ namespace UnityEngine {
 					behaviour.Send("OnRenderImage", _source, _destination);
 				}
 			}
+		}
+	}
+
+	/// <summary>
+	/// A phone's screen held sideways, in pixels.
+	/// </summary>
+	public static class Screen {
+		public static int width {
+			get { return 1280; }
+		}
+
+		public static int height {
+			get { return 720; }
+		}
+	}
+
+	public struct Ray {
+		public Ray(Vector3 origin, Vector3 direction) {
+			this.origin = origin;
+			this.direction = direction;
+		}
+
+		public Vector3 origin { get; }
+
+		public Vector3 direction { get; }
+
+		public Vector3 GetPoint(float distance) {
+			return origin + distance * direction;
 		}
 	}
 

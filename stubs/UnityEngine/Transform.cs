@@ -14,7 +14,16 @@ namespace UnityEngine {
 
 		public Quaternion localRotation { get; set; } = Quaternion.identity;
 
-		public Transform parent { get; private set; }
+		Transform _parent;
+
+		public Transform parent {
+			get { return _parent; }
+			set { SetParent(value); }
+		}
+
+		public Vector3 forward {
+			get { return rotation * Vector3.forward; }
+		}
 
 		public Vector3 position {
 			get { return parent == null ? localPosition : parent.position + parent.rotation * localPosition; }
@@ -53,9 +62,9 @@ namespace UnityEngine {
 			bool wasActive = gameObject.activeInHierarchy;
 			var worldPosition = position;
 			var worldRotation = rotation;
-			parent?._children.Remove(this);
-			parent = newParent;
-			parent?._children.Add(this);
+			_parent?._children.Remove(this);
+			_parent = newParent;
+			_parent?._children.Add(this);
 			localRotation = parent == null ? worldRotation : Quaternion.Inverse(parent.rotation) * worldRotation;
 			position = worldPosition;
 			PlayerLoop.ActivityChanged(gameObject, wasActive);

@@ -10,6 +10,11 @@ namespace UnityEngine {
 	public struct Vector2 {
 		public float x;
 		public float y;
+
+		public Vector2(float x, float y) {
+			this.x = x;
+			this.y = y;
+		}
 	}
 
 	public struct Bounds {
@@ -18,6 +23,14 @@ namespace UnityEngine {
 	public static class Mathf {
 		public static int Abs(int value) {
 			return System.Math.Abs(value);
+		}
+
+		public static float Clamp(float value, float min, float max) {
+			return value < min ? min : (value > max ? max : value);
+		}
+
+		public static int RoundToInt(float value) {
+			return (int)System.Math.Round(value, System.MidpointRounding.ToEven);
 		}
 
 		/// <summary>

@@ -12,8 +12,25 @@ namespace UnityEngine {
 			this.z = z;
 		}
 
+		public static Vector3 zero {
+			get { return new Vector3(0f, 0f, 0f); }
+		}
+
+		public static Vector3 up {
+			get { return new Vector3(0f, 1f, 0f); }
+		}
+
 		public static Vector3 down {
 			get { return new Vector3(0f, -1f, 0f); }
+		}
+
+		public static Vector3 forward {
+			get { return new Vector3(0f, 0f, 1f); }
+		}
+
+		public static float Distance(Vector3 a, Vector3 b) {
+			var d = a - b;
+			return (float)System.Math.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z);
 		}
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) {
@@ -26,6 +43,14 @@ namespace UnityEngine {
 
 		public static Vector3 operator *(float d, Vector3 a) {
 			return new Vector3(a.x * d, a.y * d, a.z * d);
+		}
+
+		public static Vector3 operator *(Vector3 a, float d) {
+			return d * a;
+		}
+
+		public static implicit operator Vector3(Vector2 v) {
+			return new Vector3(v.x, v.y, 0f);
 		}
 	}
 }

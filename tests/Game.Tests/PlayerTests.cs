@@ -14,8 +14,8 @@ namespace Game.Tests
 
 			Assert.Equal(0, status);
 			var lines = output.ToString().Replace("\r", "").Split('\n');
-			Assert.StartsWith("server: login baker; game context: AppConstants, AppUserInfo", lines[0]);
-			Assert.StartsWith("Logged in; game context: AppConstants, AppUserInfo", lines[1]);
+			Assert.StartsWith("server: login baker; game context: AppConstants, AppItemList, AppUserInfo, Board", lines[0]);
+			Assert.StartsWith("Logged in; game context: AppConstants, AppItemList, AppUserInfo, Board", lines[1]);
 			Assert.Single(lines, "MandatoryNoticeDialog");
 			Assert.Contains("  Header \"Welcome\"", lines);
 		}

@@ -27,12 +27,19 @@ namespace UnityEngine.EventSystems {
 		/// and enabled components handle it; false when nothing took the tap.
 		/// </summary>
 		internal static bool Tap(GameObject target) {
-			var eventData = new PointerEventData();
-			bool handled = false;
-			handled |= Execute<IPointerDownHandler>(target, handler => handler.OnPointerDown(eventData));
-			handled |= Execute<IPointerUpHandler>(target, handler => handler.OnPointerUp(eventData));
-			handled |= Execute<IPointerClickHandler>(target, handler => handler.OnPointerClick(eventData));
-			return handled;
+			return Down(target) | Up(target);
+		}
+
+		internal static bool Down(GameObject target) {
+			return Execute<IPointerDownHandler>(target, handler => handler.OnPointerDown(new PointerEventData()));
+		}
+
+		/// <summary>
+		/// The press ends: up, then click.
+		/// </summary>
+		internal static bool Up(GameObject target) {
+			return Execute<IPointerUpHandler>(target, handler => handler.OnPointerUp(new PointerEventData()))
+				| Execute<IPointerClickHandler>(target, handler => handler.OnPointerClick(new PointerEventData()));
 		}
 
 		static bool Execute<T>(GameObject target, System.Action<T> call) where T : IEventSystemHandler {

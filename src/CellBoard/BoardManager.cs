@@ -1,0 +1,124 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Belsavel.Core;
+using Belsavel.Game;
+using UnityEngine;
+
+namespace Belsavel.CellBoard
+{
+	/// <summary>
+	/// Builds the board from the user's board data whenever the game context brings it, and keeps
+	/// its grid: a slot is free when it is on the board and no cell stands on it. Grid slot (x, y)
+	/// is at (x, 0, y).
+	/// </summary>
+	public class BoardManager : Singleton<BoardManager>
+	{
+		public static event Action<IEnumerable<Cell>> OnInitialCellsAddedToBoard = delegate {};
+		public static event Action<Cell> OnCellAddedToBoard = delegate {};
+		public static event Action<Cell> OnCellRemovedFromBoard = delegate {};
+
+		private readonly List<Cell> _cells = new List<Cell>();
+
+		void Awake()
+		{
+			GameContextController.OnGameContextUpdated += HandleOnGameContextUpdated;
+		}
+
+		protected override void OnDestroy()
+		{
+			base.OnDestroy();
+			GameContextController.OnGameContextUpdated -= HandleOnGameContextUpdated;
+		}
+
+		private BoardMessage Board
+		{
+			get { return SharedBoard.Instance.Data ?? new BoardMessage(); }
+		}
+
+		public Vector3 Center
+		{
+			get { return new Vector3((Board.width - 1) * 0.5f, 0f, (Board.height - 1) * 0.5f); }
+		}
+
+		void HandleOnGameContextUpdated(Dictionary<string, object> updatedKeys)
+		{
+			if (!updatedKeys.ContainsKey(SharedBoard.Instance.propertyName))
+			{
+				return;
+			}
+			foreach (var cell in _cells)
+			{
+				CellRegistry.Instance.Remove(cell);
+				Destroy(cell.gameObject);
+			}
+			_cells.Clear();
+			foreach (var cellInfo in Board.cells)
+			{
+				var cell = BoardCellFactory.Instance.CreateCell(cellInfo);
+				if (cell != null)
+				{
+					_cells.Add(cell);
+				}
+			}
+			OnInitialCellsAddedToBoard(_cells.ToList());
+		}
+
+		/// <summary>
+		/// Places a new cell on the board.
+		/// </summary>
+		public Cell AddCell(ICellMessage cellInfo)
+		{
+			var cell = BoardCellFactory.Instance.CreateCell(cellInfo);
+			if (cell != null)
+			{
+				_cells.Add(cell);
+				OnCellAddedToBoard(cell);
+			}
+			return cell;
+		}
+
+		public bool IsFree(int x, int y)
+		{
+			return x >= 0 && y >= 0 && x < Board.width && y < Board.height && !_cells.Any(cell => cell.Footprint.Contains((x, y)));
+		}
+
+		public Vector3 SlotPosition(int x, int y)
+		{
+			return new Vector3(x, 0f, y);
+		}
+
+		/// <summary>
+		/// The slot under a point of the board.
+		/// </summary>
+		public (int x, int y) SlotAt(Vector3 position)
+		{
+			return (Mathf.RoundToInt(position.x), Mathf.RoundToInt(position.z));
+		}
+
+		/// <summary>
+		/// Where the cell stands: the middle of the slots it covers.
+		/// </summary>
+		public Vector3 CellPosition(Cell cell)
+		{
+			var slots = cell.Footprint.ToList();
+			return new Vector3((float)slots.Average(slot => slot.x), 0f, (float)slots.Average(slot => slot.y));
+		}
+
+		public List<Vector3> FreeSlotPositions()
+		{
+			var free = new List<Vector3>();
+			for (int x = 0; x < Board.width; x++)
+			{
+				for (int y = 0; y < Board.height; y++)
+				{
+					if (IsFree(x, y))
+					{
+						free.Add(SlotPosition(x, y));
+					}
+				}
+			}
+			return free;
+		}
+	}
+}

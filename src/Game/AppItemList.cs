@@ -1,0 +1,41 @@
+using System;
+using Belsavel.Core;
+using Belsavel.Core.Protobuf;
+
+namespace Belsavel.Game
+{
+	[Serializable]
+	[ProtoContractTemplate]
+	public class AppItemDictionaryMessage : ProtobufDictionary<int, AppItemMessage>
+	{
+	}
+
+	/// <summary>
+	/// The game's items, by item id, from the game context.
+	/// </summary>
+	public class AppItemList : GameContextModel<AppItemDictionaryMessage, AppItemList>
+	{
+		/// <summary>
+		/// Null for an id that the content lacks.
+		/// </summary>
+		public AppItemMessage LoadById(int itemId)
+		{
+			AppItemMessage item = null;
+			if (Data != null)
+			{
+				Data.data.TryGetValue(itemId, out item);
+			}
+			return item;
+		}
+
+		public AppItemMessage this[int itemId]
+		{
+			get { return LoadById(itemId); }
+		}
+
+		public bool ContainsKey(int itemId)
+		{
+			return LoadById(itemId) != null;
+		}
+	}
+}

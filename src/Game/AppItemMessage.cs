@@ -1,0 +1,42 @@
+using System;
+using ProtoBuf;
+using Belsavel.Core;
+using Belsavel.Core.Protobuf;
+using Belsavel.Items;
+
+namespace Belsavel.Game
+{
+	/// <summary>
+	/// One item of the game's content: the item, its board part where it stands on the board, its
+	/// appliance part where it is an appliance, and the level that unlocks it.
+	/// </summary>
+	[Serializable]
+	[ProtoContract]
+	public class AppItemMessage : ProtobufMessage
+	{
+		[ProtoMember(1)]
+		public ItemMessage baseItem;
+		[ProtoMember(2)]
+		public CellBoardItemMessage cellBoardItem;
+		[ProtoMember(3)]
+		public ApplianceItemMessage applianceItem;
+		[ProtoMember(4)]
+		public int minLevel;
+
+		public ItemMessage BaseItem { get { return baseItem; } }
+		public CellBoardItemMessage CellBoardItem { get { return cellBoardItem; } }
+		public ApplianceItemMessage ApplianceItem { get { return applianceItem; } }
+		public int ItemId { get { return baseItem.itemId; } }
+		public int MinLevel { get { return minLevel; } }
+
+		public bool IsUnlocked
+		{
+			get { return UserInfo.Instance.Level >= minLevel; }
+		}
+
+		public static AppItemMessage LoadById(int itemId)
+		{
+			return AppItemList.Instance.LoadById(itemId);
+		}
+	}
+}

@@ -1,0 +1,74 @@
+using System.Linq;
+using Belsavel.Actions;
+using Belsavel.CameraTools;
+using Belsavel.CellBoard;
+using Belsavel.Game;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class BoardTests : Scene
+	{
+		[Fact]
+		public void TheBoardIsBuiltFromTheUsersBoardData()
+		{
+			StartGame();
+			RunFrames(2);
+
+			var oven = Cell.GetCellWithCellId(1);
+			Assert.Equal("Oven 1", oven.name);
+			Assert.Equal(new Vector3(1f, 0f, 1f), oven.transform.position);
+			Assert.Equal("model_oven", oven.item.LoadedItem.name);
+			Assert.Equal(2, Cell.GetCellsWithCategory(30, CategoryType.AllTypes).Count());
+			Assert.Equal(new Vector3(3.5f, 0f, 6.5f), Cell.GetCellWithItemId(6010000).transform.position);
+			Assert.Equal(2, SharedBoard.Instance.GetCellsWithItemId(3001001).Length);
+			Assert.Equal(13, CellRegistry.Instance.Cells.Count());
+		}
+
+		[Fact]
+		public void FreeSlotsAroundACellLeaveOutTheCellsBesideItAndTheBoardsEdge()
+		{
+			StartGame();
+
+			var counter = Cell.GetCellWithCellId(3);
+			var free = counter.GetFreeAdjacentPositions();
+
+			Assert.Equal(new[] { new Vector3(0f, 0f, 4f), new Vector3(1f, 0f, 3f), new Vector3(1f, 0f, 5f) }, free.OrderBy(p => p.x).ThenBy(p => p.z));
+			Assert.DoesNotContain(Cell.GetCellWithCellId(13).GetFreeAdjacentPositions(), p => p.x < 0 || p.z < 0);
+			Assert.True(Cell.CompareCellsByDistanceToBoardCenter(Cell.GetCellWithCellId(2), Cell.GetCellWithCellId(13)) < 0);
+		}
+
+		[Fact]
+		public void ATapSelectsTheCellAndRunsItsSelectionAction()
+		{
+			StartGame();
+			RunFrames(2);
+			var grocer = Cell.GetCellWithItemId(6010000);
+			grocer.gameObject.AddComponent<PerformActionOnSelectedBehaviour>().Action = new GameActionCenterCameraOnTransform(grocer.transform);
+
+			Tap("Grocer 10");
+			RunFrames(10);
+
+			var camera = Camera.main;
+			var centre = camera.GetComponent<CameraBoundaryChecker>().GroundPositionFromScreenPoint(new Vector2(Screen.width * 0.5f, Screen.height * 0.5f));
+			Assert.Equal(3.5f, centre.x, 3);
+			Assert.Equal(6.5f, centre.z, 3);
+			Assert.Equal(CameraStateBehaviour.CameraState.Idle, camera.GetComponent<CameraController>().GetCurrentState().StateID);
+		}
+
+		[Fact]
+		public void CenteringOnAScreenPointBringsTheObjectUnderThatPoint()
+		{
+			StartGame();
+			var storage = Cell.GetCellWithCellId(12).transform;
+
+			new GameActionCenterCameraOnTransformOnScreenPoint(storage, new Vector2(300f, 200f)).Execute();
+			RunFrames(10);
+
+			var seen = Camera.main.GetComponent<CameraBoundaryChecker>().GroundPositionFromScreenPoint(new Vector2(300f, Screen.height - 200f));
+			Assert.Equal(storage.position.x, seen.x, 3);
+			Assert.Equal(storage.position.z, seen.z, 3);
+		}
+	}
+}
