@@ -78,9 +78,14 @@ namespace Belsavel.CellBoard
 			return cell;
 		}
 
+		public bool IsOnBoard(int x, int y)
+		{
+			return x >= 0 && y >= 0 && x < Board.width && y < Board.height;
+		}
+
 		public bool IsFree(int x, int y)
 		{
-			return x >= 0 && y >= 0 && x < Board.width && y < Board.height && !_cells.Any(cell => cell.Footprint.Contains((x, y)));
+			return IsOnBoard(x, y) && !_cells.Any(cell => cell.Footprint.Contains((x, y)));
 		}
 
 		public Vector3 SlotPosition(int x, int y)

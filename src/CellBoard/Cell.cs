@@ -42,6 +42,7 @@ namespace Belsavel.CellBoard
 		{
 			CellInfo = cellInfo;
 			transform.position = BoardManager.Instance.CellPosition(this);
+			transform.localRotation = Quaternion.Euler(0f, 90f * cellInfo.BaseCell.rotation, 0f);
 			CellRegistry.Instance.Add(this);
 		}
 

@@ -133,7 +133,7 @@ namespace Player {
 		}
 
 		/// <summary>
-		/// What a component shows: its text, a toggle's state, an image's sprite.
+		/// What a component shows: its text, a toggle's state, an image's sprite, an animator's state.
 		/// </summary>
 		static string Describe(Component component) {
 			switch (component) {
@@ -141,6 +141,8 @@ namespace Player {
 					return toggle.isOn ? " [on]" : " [off]";
 				case Image image:
 					return image.sprite == null ? "" : " <" + image.sprite.name + ">";
+				case Animator animator:
+					return animator.CurrentStateName == null ? "" : " {" + animator.CurrentStateName + "}";
 				default:
 					var text = component.GetType().GetProperty("text")?.GetValue(component) as string;
 					return text == null ? "" : " \"" + text + "\"";

@@ -21,6 +21,10 @@ namespace UnityEngine {
 			return gameObject.GetComponents<T>();
 		}
 
+		public T GetComponentInChildren<T>() {
+			return gameObject.GetComponentInChildren<T>();
+		}
+
 		public void SendMessage(string methodName, object value, SendMessageOptions options) {
 			gameObject.SendMessage(methodName, value, options);
 		}
@@ -46,7 +50,7 @@ namespace UnityEngine {
 			}
 		}
 
-		internal bool isActiveAndEnabled {
+		public bool isActiveAndEnabled {
 			get { return _enabled && gameObject.activeInHierarchy; }
 		}
 

@@ -106,6 +106,23 @@ namespace UnityEngine {
 			}
 		}
 
+		/// <summary>
+		/// The first component of the type on the object or, depth first, under it, active or not.
+		/// </summary>
+		public T GetComponentInChildren<T>() {
+			var own = GetComponent<T>();
+			if (own != null) {
+				return own;
+			}
+			foreach (var child in transform._children) {
+				var found = child.gameObject.GetComponentInChildren<T>();
+				if (found != null) {
+					return found;
+				}
+			}
+			return default(T);
+		}
+
 		public Component[] GetComponents(Type type) {
 			return _components.FindAll(type.IsInstanceOfType).ToArray();
 		}

@@ -17,8 +17,9 @@ namespace UnityEngine {
 		}
 
 		/// <summary>
-		/// Start before a component's first Update, then Update, then the coroutines that are due,
-		/// then the cameras' image effects, then the objects destroyed during the frame.
+		/// Start before a component's first Update, then Update, then the animators, then the
+		/// coroutines that are due, then the cameras' image effects, then the objects destroyed
+		/// during the frame.
 		/// </summary>
 		internal static void RunFrame() {
 			Time.Advance();
@@ -32,6 +33,11 @@ namespace UnityEngine {
 			foreach (var script in ActiveScripts()) {
 				if (script._started && script.isActiveAndEnabled) {
 					script.Send("Update");
+				}
+			}
+			foreach (var animator in ActiveComponents<Animator>()) {
+				if (animator.isActiveAndEnabled) {
+					animator.Tick();
 				}
 			}
 			foreach (var script in ActiveScripts()) {

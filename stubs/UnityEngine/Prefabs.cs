@@ -17,7 +17,8 @@
 // the root ("" is the root itself, "Panel/Title" a grandchild) and names that object or its component of
 // that type. Where it is a UnityEvent, the value lists the methods that the event calls: each a
 // component's method by name on the object at the target path; a method with a parameter takes the
-// event's argument.
+// event's argument. Where it is another asset, such as a RuntimeAnimatorController or a Sprite, the value
+// is the asset's name, loaded from Resources.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -37,6 +38,9 @@ namespace UnityEngine {
 		}
 
 		public static T Instantiate<T>(T original, Transform parent) where T : Object {
+			if (original is RuntimeAnimatorController controller) {
+				return (T)(Object)new RuntimeAnimatorController { name = controller.name, _definition = controller._definition };
+			}
 			var prefab = (original as GameObject)?._prefab;
 			if (prefab == null) {
 				throw new NotSupportedException("only prefabs are instantiated here: " + original.name);
@@ -136,6 +140,9 @@ namespace UnityEngine {
 			}
 			else if (typeof(Component).IsAssignableFrom(type)) {
 				converted = FindObject(root, value.GetString()).GetComponent(type);
+			}
+			else if (typeof(Object).IsAssignableFrom(type)) {
+				converted = typeof(Resources).GetMethod(nameof(Resources.Load)).MakeGenericMethod(type).Invoke(null, new object[] { value.GetString() });
 			}
 			else {
 				converted = value.Deserialize(type, new JsonSerializerOptions { IncludeFields = true, Converters = { new System.Text.Json.Serialization.JsonStringEnumConverter() } });

@@ -70,6 +70,13 @@ namespace UnityEngine {
 		}
 	}
 
+	public class Renderer : Component {
+		public bool enabled { get; set; } = true;
+	}
+
+	public class MeshRenderer : Renderer {
+	}
+
 	public class Light : Behaviour {
 		public Color color { get; set; }
 	}

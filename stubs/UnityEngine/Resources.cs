@@ -11,7 +11,8 @@ namespace UnityEngine {
 	}
 
 	/// <summary>
-	/// A GameObject is a prefab (see Prefabs); a TextAsset holds the file's text; a ScriptableObject gets its serialized fields (public
+	/// A GameObject is a prefab (see Prefabs); a RuntimeAnimatorController is an animator
+	/// controller (see Animator); a TextAsset holds the file's text; a ScriptableObject gets its serialized fields (public
 	/// ones and [SerializeField] ones) from the JSON object's members of the same names.
 	/// </summary>
 	public static class Resources {
@@ -27,6 +28,9 @@ namespace UnityEngine {
 			}
 			if (!File.Exists(file)) {
 				return null;
+			}
+			if (typeof(T) == typeof(RuntimeAnimatorController)) {
+				return (T)(Object)Animator.LoadController(file, Path.GetFileName(path));
 			}
 			string text = File.ReadAllText(file);
 			Object asset;

@@ -2,6 +2,8 @@ using System.Linq;
 using Belsavel.Actions;
 using Belsavel.CameraTools;
 using Belsavel.CellBoard;
+using Belsavel.CellBoard.NPCs;
+using Belsavel.Core;
 using Belsavel.Game;
 using UnityEngine;
 using Xunit;
@@ -69,6 +71,21 @@ namespace Game.Tests
 			var seen = Camera.main.GetComponent<CameraBoundaryChecker>().GroundPositionFromScreenPoint(new Vector2(300f, Screen.height - 200f));
 			Assert.Equal(storage.position.x, seen.x, 3);
 			Assert.Equal(storage.position.z, seen.z, 3);
+		}
+
+		[Fact]
+		public void TheDoorMakesItsWaypointsAndTheCustomersSpawnPointOutside()
+		{
+			StartGame();
+			RunFrames(2);
+
+			var entry = NPCWaypointManager.GetAnyWaypointOfType(NPCWaypointType.DoorEntry);
+			var exit = NPCWaypointManager.GetAnyWaypointOfType(NPCWaypointType.DoorExit);
+			Assert.Equal(10f, entry.transform.position.x, 3);
+			Assert.Equal(8.5f, exit.transform.position.x, 3);
+			Assert.False(BoardManager.Instance.IsOnBoard(10, 4));
+			Assert.Equal(entry.transform.position, Find("CustomerSpawnPoint").transform.position);
+			Assert.Null(Cell.GetCellWithCellId(9).GetComponent<PrefabLoader>());
 		}
 	}
 }

@@ -1,0 +1,162 @@
+// Stand-in for Unity's Animator: it runs an animator-controller file, its states with their StateMachineBehaviours and its transitions on parameters.
+//
+// The controller file format (Assets/Resources/<name>.json):
+//   {
+//     "parameters": { "ServingCount": "int", "DoorIsBlocked": "bool", "IsUnderConstruction": "trigger" },
+//     "states": [ { "name": "Empty", "behaviours": [ "CounterEmptyStateBehaviour" ] }, { "name": "InUse" } ],
+//     "transitions": [ { "from": "Empty", "to": "InUse", "when": [ "ServingCount > 0" ] },
+//                      { "from": "Any", "to": "Empty", "when": [ "!DoorIsBlocked", "ServingCount == 0" ] } ]
+//   }
+// The first state is where the animator starts. A condition is a trigger or a bool ("Name", "!Name") or
+// an int compared with a number (>, <, ==, !=); a transition is taken when all of its conditions hold, at
+// most one a frame, and a trigger that it takes is used up. A behaviour is a StateMachineBehaviour class
+// by name; each animator has its own instances.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
+
+namespace UnityEngine {
+
+	public struct AnimatorStateInfo {
+	}
+
+	public class RuntimeAnimatorController : Object {
+		internal JsonElement _definition;
+	}
+
+	public class StateMachineBehaviour : ScriptableObject {
+		public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) {
+		}
+
+		public virtual void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) {
+		}
+
+		public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) {
+		}
+	}
+
+	public class Animator : Behaviour {
+		class State {
+			internal string name;
+			internal List<StateMachineBehaviour> behaviours;
+		}
+
+		RuntimeAnimatorController _controller;
+		readonly Dictionary<string, object> _parameters = new Dictionary<string, object>();
+		List<State> _states = new List<State>();
+		State _current;
+
+		/// <summary>
+		/// A new controller starts from its first state on the next frame.
+		/// </summary>
+		public RuntimeAnimatorController runtimeAnimatorController {
+			get { return _controller; }
+			set {
+				_controller = value;
+				_current = null;
+				_states = value == null ? new List<State>() : value._definition.GetProperty("states").EnumerateArray().Select(state => new State {
+					name = state.GetProperty("name").GetString(),
+					behaviours = state.TryGetProperty("behaviours", out var behaviours)
+						? behaviours.EnumerateArray().Select(name => (StateMachineBehaviour)Activator.CreateInstance(TypeNamed(name.GetString()))).ToList()
+						: new List<StateMachineBehaviour>()
+				}).ToList();
+			}
+		}
+
+		internal string CurrentStateName {
+			get { return _current?.name; }
+		}
+
+		public void SetTrigger(string name) {
+			_parameters[name] = true;
+		}
+
+		public void SetBool(string name, bool value) {
+			_parameters[name] = value;
+		}
+
+		public void SetInteger(string name, int value) {
+			_parameters[name] = value;
+		}
+
+		public T[] GetBehaviours<T>() where T : StateMachineBehaviour {
+			return _states.SelectMany(state => state.behaviours).OfType<T>().ToArray();
+		}
+
+		internal void Tick() {
+			if (_controller == null || _states.Count == 0) {
+				return;
+			}
+			if (_current == null) {
+				Enter(_states[0]);
+			}
+			else if (_controller._definition.TryGetProperty("transitions", out var transitions)) {
+				foreach (var transition in transitions.EnumerateArray()) {
+					string from = transition.GetProperty("from").GetString();
+					var conditions = transition.TryGetProperty("when", out var when) ? when.EnumerateArray().Select(condition => condition.GetString()).ToList() : new List<string>();
+					if ((from == "Any" || from == _current.name) && conditions.All(Holds)) {
+						foreach (var condition in conditions.Where(condition => _parameters.TryGetValue(condition, out var value) && value is bool)) {
+							if (IsTrigger(condition)) {
+								_parameters[condition] = false;
+							}
+						}
+						Exit();
+						Enter(_states.First(state => state.name == transition.GetProperty("to").GetString()));
+						break;
+					}
+				}
+			}
+			foreach (var behaviour in _current.behaviours.ToList()) {
+				behaviour.OnStateUpdate(this, new AnimatorStateInfo(), 0);
+			}
+		}
+
+		void Enter(State state) {
+			_current = state;
+			foreach (var behaviour in state.behaviours.ToList()) {
+				behaviour.OnStateEnter(this, new AnimatorStateInfo(), 0);
+			}
+		}
+
+		void Exit() {
+			foreach (var behaviour in _current.behaviours.ToList()) {
+				behaviour.OnStateExit(this, new AnimatorStateInfo(), 0);
+			}
+		}
+
+		bool IsTrigger(string name) {
+			return _controller._definition.GetProperty("parameters").TryGetProperty(name, out var kind) && kind.GetString() == "trigger";
+		}
+
+		bool Holds(string condition) {
+			var parts = condition.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			if (parts.Length == 1) {
+				bool negated = parts[0].StartsWith("!");
+				bool value = _parameters.TryGetValue(parts[0].TrimStart('!'), out var set) && set is bool flag && flag;
+				return value != negated;
+			}
+			int current = _parameters.TryGetValue(parts[0], out var number) && number is int integer ? integer : 0;
+			int threshold = int.Parse(parts[2]);
+			switch (parts[1]) {
+				case ">": return current > threshold;
+				case "<": return current < threshold;
+				case "==": return current == threshold;
+				case "!=": return current != threshold;
+				default: throw new InvalidOperationException("no condition " + condition);
+			}
+		}
+
+		static Type TypeNamed(string name) {
+			return AppDomain.CurrentDomain.GetAssemblies().Where(assembly => !assembly.IsDynamic).SelectMany(assembly => assembly.GetExportedTypes())
+				.Single(type => typeof(StateMachineBehaviour).IsAssignableFrom(type) && (type.Name == name || type.FullName == name));
+		}
+
+		internal static RuntimeAnimatorController LoadController(string file, string name) {
+			using (var json = JsonDocument.Parse(File.ReadAllText(file))) {
+				return new RuntimeAnimatorController { name = name, _definition = json.RootElement.Clone() };
+			}
+		}
+	}
+}
