@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Belsavel.Core;
+using Belsavel.Events;
 using Belsavel.Game;
 using UnityEngine;
 
@@ -62,6 +63,7 @@ namespace Belsavel.CellBoard
 				}
 			}
 			OnInitialCellsAddedToBoard(_cells.ToList());
+			EventManager.BroadcastEvent(ChangePopulationEvent.GetSharedEvent());
 		}
 
 		/// <summary>
@@ -74,8 +76,17 @@ namespace Belsavel.CellBoard
 			{
 				_cells.Add(cell);
 				OnCellAddedToBoard(cell);
+				EventManager.BroadcastEvent(ChangePopulationEvent.GetSharedEvent());
 			}
 			return cell;
+		}
+
+		/// <summary>
+		/// What the board's items bring together.
+		/// </summary>
+		public int getNumberOfPopulation()
+		{
+			return _cells.Sum(cell => AppItemList.Instance.LoadById(cell.ItemId).CellBoardItem.population);
 		}
 
 		public bool IsOnBoard(int x, int y)

@@ -3,6 +3,7 @@ using Belsavel.Core;
 using Belsavel.DecorationNodes;
 using Belsavel.DisplayNotice;
 using Belsavel.Game.OrderBoard;
+using Belsavel.Quests;
 using Belsavel.UI;
 using UnityEngine;
 
@@ -15,6 +16,8 @@ namespace Belsavel.Game
 	/// </summary>
 	public class GameStart : MonoBehaviour
 	{
+		private System.IDisposable _questUIListeners;
+
 		void Awake()
 		{
 			var mainCanvas = new GameObject("MainCanvas");
@@ -23,7 +26,7 @@ namespace Belsavel.Game
 			gameObject.AddComponent<ViewPresentationManager>();
 			gameObject.AddComponent<AndroidBackButtonManager>();
 			Instantiate(Resources.Load<GameObject>("MainCamera"));
-			new GameObject("Board").AddComponent<BoardManager>();
+			QuestTaskRegistry.Instance.Register(QuestTaskType.QuestTaskPopulationHave, (message, quest) => new PopulationHaveQuestTask(message, quest));
 
 			var gameContextController = gameObject.AddComponent<GameContextController>();
 			IGameContextModel[] models =
@@ -35,15 +38,27 @@ namespace Belsavel.Game
 				gameObject.AddComponent<DecorationNodeTypeList>(),
 				gameObject.AddComponent<DisplayNotices>(),
 				gameObject.AddComponent<OrderSlotSchedule>(),
+				gameObject.AddComponent<QuestManager>(),
 				gameObject.AddComponent<SharedBoard>(),
 			};
 			foreach (var model in models)
 			{
 				model.InitGameContextModel(gameContextController);
 			}
+			// Made after the models, so that they have taken the game context when the board is
+			// built from it and tells its population.
+			new GameObject("Board").AddComponent<BoardManager>();
+			var questUIManager = gameObject.AddComponent<QuestUIManager>();
+			questUIManager.PreInitialzeSetup();
 			gameContextController.Login();
+			_questUIListeners = questUIManager.Initialize();
 
 			gameObject.AddComponent<NoticeManager>();
+		}
+
+		void OnDestroy()
+		{
+			_questUIListeners.Dispose();
 		}
 	}
 }

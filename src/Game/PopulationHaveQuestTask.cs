@@ -2,6 +2,7 @@ using Belsavel.Core;
 using Belsavel.Events;
 using Belsavel.Quests;
 using Belsavel.CellBoard;
+using GameContext = Belsavel.Core.GameContext;
 
 namespace Belsavel.Game
 {

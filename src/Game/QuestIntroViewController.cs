@@ -2,10 +2,7 @@ using System;
 using Belsavel.Core;
 using Belsavel.Game;
 using Belsavel.Quests;
-using Belsavel.Rewards;
-using Belsavel.Smash;
 using Belsavel.UI;
-using Belsavel.UI.Experiments;
 
 namespace Belsavel.Game
 {

@@ -3,10 +3,7 @@ using Belsavel.Core;
 using Belsavel.Currency;
 using Belsavel.Game;
 using Belsavel.Quests;
-using Belsavel.Rewards;
-using Belsavel.Smash;
 using Belsavel.UI;
-using Belsavel.UI.Experiments;
 
 
 namespace Belsavel.Game

@@ -6,7 +6,8 @@ namespace Belsavel.Items
 {
 	/// <summary>
 	/// An item that stands on the board: its art, the cell prefab whose behaviours make it act, its
-	/// category and size in grid slots, what it costs and what it earns.
+	/// category and size in grid slots, what it costs and what it earns, and the population it
+	/// brings.
 	/// </summary>
 	[Serializable]
 	[ProtoContract]
@@ -32,6 +33,8 @@ namespace Belsavel.Items
 		public int favorCost;
 		[ProtoMember(10)]
 		public int income;
+		[ProtoMember(11)]
+		public int population;
 
 		public int GetIncome()
 		{

@@ -14,7 +14,7 @@ namespace Belsavel.UI
 	{
 		private class Entry
 		{
-			public Action show;
+			public PresentViewAction action;
 			public ViewPresentation type;
 			public float showTime;
 		}
@@ -32,7 +32,15 @@ namespace Belsavel.UI
 		/// </summary>
 		public void Push(Action show, ViewPresentation type, float delay)
 		{
-			_waiting.Add(new Entry { show = show, type = type, showTime = Time.time + delay });
+			Push(new PresentViewAction(show, delay), type);
+		}
+
+		/// <summary>
+		/// A view whose action no longer wants it when its turn comes is dropped.
+		/// </summary>
+		public void Push(PresentViewAction action, ViewPresentation type)
+		{
+			_waiting.Add(new Entry { action = action, type = type, showTime = Time.time + action.delay });
 			ShowDueViews();
 		}
 
@@ -41,8 +49,13 @@ namespace Belsavel.UI
 		/// </summary>
 		public void Remove(Action show)
 		{
-			_waiting.RemoveAll(entry => entry.show == show);
+			_waiting.RemoveAll(entry => entry.action.show == show);
 			_showing.Remove(show);
+		}
+
+		public void Remove(PresentViewAction action)
+		{
+			Remove(action.show);
 		}
 
 		void Update()
@@ -56,8 +69,11 @@ namespace Belsavel.UI
 			while ((next = NextDueView()) != null)
 			{
 				_waiting.Remove(next);
-				_showing.Add(next.show);
-				next.show();
+				if (next.action.ShouldShow())
+				{
+					_showing.Add(next.action.show);
+					next.action.show();
+				}
 			}
 		}
 

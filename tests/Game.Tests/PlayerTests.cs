@@ -16,8 +16,8 @@ namespace Game.Tests
 			var lines = output.ToString().Replace("\r", "").Split('\n');
 			Assert.StartsWith("server: login baker; game context: AppConstants, AppItemList, AppUserInfo, Board", lines[0]);
 			Assert.StartsWith("Logged in; game context: AppConstants, AppItemList, AppUserInfo, Board", lines[1]);
-			Assert.Single(lines, "MandatoryNoticeDialog");
-			Assert.Contains("  Header \"Welcome\"", lines);
+			Assert.Single(lines, "QuestIntroDialog");
+			Assert.Contains("  Title \"Grand Opening\"", lines);
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using Belsavel.Core;
+using Belsavel.DisplayNotice;
 using Belsavel.Game;
 using Belsavel.Game.UI;
 using Belsavel.UI;
@@ -14,6 +15,8 @@ namespace Game.Tests
 		{
 			StartGame();
 			RunFrames(1);
+			Tap("QuestIntroDialog/CloseButton");
+			Tap("QuestDialog/CloseButton");
 			Assert.Contains("Notice Failed to Activate", Log.ToString());
 			Assert.Equal("Welcome", Find("MandatoryNoticeDialog/Header").GetComponent<FontController>().text);
 			Assert.False(IsOpen("DynamicItemNoticeDialog"));
@@ -24,11 +27,23 @@ namespace Game.Tests
 
 			Tap("MandatoryNoticeDialog/Button");
 			Assert.False(IsOpen("MandatoryNoticeDialog"));
-			Assert.Equal("Update", Find("DynamicItemNoticeDialog/Button/Label").GetComponent<FontController>().text);
-
+			Assert.Equal("Great!", Find("DynamicItemNoticeDialog/Button/Label").GetComponent<FontController>().text);
 			Tap("DynamicItemNoticeDialog/Button");
+			Assert.False(IsOpen("DynamicItemNoticeDialog"));
+		}
+
+		[Fact]
+		public void ANoticeThatGoesToAUrlOpensItAndStays()
+		{
+			StartGame();
+			var notice = new MandatoryNoticeViewController();
+			notice.SetNoticeMessage(new MandatoryNoticeMessage { displayNotice = new DisplayNoticeMessage { action = "goToUrl:http://www.studio.example/update" }, buttonText = "Update" });
+			notice.Present(ViewPresentation.Immediate);
+
+			Tap("MandatoryNoticeDialog/Button");
+
 			Assert.Contains("OpenURL http://www.studio.example/update", Log.ToString());
-			Assert.True(IsOpen("DynamicItemNoticeDialog"));
+			Assert.True(IsOpen("MandatoryNoticeDialog"));
 		}
 
 		[Fact]

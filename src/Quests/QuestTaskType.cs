@@ -1,0 +1,9 @@
+namespace Belsavel.Quests
+{
+	public enum QuestTaskType
+	{
+		QuestTaskPopulationHave,
+		QuestTaskStartCraft,
+		QuestTaskHarvestCraft
+	}
+}
