@@ -29,7 +29,7 @@ namespace Player {
 		}
 
 		/// <summary>
-		/// Commands: tap PATH, back, wait SECONDS, frames N, show [PATH], pause, resume, quit. The
+		/// Commands: tap PATH, hold PATH, back, wait SECONDS, frames N, show [PATH], pause, resume, quit. The
 		/// end of the input quits too.
 		/// </summary>
 		static int Play(TextReader input, TextWriter output) {
@@ -55,6 +55,9 @@ namespace Player {
 						break;
 					case "tap":
 						Tap(output, argument);
+						break;
+					case "hold":
+						Hold(output, argument);
 						break;
 					case "back":
 						Input.PressKey(KeyCode.Escape);
@@ -101,6 +104,20 @@ namespace Player {
 			if (!Pointer.Tap(target)) {
 				output.WriteLine("nothing takes a tap on " + path);
 			}
+			PlayerLoop.RunFrame();
+		}
+
+		/// <summary>
+		/// Presses the object, keeps the press for a second of frames, then lets go.
+		/// </summary>
+		static void Hold(TextWriter output, string path) {
+			var target = Find(output, path);
+			if (target == null) {
+				return;
+			}
+			Pointer.Down(target);
+			RunFrames(output, "1", Time.kFrameStep);
+			Pointer.Up(target);
 			PlayerLoop.RunFrame();
 		}
 
