@@ -15,7 +15,7 @@ namespace Belsavel.CellBoard
 	/// </summary>
 	public class BoardManager : Singleton<BoardManager>
 	{
-		public static event Action<IEnumerable<Cell>> OnInitialCellsAddedToBoard = delegate {};
+		public static event Action<List<Cell>> OnInitialCellsAddedToBoard = delegate {};
 		public static event Action<Cell> OnCellAddedToBoard = delegate {};
 		public static event Action<Cell> OnCellRemovedFromBoard = delegate {};
 

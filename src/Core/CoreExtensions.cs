@@ -60,6 +60,22 @@ namespace Belsavel.Core
 			return component.gameObject.GetRequiredComponent<T>();
 		}
 
+		/// <summary>
+		/// A new child object at the parent's origin.
+		/// </summary>
+		public static GameObject AddChild(this Transform parent, string name)
+		{
+			var child = new GameObject(name);
+			child.transform.SetParent(parent);
+			child.transform.localPosition = Vector3.zero;
+			return child;
+		}
+
+		public static void AddRequiredRange<T>(this List<T> list, IEnumerable<T> items)
+		{
+			list.AddRange(items);
+		}
+
 		public static bool IsEmpty<T>(this IEnumerable<T> collection)
 		{
 			return !collection.Any();

@@ -9,8 +9,17 @@ namespace Belsavel.Core
 	/// </summary>
 	public static class TimeUtils
 	{
-		private static long _serverTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		private static readonly long _startTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		private static long _serverTime = _startTime;
 		private static float _syncedAt;
+
+		/// <summary>
+		/// The device's own clock, whatever the server says.
+		/// </summary>
+		public static long UnixTime
+		{
+			get { return _startTime + (long)Time.realtimeSinceStartup; }
+		}
 
 		public static long Now
 		{

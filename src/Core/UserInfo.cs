@@ -21,6 +21,7 @@ namespace Belsavel.Core
 		public static event Action<UserInfoKeyType> OnUserInfoChanged = delegate {};
 
 		private UserInfoMessage _message = new UserInfoMessage();
+		private bool _loaded;
 
 		public int Level { get { return _message.level; } }
 		public float Happiness { get { return _message.happiness; } }
@@ -31,12 +32,19 @@ namespace Belsavel.Core
 		public int DisplayExperience { get { return _message.experience; } }
 
 		/// <summary>
-		/// Takes the user info that the game context brought, and announces what differs.
+		/// Takes the user info that the game context brought, and announces what differs. The
+		/// first is the user's arrival, while the rest of the game context is still loading: it
+		/// changes nothing yet.
 		/// </summary>
 		public void Load(UserInfoMessage message)
 		{
 			var previous = _message;
 			_message = message ?? new UserInfoMessage();
+			if (!_loaded)
+			{
+				_loaded = true;
+				return;
+			}
 			if (previous.level != _message.level)
 			{
 				OnUserInfoChanged(UserInfoKeyType.Level);
@@ -60,6 +68,12 @@ namespace Belsavel.Core
 		{
 			_message.cash += amount;
 			OnUserInfoChanged(UserInfoKeyType.Cash);
+		}
+
+		public void AddExperience(int amount)
+		{
+			_message.experience += amount;
+			OnUserInfoChanged(UserInfoKeyType.Experience);
 		}
 
 		public void AddFavorPoints(int amount)

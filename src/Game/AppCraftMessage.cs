@@ -1,6 +1,8 @@
 using System;
 using ProtoBuf;
 using Belsavel.Core.Protobuf;
+using Belsavel.Crafting;
+using Belsavel.Currency;
 
 namespace Belsavel.Game
 {
@@ -9,7 +11,27 @@ namespace Belsavel.Game
 	/// </summary>
 	[Serializable]
 	[ProtoContract]
-	public class AppCraftMessage : ProtobufMessage
+	public class AppCraftMessage : ProtobufMessage, ICraftMessage
+	{
+		[ProtoMember(1)]
+		public CraftMessage baseCraft;
+		[ProtoMember(2)]
+		public bool isHidden;
+
+		public CraftMessage BaseCraft { get { return baseCraft; } }
+
+		/// <summary>
+		/// The gem cost to finish the craft now, in proportion to the time it has left.
+		/// </summary>
+		public int FertilizeCost(long timeRemaining)
+		{
+			return CurrencyConverterFactory.GetFactory().ProratedFertilizeCost(baseCraft.maturity, baseCraft.fertilizeCost, (int)timeRemaining);
+		}
+	}
+
+	[Serializable]
+	[ProtoContractTemplate]
+	public class AppCraftDictionaryMessage : ProtobufDictionary<int, AppCraftMessage>
 	{
 	}
 }

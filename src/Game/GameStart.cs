@@ -3,6 +3,8 @@ using Belsavel.Core;
 using Belsavel.DecorationNodes;
 using Belsavel.DisplayNotice;
 using Belsavel.Game.OrderBoard;
+using Belsavel.Loot;
+using Belsavel.OrderBoard;
 using Belsavel.Quests;
 using Belsavel.UI;
 using UnityEngine;
@@ -32,12 +34,18 @@ namespace Belsavel.Game
 			IGameContextModel[] models =
 			{
 				gameObject.AddComponent<AppConstants>(),
+				gameObject.AddComponent<AppCoinPackageList>(),
+				gameObject.AddComponent<AppCraftList>(),
 				gameObject.AddComponent<AppItemList>(),
 				gameObject.AddComponent<AppUserInfo>(),
 				gameObject.AddComponent<BoardStorageManager>(),
 				gameObject.AddComponent<DecorationNodeTypeList>(),
 				gameObject.AddComponent<DisplayNotices>(),
+				gameObject.AddComponent<LootManager>(),
+				gameObject.AddComponent<OrderBoardLootSchedule>(),
+				gameObject.AddComponent<OrderSlotList>(),
 				gameObject.AddComponent<OrderSlotSchedule>(),
+				gameObject.AddComponent<OrderTicketList>(),
 				gameObject.AddComponent<QuestManager>(),
 				gameObject.AddComponent<SharedBoard>(),
 			};
@@ -47,18 +55,30 @@ namespace Belsavel.Game
 			}
 			// Made after the models, so that they have taken the game context when the board is
 			// built from it and tells its population.
+			gameObject.AddComponent<OrderBoardManager>();
 			new GameObject("Board").AddComponent<BoardManager>();
 			var questUIManager = gameObject.AddComponent<QuestUIManager>();
 			questUIManager.PreInitialzeSetup();
+			// The quest UI starts once the login's game context has come.
+			GameContextController.OnGameContextUpdated += InitializeQuestUI;
 			gameContextController.Login();
-			_questUIListeners = questUIManager.Initialize();
 
 			gameObject.AddComponent<NoticeManager>();
 		}
 
+		private void InitializeQuestUI(System.Collections.Generic.Dictionary<string, object> updatedKeys)
+		{
+			GameContextController.OnGameContextUpdated -= InitializeQuestUI;
+			_questUIListeners = GetComponent<QuestUIManager>().Initialize();
+		}
+
 		void OnDestroy()
 		{
-			_questUIListeners.Dispose();
+			GameContextController.OnGameContextUpdated -= InitializeQuestUI;
+			if (_questUIListeners != null)
+			{
+				_questUIListeners.Dispose();
+			}
 		}
 	}
 }

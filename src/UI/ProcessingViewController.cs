@@ -13,6 +13,8 @@ namespace Belsavel.UI
 
 		private readonly string _dialogName;
 		private Dialog _dialog;
+		private bool _creating;
+		private bool _dismissPending;
 
 		public ProcessingViewController(string dialogName)
 		{
@@ -29,7 +31,7 @@ namespace Belsavel.UI
 		}
 
 		/// <summary>
-		/// Hides the dialog, or drops it if it has not shown yet.
+		/// Hides the dialog, once it has come if it is on its way, or drops it if it has not shown yet.
 		/// </summary>
 		public static void Dismiss()
 		{
@@ -41,6 +43,10 @@ namespace Belsavel.UI
 			{
 				_instance._dialog.Hide();
 			}
+			else if (_instance._creating)
+			{
+				_instance._dismissPending = true;
+			}
 			else
 			{
 				Singleton<ViewPresentationManager>.Instance.Remove(_instance.ShowView);
@@ -50,11 +56,16 @@ namespace Belsavel.UI
 
 		private void ShowView()
 		{
+			_creating = true;
 			ViewManagerRegistry.MainViewManager.Create<Dialog>(_dialogName, dialog => {
 				_dialog = dialog;
 				dialog.GetOrAddComponent<AndroidBackNoOpBehavior>();
 				dialog.SubscribeToViewEvents(this);
 				dialog.Show();
+				if (_dismissPending)
+				{
+					dialog.Hide();
+				}
 			});
 		}
 

@@ -28,10 +28,16 @@ namespace GameServer {
 		internal List<SerializedMessage> GameContext() {
 			var entries = new List<SerializedMessage>();
 			foreach (var entry in Read(kManifestName).EnumerateObject()) {
-				var message = (ProtobufMessage)FromJson(Messages.TypeForKey(entry.Value.GetString()), Read(entry.Name));
-				entries.Add(new SerializedMessage { key = entry.Name, data = message.Serialize() });
+				entries.Add(new SerializedMessage { key = entry.Name, data = Message(entry.Name).Serialize() });
 			}
 			return entries;
+		}
+
+		/// <summary>
+		/// A fresh copy of the game context's message under the key.
+		/// </summary>
+		internal ProtobufMessage Message(string key) {
+			return (ProtobufMessage)FromJson(Messages.TypeForKey(Read(kManifestName).GetProperty(key).GetString()), Read(key));
 		}
 
 		JsonElement Read(string name) {

@@ -1,4 +1,6 @@
 // Stand-in for the game's server: answers the game's API requests over HTTP from the content files, and records and prints the change events it receives.
+// It keeps the user's order ticket queue for the run: a change event that names a ticket takes it from the queue, and a
+// refill request adds a new round of the content's tickets, each id followed by the round's number.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -9,16 +11,20 @@ using Belsavel.Core;
 using Belsavel.Core.ChangeEvents;
 using Belsavel.Core.GameContext;
 using Belsavel.Core.Protobuf;
+using Belsavel.OrderBoard;
 
 namespace GameServer {
 
 	public sealed class Server : IDisposable {
 		const string kRequestPath = "/api/";
+		const string kTicketListKey = "OrderBoardTicketList";
 
 		readonly HttpListener _listener = new HttpListener();
 		readonly Content _content;
 		readonly TextWriter _log;
 		readonly List<ProtobufMessage> _changeEvents = new List<ProtobufMessage>();
+		OrderTicketListMessage _tickets;
+		int _ticketRounds;
 
 		/// <summary>
 		/// Listens at the url, such as http://127.0.0.1:8131/, and serves the content of the folder.
@@ -88,12 +94,26 @@ namespace GameServer {
 					lock (_changeEvents) {
 						_changeEvents.Add(changeEvent);
 					}
+					var ticketId = changeEvent.GetType().GetField("ticketId")?.GetValue(changeEvent) as string;
+					Tickets().tickets.RemoveAll(ticket => ticket.id == ticketId);
 					_log.WriteLine("server: change event " + Messages.Describe(changeEvent));
 				}
+			}
+			else if (message is OrderBoardUpdateTicketsMessage) {
+				var round = (OrderTicketListMessage)_content.Message(kTicketListKey);
+				_ticketRounds++;
+				round.tickets.ForEach(ticket => ticket.id += "." + _ticketRounds);
+				Tickets().tickets.AddRange(round.tickets);
+				response.gameContext.Add(new SerializedMessage { key = kTicketListKey, data = Tickets().Serialize() });
+				_log.WriteLine("server: order tickets " + string.Join(", ", Tickets().tickets.Select(ticket => ticket.id)));
 			}
 			else {
 				throw new InvalidOperationException("no answer for " + key);
 			}
+		}
+
+		OrderTicketListMessage Tickets() {
+			return _tickets ?? (_tickets = (OrderTicketListMessage)_content.Message(kTicketListKey));
 		}
 
 		public void Dispose() {

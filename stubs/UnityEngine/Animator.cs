@@ -3,14 +3,18 @@
 // The controller file format (Assets/Resources/<name>.json):
 //   {
 //     "parameters": { "ServingCount": "int", "DoorIsBlocked": "bool", "IsUnderConstruction": "trigger" },
-//     "states": [ { "name": "Empty", "behaviours": [ "CounterEmptyStateBehaviour" ] }, { "name": "InUse" } ],
+//     "states": [ { "name": "Empty", "behaviours": [ "CounterEmptyStateBehaviour" ] }, { "name": "InUse" },
+//                 { "name": "Full", "behaviours": [ { "type": "CounterStateBehaviour", "ctaStateName": "cta_full" } ] } ],
 //     "transitions": [ { "from": "Empty", "to": "InUse", "when": [ "ServingCount > 0" ] },
-//                      { "from": "Any", "to": "Empty", "when": [ "!DoorIsBlocked", "ServingCount == 0" ] } ]
+//                      { "from": "Any", "to": "Empty", "when": [ "!DoorIsBlocked", "ServingCount == 0" ] },
+//                      { "from": "Deliver", "to": "Idle", "after": 0.5 } ]
 //   }
 // The first state is where the animator starts. A condition is a trigger or a bool ("Name", "!Name") or
 // an int compared with a number (>, <, ==, !=); a transition is taken when all of its conditions hold, at
-// most one a frame, and a trigger that it takes is used up. A behaviour is a StateMachineBehaviour class
-// by name; each animator has its own instances.
+// most one a frame, and a trigger that it takes is used up. "after" is an exit time: the seconds that the state
+// plays before the transition may be taken. A behaviour is a StateMachineBehaviour class
+// by name, or an object naming its "type" with the values of its fields; each animator has its own instances.
+// A transition from "Any" is not taken into the state that is already current.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -20,6 +24,15 @@ using System.Text.Json;
 namespace UnityEngine {
 
 	public struct AnimatorStateInfo {
+		internal string _name;
+
+		public int shortNameHash {
+			get { return Animator.StringToHash(_name); }
+		}
+
+		public bool IsName(string name) {
+			return name == _name;
+		}
 	}
 
 	public class RuntimeAnimatorController : Object {
@@ -47,6 +60,7 @@ namespace UnityEngine {
 		readonly Dictionary<string, object> _parameters = new Dictionary<string, object>();
 		List<State> _states = new List<State>();
 		State _current;
+		float _enteredAt;
 
 		/// <summary>
 		/// A new controller starts from its first state on the next frame.
@@ -59,7 +73,7 @@ namespace UnityEngine {
 				_states = value == null ? new List<State>() : value._definition.GetProperty("states").EnumerateArray().Select(state => new State {
 					name = state.GetProperty("name").GetString(),
 					behaviours = state.TryGetProperty("behaviours", out var behaviours)
-						? behaviours.EnumerateArray().Select(name => (StateMachineBehaviour)Activator.CreateInstance(TypeNamed(name.GetString()))).ToList()
+						? behaviours.EnumerateArray().Select(MakeBehaviour).ToList()
 						: new List<StateMachineBehaviour>()
 				}).ToList();
 			}
@@ -67,6 +81,14 @@ namespace UnityEngine {
 
 		internal string CurrentStateName {
 			get { return _current?.name; }
+		}
+
+		public static int StringToHash(string name) {
+			return name == null ? 0 : name.GetHashCode();
+		}
+
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) {
+			return new AnimatorStateInfo { _name = _current?.name };
 		}
 
 		public void SetTrigger(string name) {
@@ -96,33 +118,36 @@ namespace UnityEngine {
 				foreach (var transition in transitions.EnumerateArray()) {
 					string from = transition.GetProperty("from").GetString();
 					var conditions = transition.TryGetProperty("when", out var when) ? when.EnumerateArray().Select(condition => condition.GetString()).ToList() : new List<string>();
-					if ((from == "Any" || from == _current.name) && conditions.All(Holds)) {
+					bool played = !transition.TryGetProperty("after", out var after) || Time.time - _enteredAt >= after.GetSingle();
+					string to = transition.GetProperty("to").GetString();
+					if ((from == _current.name || (from == "Any" && to != _current.name)) && played && conditions.All(Holds)) {
 						foreach (var condition in conditions.Where(condition => _parameters.TryGetValue(condition, out var value) && value is bool)) {
 							if (IsTrigger(condition)) {
 								_parameters[condition] = false;
 							}
 						}
 						Exit();
-						Enter(_states.First(state => state.name == transition.GetProperty("to").GetString()));
+						Enter(_states.First(state => state.name == to));
 						break;
 					}
 				}
 			}
 			foreach (var behaviour in _current.behaviours.ToList()) {
-				behaviour.OnStateUpdate(this, new AnimatorStateInfo(), 0);
+				behaviour.OnStateUpdate(this, GetCurrentAnimatorStateInfo(0), 0);
 			}
 		}
 
 		void Enter(State state) {
 			_current = state;
+			_enteredAt = Time.time;
 			foreach (var behaviour in state.behaviours.ToList()) {
-				behaviour.OnStateEnter(this, new AnimatorStateInfo(), 0);
+				behaviour.OnStateEnter(this, GetCurrentAnimatorStateInfo(0), 0);
 			}
 		}
 
 		void Exit() {
 			foreach (var behaviour in _current.behaviours.ToList()) {
-				behaviour.OnStateExit(this, new AnimatorStateInfo(), 0);
+				behaviour.OnStateExit(this, GetCurrentAnimatorStateInfo(0), 0);
 			}
 		}
 
@@ -146,6 +171,18 @@ namespace UnityEngine {
 				case "!=": return current != threshold;
 				default: throw new InvalidOperationException("no condition " + condition);
 			}
+		}
+
+		static StateMachineBehaviour MakeBehaviour(JsonElement entry) {
+			if (entry.ValueKind == JsonValueKind.String) {
+				return (StateMachineBehaviour)Activator.CreateInstance(TypeNamed(entry.GetString()));
+			}
+			var behaviour = (StateMachineBehaviour)Activator.CreateInstance(TypeNamed(entry.GetProperty("type").GetString()));
+			foreach (var member in entry.EnumerateObject().Where(member => member.Name != "type")) {
+				var field = behaviour.GetType().GetField(member.Name);
+				field.SetValue(behaviour, member.Value.Deserialize(field.FieldType));
+			}
+			return behaviour;
 		}
 
 		static Type TypeNamed(string name) {

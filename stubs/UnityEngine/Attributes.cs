@@ -7,6 +7,10 @@ namespace UnityEngine {
 	public sealed class SerializeField : Attribute {
 	}
 
+	[AttributeUsage(AttributeTargets.Field)]
+	public sealed class HideInInspector : Attribute {
+	}
+
 	[AttributeUsage(AttributeTargets.Class)]
 	public sealed class ExecuteInEditMode : Attribute {
 	}

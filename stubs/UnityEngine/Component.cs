@@ -33,6 +33,7 @@ namespace UnityEngine {
 	public class Behaviour : Component {
 		bool _enabled = true;
 		internal bool _awoken;
+		internal bool _destroySent;
 
 		/// <summary>
 		/// OnEnable and OnDisable follow the flag once the component is awake on an active object.

@@ -17,7 +17,7 @@ namespace UnityEngine {
 
 		public GameObject(string name) {
 			this.name = name;
-			this.transform = new Transform();
+			this.transform = new RectTransform();
 			Attach(this.transform);
 			PlayerLoop.Register(this);
 		}
@@ -31,6 +31,10 @@ namespace UnityEngine {
 		}
 
 		public Transform transform { get; private set; }
+
+		public GameObject gameObject {
+			get { return this; }
+		}
 
 		public bool activeSelf {
 			get { return _activeSelf; }

@@ -31,6 +31,21 @@ namespace UnityEngine {
 		}
 
 		/// <summary>
+		/// Sends the message after time seconds, then every repeatRate seconds while the object lives.
+		/// </summary>
+		public void InvokeRepeating(string methodName, float time, float repeatRate) {
+			StartCoroutine(Repeat(methodName, time, repeatRate));
+		}
+
+		IEnumerator Repeat(string methodName, float time, float repeatRate) {
+			yield return new WaitForSeconds(time);
+			while (true) {
+				Send(methodName);
+				yield return new WaitForSeconds(repeatRate);
+			}
+		}
+
+		/// <summary>
 		/// An exception in a message is logged and the frame goes on, as in Unity.
 		/// </summary>
 		internal override bool Send(string message, params object[] args) {

@@ -130,7 +130,12 @@ namespace UnityEngine {
 			foreach (var child in gameObject.transform._children.ToList()) {
 				DestroyGameObject(child.gameObject);
 			}
-			foreach (var component in gameObject._components.ToList()) {
+			// Every component hears OnDestroy while its siblings are still there, as in Unity.
+			var components = gameObject._components.ToList();
+			foreach (var component in components) {
+				SendDestroy(component);
+			}
+			foreach (var component in components) {
 				DestroyComponent(component);
 			}
 			gameObject.transform.parent?._children.Remove(gameObject.transform);
@@ -145,15 +150,20 @@ namespace UnityEngine {
 			if (component._destroyed || component.gameObject == null) {
 				return;
 			}
-			if (component is Behaviour behaviour && behaviour._awoken) {
+			SendDestroy(component);
+			component.gameObject._components.Remove(component);
+			component._destroyed = true;
+		}
+
+		static void SendDestroy(Component component) {
+			if (component is Behaviour behaviour && behaviour._awoken && !behaviour._destroySent) {
+				behaviour._destroySent = true;
 				if (behaviour.enabled && component.gameObject.activeInHierarchy) {
 					behaviour.Send("OnDisable");
 				}
 				(behaviour as MonoBehaviour)?.StopAllCoroutines();
 				behaviour.Send("OnDestroy");
 			}
-			component.gameObject._components.Remove(component);
-			component._destroyed = true;
 		}
 
 		/// <summary>

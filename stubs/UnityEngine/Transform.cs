@@ -41,6 +41,13 @@ namespace UnityEngine {
 			localRotation = localRotation * Quaternion.Euler(xAngle, yAngle, zAngle);
 		}
 
+		/// <summary>
+		/// The child of that name, or null.
+		/// </summary>
+		public Transform FindChild(string name) {
+			return _children.Find(child => child.gameObject.name == name);
+		}
+
 		public IEnumerator GetEnumerator() {
 			return _children.ToArray().GetEnumerator();
 		}
@@ -71,6 +78,9 @@ namespace UnityEngine {
 		}
 	}
 
+	/// <summary>
+	/// Every object's transform is one, so that UI code finds it on any object.
+	/// </summary>
 	public class RectTransform : Transform {
 	}
 }

@@ -33,8 +33,12 @@ namespace Game.Tests
 			Assert.Same(schedule, AppConstants.Instance.MaxAvatarsOnBoardSchedule);
 
 			GameContextController.Instance.Login();
+			RunFrames(1);
 
 			Assert.NotSame(schedule, AppConstants.Instance.MaxAvatarsOnBoardSchedule);
+			// The new login refills the order board, whose ticket request then ends.
+			RunFrames(10);
+			Assert.False(IsOpen("ProcessingViewDialog"), Log.ToString());
 		}
 
 		[Fact]
@@ -57,17 +61,19 @@ namespace Game.Tests
 		public void ChangeEventsReachTheServerInOrderWithTheirFields()
 		{
 			StartGame();
+			RunFrames(1);
+			var sent = Server.ChangeEvents.Count;
 
 			ChangeEventController.Instance.AddChangeEvent(new FastSimulationChangeEventMessage(120, 4, 3600, true));
 			ChangeEventController.Instance.AddChangeEvent(new FertilizeCookingCraftChangeEventMessage(42, 3));
-			Assert.Empty(Server.ChangeEvents);
+			Assert.Equal(sent, Server.ChangeEvents.Count);
 			RunFrames(1);
 
-			var fastSimulation = Assert.IsType<FastSimulationChangeEventMessage>(Server.ChangeEvents[0]);
+			var fastSimulation = Assert.IsType<FastSimulationChangeEventMessage>(Server.ChangeEvents[sent]);
 			Assert.Equal(120, fastSimulation.cashEarned);
 			Assert.Equal(4, fastSimulation.peopleServed);
 			Assert.True(fastSimulation.fromLogin);
-			var cellEvent = Assert.IsType<CellChangeEvent>(Server.ChangeEvents[1]);
+			var cellEvent = Assert.IsType<CellChangeEvent>(Server.ChangeEvents[sent + 1]);
 			Assert.Equal(42UL, cellEvent.cellChangeEventMessage.cellId);
 			Assert.Equal(nameof(FertilizeCookingCraftChangeEventMessage), cellEvent.changeEvent.key);
 		}

@@ -13,7 +13,7 @@ namespace Game.Tests
 {
 	/// <summary>
 	/// Each test starts on an empty scene with the clock at zero; StartGame starts the server
-	/// stand-in and the game's start, as the player does.
+	/// stand-in and the game's start, as the player does, and runs the frame that logs in.
 	/// </summary>
 	public abstract class Scene : IDisposable
 	{
@@ -34,6 +34,8 @@ namespace Game.Tests
 		{
 			Server = new GameServer.Server(AppConfig.Instance.serverUrl, Path.Combine(Resources.Root, "Content"), TextWriter.Null);
 			new GameObject("Game").AddComponent<GameStart>();
+			// The login's answer comes at the next frame.
+			RunFrames(1);
 		}
 
 		public void Dispose()

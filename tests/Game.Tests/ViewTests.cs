@@ -17,7 +17,7 @@ namespace Game.Tests
 			RunFrames(1);
 			Tap("QuestIntroDialog/CloseButton");
 			Tap("QuestDialog/CloseButton");
-			Assert.Contains("Notice Failed to Activate", Log.ToString());
+			Assert.True(Log.ToString().Contains("Notice Failed to Activate"), Log.ToString());
 			Assert.Equal("Welcome", Find("MandatoryNoticeDialog/Header").GetComponent<FontController>().text);
 			Assert.False(IsOpen("DynamicItemNoticeDialog"));
 

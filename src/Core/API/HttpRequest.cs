@@ -14,6 +14,7 @@ namespace Belsavel.Core.API
 
 		private readonly string _url;
 		private readonly byte[] _body;
+		private bool _waited;
 
 		public HttpRequest(string url, byte[] body)
 		{
@@ -71,11 +72,13 @@ namespace Belsavel.Core.API
 		}
 
 		/// <summary>
-		/// A coroutine that yields the request waits for nothing: Start has finished it.
+		/// A coroutine that yields the request goes on at the next frame, as after a network's
+		/// delay, though Start has finished it.
 		/// </summary>
 		public bool MoveNext()
 		{
-			return false;
+			_waited = !_waited;
+			return _waited;
 		}
 
 		public void Reset()

@@ -699,7 +699,7 @@ namespace Belsavel.Game.OrderBoard
 
         public bool CanOrderBoardConsumeServing(int itemId)
         {
-            var itemMessage = ItemList.Instance.LoadById(itemId);
+            var itemMessage = AppItemList.Instance.LoadById(itemId);
             if (itemMessage != null)
             {
                 // True when the held quantity does not exceed what the ready slots still need.
@@ -767,7 +767,7 @@ namespace Belsavel.Game.OrderBoard
                 foreach (var part in recipes.BaseCraft.parts)
                 {
                     var craftPart = ConstructablePartFactory.GetFactory().MakeConstructablePart(part.itemId, part.quantity);
-                    var cellBoardItem = CellBoardItemList.Instance.LoadById(craftPart.PartId);
+                    var cellBoardItem = AppItemList.Instance.LoadById(craftPart.PartId);
                     favorPointsToMake += cellBoardItem.CellBoardItem.favorCost*craftPart.QuantityNeeded;
                 }
 

@@ -49,6 +49,12 @@ namespace UnityEngine.UI {
 		}
 	}
 
+	/// <summary>
+	/// Nothing scrolls here: only whether scrolling is enabled is kept.
+	/// </summary>
+	public class ScrollRect : UIBehaviour {
+	}
+
 	public class Graphic : UIBehaviour {
 	}
 
@@ -72,5 +78,11 @@ namespace UnityEngine {
 	/// The root of a screen's UI; the player shows what stands under each active canvas.
 	/// </summary>
 	public class Canvas : Behaviour {
+	}
+
+	public class CanvasGroup : Component {
+		public float alpha { get; set; } = 1;
+
+		public bool interactable { get; set; } = true;
 	}
 }

@@ -1,0 +1,7 @@
+namespace Belsavel.Game
+{
+	public interface IOrderListener
+	{
+		AppOrderSlot GetNextTicket(int slotId);
+	}
+}

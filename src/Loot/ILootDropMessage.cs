@@ -1,0 +1,9 @@
+namespace Belsavel.Loot
+{
+	public interface ILootDropMessage
+	{
+		LootDropMessage BaseLootDrop();
+
+		LootDropMessage GetLootDropReward();
+	}
+}

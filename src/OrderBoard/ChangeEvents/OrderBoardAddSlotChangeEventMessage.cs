@@ -1,0 +1,38 @@
+using System;
+using Belsavel.Core.ChangeEvents;
+using Belsavel.Core.Protobuf;
+using ProtoBuf;
+
+namespace Belsavel.OrderBoard.ChangeEvents
+{
+	/// <summary>
+	/// A new slot on the board, filled with the ticket.
+	/// </summary>
+	[Serializable]
+	[ProtoContract]
+	public class OrderBoardAddSlotChangeEventMessage : ProtobufMessage, IChangeEvent
+	{
+		[ProtoMember(1, IsRequired = true)]
+		public ChangeEventMessage changeEventMessage;
+		[ProtoMember(2)]
+		public int slotId;
+		[ProtoMember(3)]
+		public string ticketId;
+
+		public OrderBoardAddSlotChangeEventMessage()
+		{
+		}
+
+		public OrderBoardAddSlotChangeEventMessage(int slotId, string ticketId)
+		{
+			this.changeEventMessage = new ChangeEventMessage();
+			this.slotId = slotId;
+			this.ticketId = ticketId;
+		}
+
+		public ChangeEventMessage ChangeEventMessage
+		{
+			get { return changeEventMessage; }
+		}
+	}
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Belsavel.Rewards
+{
+	public interface IRewardFactory
+	{
+		List<IReward> MakeRewardsWithDescriptor(IRewardDescriptor descriptor);
+	}
+}

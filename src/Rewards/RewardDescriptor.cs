@@ -1,0 +1,28 @@
+using System;
+using Belsavel.Core.Protobuf;
+using ProtoBuf;
+
+namespace Belsavel.Rewards
+{
+	/// <summary>
+	/// A reward as the content and the server describe it.
+	/// </summary>
+	[Serializable]
+	[ProtoContract]
+	public class RewardDescriptor : ProtobufMessage, IRewardDescriptor
+	{
+		[ProtoMember(1)]
+		public int cash;
+		[ProtoMember(2)]
+		public int experience;
+		[ProtoMember(3)]
+		public int itemId;
+		[ProtoMember(4)]
+		public int itemQuantity;
+
+		public int Cash { get { return cash; } }
+		public int Experience { get { return experience; } }
+		public int ItemId { get { return itemId; } }
+		public int ItemQuantity { get { return itemQuantity; } }
+	}
+}

@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Belsavel.UI
+{
+	/// <summary>
+	/// Shows one element per index of its data provider, each an instance of the prefab that the
+	/// provider names, under this object and named with its index. Reloading keeps the elements it
+	/// already has and gives them their new index.
+	/// </summary>
+	public class CollectionView : MonoBehaviour, ICollectionView
+	{
+		private readonly List<ICollectionViewElement> _elements = new List<ICollectionViewElement>();
+		private readonly CollectionElementSelector _elementSelector = new CollectionElementSelector();
+
+		public ICollectionElementCallbackSubscriber ElementCallbackSubscriber { private get; set; }
+
+		public ICollectionViewDataProvider DataProvider { private get; set; }
+
+		public CollectionElementSelector ElementSelector
+		{
+			get { return _elementSelector; }
+		}
+
+		public void ReloadData()
+		{
+			var count = DataProvider.GetElementsCount();
+			while (_elements.Count > count)
+			{
+				var element = _elements[_elements.Count - 1];
+				_elements.RemoveAt(_elements.Count - 1);
+				ElementCallbackSubscriber.OnCleanupElement(element);
+				Destroy(((Component)element).gameObject);
+			}
+			for (var index = 0; index < count; index++)
+			{
+				if (index == _elements.Count)
+				{
+					var elementObject = Instantiate(Resources.Load<GameObject>(DataProvider.GetElementName(index)), transform);
+					elementObject.name = DataProvider.GetElementName(index) + " " + index;
+					_elements.Add(elementObject.GetComponent<ICollectionViewElement>());
+				}
+				_elements[index].Index = index;
+				ElementCallbackSubscriber.OnSetupElement(_elements[index]);
+			}
+		}
+	}
+}

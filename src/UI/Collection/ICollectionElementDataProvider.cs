@@ -1,0 +1,7 @@
+namespace Belsavel.UI
+{
+	public interface ICollectionElementDataProvider<T>
+	{
+		T GetElementData(int index);
+	}
+}

@@ -1,0 +1,7 @@
+namespace Belsavel.UI
+{
+	public interface ICollectionViewElement
+	{
+		int Index { get; set; }
+	}
+}
