@@ -15,7 +15,7 @@
 // Every other member of a component entry sets the component's field or property of that name, before
 // Awake runs. Where the member's type is a GameObject or a component, the value is a child's path from
 // the root ("" is the root itself, "Panel/Title" a grandchild) and names that object or its component of
-// that type. Where it is a UnityEvent, the value lists the methods that the event calls: each a
+// that type; an array of them takes a list of paths. Where it is a UnityEvent, the value lists the methods that the event calls: each a
 // component's method by name on the object at the target path; a method with a parameter takes the
 // event's argument. Where it is another asset, such as a RuntimeAnimatorController or a Sprite, the value
 // is the asset's name, loaded from Resources.
@@ -134,6 +134,12 @@ namespace UnityEngine {
 					Bind(unityEvent, FindObject(root, call.GetProperty("target").GetString()), call);
 				}
 				return;
+			}
+			else if (type.IsArray && typeof(GameObject).IsAssignableFrom(type.GetElementType())) {
+				var objects = value.EnumerateArray().Select(path => FindObject(root, path.GetString())).ToArray();
+				var array = Array.CreateInstance(type.GetElementType(), objects.Length);
+				Array.Copy(objects, array, objects.Length);
+				converted = array;
 			}
 			else if (typeof(GameObject).IsAssignableFrom(type)) {
 				converted = FindObject(root, value.GetString());

@@ -41,6 +41,8 @@ namespace Game.Tests
 			OpenOrderBoard();
 
 			Assert.True(Find("Order Board 11").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Finished"));
+			Assert.True(Find("Order Board 11/States/Finished").activeSelf);
+			Assert.False(IsOpen("Boxing"));
 			Assert.Equal("Morning bread", Text("OrderBoardCell 0/Normal/Name"));
 			Assert.Equal("Tart for the mayor", Text("OrderBoardCell 1/Normal/Name"));
 			Assert.Equal("6", Text("OrderBoardCell 1/Normal/DeliverGemButton/Label"));
@@ -51,6 +53,7 @@ namespace Game.Tests
 			RunFrames(2);
 			Tap("Order Board 11");
 
+			Assert.True(Find("Order Board 11/States/Locked").activeSelf);
 			Assert.False(IsOpen("OrderBoardDialog"));
 			Assert.Equal("Unlocks at level 2", Text("MessageDialog/Message"));
 		}
@@ -100,6 +103,21 @@ namespace Game.Tests
 			Assert.Single(Server.ChangeEvents.OfType<OrderBoardCompleteOrderChangeEventMessage>());
 			Assert.True(Find("OrderBoardCell 0/Refreshing").activeSelf);
 			Assert.InRange(OrderBoardManager.Instance.GetOrderSlotForIndex(0).Cooldown, AppConstants.Instance.OrderBoardSubmitSlotCooldown - 1, AppConstants.Instance.OrderBoardSubmitSlotCooldown);
+		}
+
+		[Fact]
+		public void FoodFillsTheReadySlotsInOrderAndWhatIsLeftComesBack()
+		{
+			StartGame();
+			UserInfo.Instance.Load(new UserInfoMessage { level = 6 });
+
+			Assert.Equal(6, OrderBoardManager.Instance.GetCountConsumedByOrderBoard(1101001));
+			Assert.Equal(1, OrderBoardManager.Instance.AddOrderItems(1101001, 7));
+			Assert.Equal(4, OrderBoardManager.Instance.GetOrderSlotForIndex(1).ItemRequirements[0].FulfilledCount);
+			Assert.Equal(new[] { 2, 0 }, OrderBoardManager.Instance.GetOrderSlotForIndex(2).ItemRequirements.Select(item => item.FulfilledCount));
+
+			OrderBoardManager.Instance.DiscardSlot(0);
+			Assert.Equal(6, OrderBoardManager.Instance.GetCountConsumedByOrderBoard(1101002));
 		}
 
 		[Fact]
