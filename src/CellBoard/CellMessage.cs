@@ -31,5 +31,24 @@ namespace Belsavel.CellBoard
 		public int secondaryItemId;
 		[ProtoMember(8)]
 		public long startTime;
+		[ProtoMember(9)]
+		public bool isFertilized;
+
+		/// <summary>
+		/// Whether the running craft was finished at once with gems or social points.
+		/// </summary>
+		public bool IsFertilized
+		{
+			get { return isFertilized; }
+			set { isFertilized = value; }
+		}
+
+		/// <summary>
+		/// Whether the cell stands on the board, where it can work.
+		/// </summary>
+		public bool IsReady()
+		{
+			return cellId != 0;
+		}
 	}
 }

@@ -71,6 +71,18 @@ namespace Belsavel.Core
 			return child;
 		}
 
+		/// <summary>
+		/// Puts the object and everything under it on the named layer.
+		/// </summary>
+		public static void SetLayerRecursively(this GameObject gameObject, string layerName)
+		{
+			gameObject.layer = LayerMask.NameToLayer(layerName);
+			foreach (Transform child in gameObject.transform)
+			{
+				child.gameObject.SetLayerRecursively(layerName);
+			}
+		}
+
 		public static void AddRequiredRange<T>(this List<T> list, IEnumerable<T> items)
 		{
 			list.AddRange(items);

@@ -23,6 +23,8 @@ namespace Belsavel.Crafting
 		public int maturity;
 		[ProtoMember(5)]
 		public int fertilizeCost;
+		[ProtoMember(6)]
+		public int minLevel;
 	}
 
 	/// <summary>
@@ -36,5 +38,10 @@ namespace Belsavel.Crafting
 		public int itemId;
 		[ProtoMember(2)]
 		public int quantity;
+		/// <summary>
+		/// The experience that making it gives.
+		/// </summary>
+		[ProtoMember(3)]
+		public int xp;
 	}
 }

@@ -25,5 +25,13 @@ namespace Belsavel.Currency
 			var timeLeft = Math.Min(maturity, (secondsToMaturity + interval - 1) / interval * interval);
 			return (int)Math.Ceiling((double)baseFertilizeCost * timeLeft / maturity);
 		}
+
+		/// <summary>
+		/// The social points that stand for a gem cost, at the constants' rate, rounded up.
+		/// </summary>
+		public static int QickServeAmountForGem(int gems)
+		{
+			return (int)Math.Ceiling(gems * Game.AppConstants.Instance.SocialGemToQickServeRatio);
+		}
 	}
 }

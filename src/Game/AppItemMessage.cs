@@ -14,6 +14,9 @@ namespace Belsavel.Game
 	[ProtoContract]
 	public class AppItemMessage : ProtobufMessage
 	{
+		public const int kIngredientCategory = 10;
+		public const int kRecipeCategory = 11;
+
 		[ProtoMember(1)]
 		public ItemMessage baseItem;
 		[ProtoMember(2)]
@@ -32,6 +35,19 @@ namespace Belsavel.Game
 		public bool IsUnlocked
 		{
 			get { return UserInfo.Instance.Level >= minLevel; }
+		}
+
+		/// <summary>
+		/// Ingredients are bought or mixed and kept in storage; recipes are cooked food.
+		/// </summary>
+		public bool IsIngredient
+		{
+			get { return cellBoardItem != null && cellBoardItem.category == kIngredientCategory; }
+		}
+
+		public bool IsRecipe
+		{
+			get { return cellBoardItem != null && cellBoardItem.category == kRecipeCategory; }
 		}
 
 		public static AppItemMessage LoadById(int itemId)

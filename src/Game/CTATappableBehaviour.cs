@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
+using Belsavel.InputHandling;
 
 namespace Belsavel.Game
 {
@@ -7,7 +8,7 @@ namespace Belsavel.Game
 	/// A call-to-action marker over a board object: the marker prefab named by the state shows
 	/// under this object, and a tap on it goes to the state that shows it.
 	/// </summary>
-	public class CTATappableBehaviour : MonoBehaviour, IPointerClickHandler
+	public class CTATappableBehaviour : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerClickHandler
 	{
 		private GameObject _marker;
 		private ICTATap _tap;
@@ -19,6 +20,33 @@ namespace Belsavel.Game
 			_marker = Instantiate(Resources.Load<GameObject>(stateName), transform);
 		}
 
+		/// <summary>
+		/// A tap on the marker is a tap on the target object.
+		/// </summary>
+		public void ShowTappableCTAForState(string stateName, GameObject target)
+		{
+			ShowTappableCTAForState(stateName, new TapForwarder(target));
+		}
+
+		private class TapForwarder : ICTATap
+		{
+			private readonly GameObject _target;
+
+			public TapForwarder(GameObject target)
+			{
+				_target = target;
+			}
+
+			public void OnCTATap()
+			{
+				var tappable = _target.GetComponent<TappableObject>();
+				if (tappable != null)
+				{
+					tappable.OnPointerUp(new PointerEventData());
+				}
+			}
+		}
+
 		public void HideCTA()
 		{
 			if (_marker != null)
@@ -27,6 +55,17 @@ namespace Belsavel.Game
 			}
 			_marker = null;
 			_tap = null;
+		}
+
+		/// <summary>
+		/// The marker takes the whole press, so the object under it does not take it too.
+		/// </summary>
+		public void OnPointerDown(PointerEventData eventData)
+		{
+		}
+
+		public void OnPointerUp(PointerEventData eventData)
+		{
 		}
 
 		public void OnPointerClick(PointerEventData eventData)

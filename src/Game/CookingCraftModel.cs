@@ -3,7 +3,6 @@ using Belsavel.CellBoard;
 using Belsavel.Core;
 using Belsavel.Crafting;
 using Belsavel.Currency;
-using Belsavel.Game.Quests;
 
 namespace Belsavel.Game
 {

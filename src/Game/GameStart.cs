@@ -38,6 +38,8 @@ namespace Belsavel.Game
 				gameObject.AddComponent<AppCraftList>(),
 				gameObject.AddComponent<AppItemList>(),
 				gameObject.AddComponent<AppUserInfo>(),
+				gameObject.AddComponent<CookingStageList>(),
+				gameObject.AddComponent<DiscoveryManager>(),
 				gameObject.AddComponent<BoardStorageManager>(),
 				gameObject.AddComponent<DecorationNodeTypeList>(),
 				gameObject.AddComponent<DisplayNotices>(),

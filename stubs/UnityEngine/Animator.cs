@@ -13,7 +13,8 @@
 // an int compared with a number (>, <, ==, !=); a transition is taken when all of its conditions hold, at
 // most one a frame, and a trigger that it takes is used up. "after" is an exit time: the seconds that the state
 // plays before the transition may be taken. A behaviour is a StateMachineBehaviour class
-// by name, or an object naming its "type" with the values of its fields; each animator has its own instances.
+// by name, or an object naming its "type" with the values of its fields or properties, private ones too (an
+// object value fills a class by its public fields and constructor); each animator has its own instances.
 // A transition from "Any" is not taken into the state that is already current.
 using System;
 using System.Collections.Generic;
@@ -173,14 +174,23 @@ namespace UnityEngine {
 			}
 		}
 
+		const System.Reflection.BindingFlags kMembers = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
+
 		static StateMachineBehaviour MakeBehaviour(JsonElement entry) {
 			if (entry.ValueKind == JsonValueKind.String) {
 				return (StateMachineBehaviour)Activator.CreateInstance(TypeNamed(entry.GetString()));
 			}
 			var behaviour = (StateMachineBehaviour)Activator.CreateInstance(TypeNamed(entry.GetProperty("type").GetString()));
+			var options = new JsonSerializerOptions { IncludeFields = true, Converters = { new System.Text.Json.Serialization.JsonStringEnumConverter() } };
 			foreach (var member in entry.EnumerateObject().Where(member => member.Name != "type")) {
-				var field = behaviour.GetType().GetField(member.Name);
-				field.SetValue(behaviour, member.Value.Deserialize(field.FieldType));
+				var field = behaviour.GetType().GetField(member.Name, kMembers);
+				if (field != null) {
+					field.SetValue(behaviour, member.Value.Deserialize(field.FieldType, options));
+				}
+				else {
+					var property = behaviour.GetType().GetProperty(member.Name, kMembers);
+					property.SetValue(behaviour, member.Value.Deserialize(property.PropertyType, options));
+				}
 			}
 			return behaviour;
 		}

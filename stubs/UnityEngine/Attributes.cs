@@ -1,4 +1,4 @@
-// Stand-ins for Unity's editor attributes and ScriptableObject: they mark code for the editor and change nothing at run time.
+// Stand-ins for Unity's editor attributes, ScriptableObject and the layer names: the attributes mark code for the editor and change nothing at run time.
 using System;
 
 namespace UnityEngine {
@@ -26,6 +26,20 @@ namespace UnityEngine {
 	}
 
 	public class ScriptableObject : Object {
+		public static T CreateInstance<T>() where T : ScriptableObject {
+			return Activator.CreateInstance<T>();
+		}
+	}
+
+	/// <summary>
+	/// Layers by name, as the project's settings name them.
+	/// </summary>
+	public static class LayerMask {
+		static readonly string[] kLayers = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "Cell" };
+
+		public static int NameToLayer(string layerName) {
+			return Array.IndexOf(kLayers, layerName);
+		}
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]

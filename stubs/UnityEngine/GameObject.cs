@@ -32,6 +32,8 @@ namespace UnityEngine {
 
 		public Transform transform { get; private set; }
 
+		public int layer { get; set; }
+
 		public GameObject gameObject {
 			get { return this; }
 		}

@@ -1,0 +1,58 @@
+using Belsavel.Game.Crafting;
+using UnityEngine;
+
+namespace Belsavel.Game
+{
+	/// <summary>
+	/// An appliance: it cooks the recipes of its kind, and its animator's cooking states take their
+	/// data from the cell's config.
+	/// </summary>
+	public class CookingCellBehaviour : CraftCellBehaviour
+	{
+		private CookingCraftModel CookingCraftModel
+		{
+			get { return (CookingCraftModel)CraftModel; }
+		}
+
+		public AppItemMessage CookingApplianceItemMessage
+		{
+			get { return AppItemList.Instance.LoadById(Cell.ItemId); }
+		}
+
+		/// <summary>
+		/// The point that the camera looks at when the appliance's dialog opens.
+		/// </summary>
+		public Vector3 FocalPoint
+		{
+			get { return Cell.pivot.position; }
+		}
+
+		public int FertilizeSocialCost
+		{
+			get { return CookingCraftModel.FertilizeSocialCost; }
+		}
+
+		protected override void Awake()
+		{
+			base.Awake();
+			var config = GetComponent<CookingStateMachineConfig>();
+			if (config != null)
+			{
+				config.Apply(GetComponent<Animator>());
+			}
+		}
+
+		public ApplianceType GetApplianceType()
+		{
+			return CookingCraftModel.ApplianceType;
+		}
+
+		/// <summary>
+		/// Finishes the running craft at once for social points.
+		/// </summary>
+		public bool FertilizeSocial()
+		{
+			return CookingCraftModel.FertilizeSocial();
+		}
+	}
+}
