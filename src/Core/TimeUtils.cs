@@ -26,6 +26,23 @@ namespace Belsavel.Core
 			get { return _serverTime + (long)(Time.realtimeSinceStartup - _syncedAt); }
 		}
 
+		/// <summary>
+		/// A span in its two largest units: "45s", "2m 30s", "1h 5m".
+		/// </summary>
+		public static string FormatShortTimeString(int seconds)
+		{
+			if (seconds < 60)
+			{
+				return seconds + "s";
+			}
+			if (seconds < 3600)
+			{
+				return seconds % 60 == 0 ? seconds / 60 + "m" : string.Format("{0}m {1}s", seconds / 60, seconds % 60);
+			}
+			var minutes = seconds / 60 % 60;
+			return minutes == 0 ? seconds / 3600 + "h" : string.Format("{0}h {1}m", seconds / 3600, minutes);
+		}
+
 		public static void SyncServerTime(long serverTime)
 		{
 			_serverTime = serverTime;

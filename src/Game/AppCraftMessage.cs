@@ -3,6 +3,7 @@ using ProtoBuf;
 using Belsavel.Core.Protobuf;
 using Belsavel.Crafting;
 using Belsavel.Currency;
+using Belsavel.Game.Mastery;
 
 namespace Belsavel.Game
 {
@@ -22,6 +23,27 @@ namespace Belsavel.Game
 		/// </summary>
 		[ProtoMember(3)]
 		public int learnedCraftId;
+		/// <summary>
+		/// What learning the recipe of a discovery craft costs, in coins.
+		/// </summary>
+		[ProtoMember(4)]
+		public int discoveryCost;
+		/// <summary>
+		/// Unix time after which the craft can no longer be made; 0 for none.
+		/// </summary>
+		[ProtoMember(5)]
+		public long expirationTime;
+		/// <summary>
+		/// The picture of the event loot that cooking it gives, if any.
+		/// </summary>
+		[ProtoMember(6)]
+		public string eventLootImage;
+
+		/// <summary>
+		/// Whether the cooking dialog lets the player pick it; a tutorial may show a craft it may
+		/// not pick.
+		/// </summary>
+		public bool IsSelectionEnabled { get; set; } = true;
 
 		public CraftMessage BaseCraft { get { return baseCraft; } }
 
@@ -39,9 +61,43 @@ namespace Belsavel.Game
 		/// </summary>
 		public string Name { get { return AppItemList.Instance.LoadById(ProductItemId).BaseItem.name; } }
 
+		public AppItemMessage ProductItemMessage { get { return AppItemList.Instance.LoadById(ProductItemId); } }
+
+		/// <summary>
+		/// The coins that a serving earns.
+		/// </summary>
+		public int Income { get { return ProductItemMessage.CellBoardItem.GetIncome(); } }
+
+		public bool IsLimitedTimeCraft { get { return expirationTime > 0; } }
+
+		public bool IsMastery { get { return ItemMasteryManager.Instance.HasMasteryInfo(ProductItemId); } }
+
+		public CraftMasteryDataSource CraftMasteryDataSource { get { return new CraftMasteryDataSource(ProductItemId); } }
+
+		/// <summary>
+		/// Unlocked once the user has the level and no quest still holds it back.
+		/// </summary>
 		public bool IsUnlocked()
 		{
-			return Core.UserInfo.Instance.Level >= baseCraft.minLevel;
+			return Core.UserInfo.Instance.Level >= baseCraft.minLevel && !IsLockedByTask();
+		}
+
+		public bool IsLockedByTask()
+		{
+			return Quests.QuestManager.Instance.QuestIdLockingCraftId(baseCraft.craftId) > 0;
+		}
+
+		public bool IsExpired()
+		{
+			return IsLimitedTimeCraft && Core.TimeUtils.Now >= expirationTime;
+		}
+
+		/// <summary>
+		/// Whether storage holds every part.
+		/// </summary>
+		public bool CanCraft()
+		{
+			return baseCraft.parts.TrueForAll(part => CellBoard.BoardStorageManager.Instance.GetNumberInStorage(part.itemId) >= part.quantity);
 		}
 
 		public bool IsDiscoveryCraft()

@@ -4,7 +4,6 @@ using Belsavel.Core;
 using Belsavel.Game;
 using Belsavel.Items;
 using Belsavel.Rewards;
-using SimpleJson;
 using Belsavel.Game.Mastery;
 using Belsavel.Crafting;
 using Belsavel.Game.Crafting;

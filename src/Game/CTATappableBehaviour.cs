@@ -18,6 +18,15 @@ namespace Belsavel.Game
 			HideCTA();
 			_tap = tap;
 			_marker = Instantiate(Resources.Load<GameObject>(stateName), transform);
+			_marker.SetActive(CTABehaviour.AreCTAsEnabled);
+		}
+
+		public void SetMarkerActive(bool active)
+		{
+			if (_marker != null)
+			{
+				_marker.SetActive(active);
+			}
 		}
 
 		/// <summary>

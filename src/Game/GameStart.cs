@@ -2,6 +2,7 @@ using Belsavel.CellBoard;
 using Belsavel.Core;
 using Belsavel.DecorationNodes;
 using Belsavel.DisplayNotice;
+using Belsavel.Game.Mastery;
 using Belsavel.Game.OrderBoard;
 using Belsavel.Loot;
 using Belsavel.OrderBoard;
@@ -38,11 +39,12 @@ namespace Belsavel.Game
 				gameObject.AddComponent<AppCraftList>(),
 				gameObject.AddComponent<AppItemList>(),
 				gameObject.AddComponent<AppUserInfo>(),
-				gameObject.AddComponent<CookingStageList>(),
-				gameObject.AddComponent<DiscoveryManager>(),
 				gameObject.AddComponent<BoardStorageManager>(),
+				gameObject.AddComponent<CookingStageList>(),
 				gameObject.AddComponent<DecorationNodeTypeList>(),
+				gameObject.AddComponent<DiscoveryManager>(),
 				gameObject.AddComponent<DisplayNotices>(),
+				gameObject.AddComponent<ItemMasteryManager>(),
 				gameObject.AddComponent<LootManager>(),
 				gameObject.AddComponent<OrderBoardLootSchedule>(),
 				gameObject.AddComponent<OrderSlotList>(),

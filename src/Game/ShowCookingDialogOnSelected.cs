@@ -118,7 +118,7 @@ namespace Belsavel.Game
             }
 
             //- present view
-            var vc = new CookingViewController(appCraftList, _cookingCellBehaviour.Cell.CellId, _cookingCellBehaviour.CookingApplianceItemMessage, -1, true);
+            var vc = new CookingViewController(appCraftList, _cookingCellBehaviour.Cell.CellId, _cookingCellBehaviour.CookingApplianceItemMessage, firstUnlockedCraft, true);
             CookingViewController.Present(vc, ViewPresentation.Background);
         }
 

@@ -76,6 +76,15 @@ namespace Belsavel.Quests
 			return _quests.Find(quest => quest.Id == questId);
 		}
 
+		/// <summary>
+		/// The quest whose reward unlocks the craft, while it is not complete, or 0.
+		/// </summary>
+		public int QuestIdLockingCraftId(int craftId)
+		{
+			var quest = _quests.Find(candidate => candidate.GetData().rewardUnlockCraftId == craftId && !candidate.IsCompleted);
+			return quest == null ? 0 : quest.Id;
+		}
+
 		public void OnTaskProgress(QuestTask task)
 		{
 			var quest = (Quest)task.Quest;

@@ -42,6 +42,14 @@ namespace Belsavel.Quests
 			get { return _progress >= _message.targetCount; }
 		}
 
+		/// <summary>
+		/// What the task aims at, such as a craft.
+		/// </summary>
+		public int TargetId
+		{
+			get { return _message.targetId; }
+		}
+
 		public abstract void AttachToEvents();
 
 		public abstract void DetachFromEvents();

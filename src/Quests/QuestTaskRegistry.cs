@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Belsavel.Core.GameContext;
 
 namespace Belsavel.Quests
@@ -16,6 +17,15 @@ namespace Belsavel.Quests
 		public void Register(QuestTaskType taskType, Func<QuestTaskMessage, IQuest, QuestTask> makeTask)
 		{
 			_taskMakers[taskType] = makeTask;
+		}
+
+		/// <summary>
+		/// The unfinished tasks of the kinds, in started quests, that aim at the craft.
+		/// </summary>
+		public List<IQuestTask> GetActiveCraftTasksRequiringCraftId(QuestTaskType[] taskTypes, int craftId)
+		{
+			return QuestManager.Instance.Quests.Where(quest => quest.IsStarted && !quest.IsCompleted).SelectMany(quest => quest.Tasks)
+				.Where(task => !task.IsComplete && taskTypes.Contains(task.GetTaskType()) && task.TargetId == craftId).Cast<IQuestTask>().ToList();
 		}
 
 		public QuestTask CreateTask(QuestTaskMessage message, IQuest quest)

@@ -24,6 +24,26 @@ namespace Belsavel.Quests
 			SortCurrentQuestList();
 		}
 
+		/// <summary>
+		/// Whether the quest, or the nearest quest before it in its chain, is on the list; that
+		/// quest's id comes out, or 0.
+		/// </summary>
+		public bool IsQuestIdOrParentVisible(int questId, out int visibleQuestId)
+		{
+			var quest = QuestManager.Instance.LoadQuestById(questId);
+			while (quest != null)
+			{
+				if (_questList.Contains(quest))
+				{
+					visibleQuestId = quest.Id;
+					return true;
+				}
+				quest = QuestManager.Instance.LoadQuestById(quest.GetData().parentQuestId);
+			}
+			visibleQuestId = 0;
+			return false;
+		}
+
 		public void SortCurrentQuestList()
 		{
 			_questList = _questList.OrderByDescending(quest => quest.IsFeatured).ThenByDescending(quest => quest.IsNew).ThenBy(quest => quest.Id).ToList();

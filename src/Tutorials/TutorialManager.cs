@@ -13,5 +13,10 @@ namespace Belsavel.Tutorials
 		{
 			return false;
 		}
+
+		public bool IsUserInTutorial()
+		{
+			return false;
+		}
 	}
 }

@@ -23,6 +23,13 @@ namespace UnityEngine {
 			return coroutine;
 		}
 
+		public void StopCoroutine(Coroutine coroutine) {
+			if (coroutine != null) {
+				coroutine.Stop();
+				_coroutines.Remove(coroutine);
+			}
+		}
+
 		public void StopAllCoroutines() {
 			foreach (var coroutine in _coroutines) {
 				coroutine.Stop();

@@ -1,4 +1,6 @@
 // Stand-in for UnityEngine.Object: a destroyed object compares equal to null and is false, as in Unity.
+using System.Linq;
+
 namespace UnityEngine {
 
 	public partial class Object {
@@ -19,6 +21,10 @@ namespace UnityEngine {
 		/// <summary>
 		/// The first live component of the type on an active object, or null.
 		/// </summary>
+		public static T[] FindObjectsOfType<T>() where T : Object {
+			return PlayerLoop.ActiveComponents<Component>().OfType<T>().ToArray();
+		}
+
 		public static T FindObjectOfType<T>() where T : Object {
 			foreach (var component in PlayerLoop.ActiveComponents<Component>()) {
 				if (component is T match) {

@@ -12,6 +12,11 @@ namespace UnityEngine {
 
 		public Vector3 localPosition { get; set; }
 
+		/// <summary>
+		/// Kept as set: nothing draws, so the size changes nothing else.
+		/// </summary>
+		public Vector3 localScale { get; set; } = new Vector3(1f, 1f, 1f);
+
 		public Quaternion localRotation { get; set; } = Quaternion.identity;
 
 		Transform _parent;
@@ -19,6 +24,10 @@ namespace UnityEngine {
 		public Transform parent {
 			get { return _parent; }
 			set { SetParent(value); }
+		}
+
+		public Vector3 right {
+			get { return rotation * Vector3.right; }
 		}
 
 		public Vector3 forward {

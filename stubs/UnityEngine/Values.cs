@@ -21,6 +21,12 @@ namespace UnityEngine {
 	}
 
 	public static class Mathf {
+		public const float PI = (float)System.Math.PI;
+
+		public static float Sin(float radians) {
+			return (float)System.Math.Sin(radians);
+		}
+
 		public static int Abs(int value) {
 			return System.Math.Abs(value);
 		}

@@ -6,6 +6,9 @@ namespace UnityEngine {
 		public float y;
 		public float z;
 
+		public Vector3(float x, float y) : this(x, y, 0f) {
+		}
+
 		public Vector3(float x, float y, float z) {
 			this.x = x;
 			this.y = y;
@@ -26,6 +29,15 @@ namespace UnityEngine {
 
 		public static Vector3 forward {
 			get { return new Vector3(0f, 0f, 1f); }
+		}
+
+		public static Vector3 right {
+			get { return new Vector3(1f, 0f, 0f); }
+		}
+
+		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) {
+			t = Mathf.Clamp(t, 0f, 1f);
+			return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
 		}
 
 		public static float Distance(Vector3 a, Vector3 b) {

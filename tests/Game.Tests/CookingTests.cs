@@ -20,6 +20,20 @@ namespace Game.Tests
 			return Find(path).GetComponent<FontController>().text;
 		}
 
+		/// <summary>
+		/// The cooking dialog waits for the start's quest and notice dialogs to close.
+		/// </summary>
+		private void OpenCookingDialog(string appliance)
+		{
+			StartGame();
+			RunFrames(1);
+			Tap("QuestIntroDialog/CloseButton");
+			Tap("QuestDialog/CloseButton");
+			Tap("MandatoryNoticeDialog/Button");
+			Tap("DynamicItemNoticeDialog/Button");
+			Tap(appliance);
+		}
+
 		private static bool InState(string cell, string state)
 		{
 			return Find(cell).GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName(state);
@@ -74,6 +88,88 @@ namespace Game.Tests
 			RunFrames(1);
 			Assert.Equal(8, AppUserInfo.Instance.SocialPoint);
 			Assert.True(InState("Stove 2", "ReadyToHarvest"));
+		}
+
+		[Fact]
+		public void TappingAnIdleApplianceListsItsRecipesAndWhatHoldsEachBack()
+		{
+			OpenCookingDialog("Oven 1");
+
+			Assert.Equal("Strawberry Tart", Text("CookingRow 0/Name"));
+			Assert.Equal("25", Text("CookingRow 0/Currency/Cost"));
+			Assert.Equal("icon_mastery_1.png", Find("CookingRow 0/Mastery").GetComponent<UnityEngine.UI.Image>().sprite.name);
+			Assert.True(Find("CookingRow 2/Learn").activeSelf);
+			Assert.Equal("Unlocks at level 5", Text("CookingRow 3/Locked/Label"));
+			Assert.False(Find("CookingRow 3").GetComponent<UnityEngine.UI.Toggle>().interactable);
+			Assert.Equal("Unlocked by a quest", Text("CookingRow 5/TaskLocked/Label"));
+			Assert.True(IsOpen("Oven 1") && Find("Oven 1").GetComponent<CellPulseEffect>() != null);
+
+			Tap("CookingRow 5/TaskLocked/InfoButton");
+			Tap("MessageActionSlider/ActionButton");
+			RunFrames(15);
+			Assert.False(IsOpen("CookingDialog"));
+			Assert.Equal("Population 6/8", Text("QuestDialog/Tasks"));
+			Assert.Null(Find("Oven 1").GetComponent<CellPulseEffect>());
+		}
+
+		[Fact]
+		public void ARecipePickedInTheDialogCooksWithTheIngredientsInStorage()
+		{
+			OpenCookingDialog("Stove 2");
+			Assert.Equal(new[] { "Vegetable Soup", "Strawberry Jam" }, new[] { Text("CookingRow 0/Name"), Text("CookingRow 1/Name") });
+
+			Tap("CookingRow 0");
+			Assert.Equal("3/2", Text("CookingIngredientView 1001002/Quantity"));
+			Tap("CookingDialog/Recipe/Have/CookButton");
+			RunFrames(2);
+
+			Assert.False(IsOpen("CookingDialog"));
+			Assert.Equal(1, BoardStorageManager.Instance.GetNumberInStorage(1001002));
+			var start = Server.ChangeEvents.OfType<CellChangeEvent>().Single();
+			Assert.Equal(nameof(StartCookingCraftChangeEventMessage), start.changeEvent.key);
+			Assert.Equal(2UL, start.cellChangeEventMessage.cellId);
+			Assert.True(InState("Stove 2", "Crafting"));
+		}
+
+		[Fact]
+		public void MissingIngredientsAreBoughtWithGemsAndAnUnknownRecipeIsLearnedForCoins()
+		{
+			OpenCookingDialog("Oven 1");
+
+			Tap("CookingRow 4");
+			Assert.Equal("0/1", Text("CookingIngredientView 1001003/Quantity"));
+			Tap("CookingDialog/Recipe/Need/GetIngredientButton");
+			Assert.Equal("Nowhere sells this ingredient yet.", Text("MessageDialog/Message"));
+			Tap("MessageDialog/ContinueButton");
+			Assert.Equal("2", Text("CookingDialog/Recipe/Need/InstantCookButton/Cost"));
+			Tap("CookingDialog/Recipe/Need/InstantCookButton");
+			RunFrames(2);
+			Assert.Equal(18, UserInfo.Instance.FavorAmount);
+			Assert.Equal(0, BoardStorageManager.Instance.GetNumberInStorage(1001003));
+			Assert.True(InState("Oven 1", "Crafting"));
+
+			Tap("Stove 2");
+			Belsavel.Currency.CurrencyManager.Instance.SpendCurrency(17, Belsavel.Currency.CurrencyManager.CurrencyType.FAVORPOINTS);
+			var cookies = new CookingViewController(AppCraftList.Instance.GetCrafts().FindAll(craft => craft.BaseCraft.craftId == 106), 2, null, 0, true);
+			CookingViewController.Present(cookies, ViewPresentation.Immediate);
+			Tap("CookingDialog/Recipe/Need/InstantCookButton");
+			Assert.Equal("You need 1 more gems.", Text("NotEnoughCurrencyDialog/Message"));
+		}
+
+		[Fact]
+		public void LearningARecipeStartsItsDiscoveryForCoins()
+		{
+			OpenCookingDialog("Oven 1");
+
+			Tap("CookingRow 2");
+			Assert.Equal("50", Text("CookingDialog/Recipe/Have/Learn/Cost"));
+			Tap("CookingDialog/Recipe/Have/LearnButton");
+			RunFrames(2);
+
+			Assert.Equal(450, UserInfo.Instance.Cash);
+			Assert.Equal(201, Find("Oven 1").GetComponent<CookingCellBehaviour>().MostRecentCraftId);
+			Assert.True(DiscoveryManager.Instance.IsInProgress(201));
+			Assert.False(DiscoveryManager.Instance.IsKnownRecipe(104));
 		}
 	}
 }

@@ -61,9 +61,6 @@ namespace Game.Tests
 		[Fact]
 		public void SlotsComeFromTicketsByLevelAndALowQueueAsksTheServerForMore()
 		{
-			// The refill throttle is static: a refill of an earlier test must not hold this one back.
-			typeof(OrderBoardManager).GetNestedType("OrderBoardApiRequestObserver", System.Reflection.BindingFlags.NonPublic)
-				.GetField("_lastRequest", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, 0L);
 			StartGame();
 			RunFrames(2);
 			Assert.Equal("t1", LastChangeEvent<OrderBoardAddSlotChangeEventMessage>().ticketId);

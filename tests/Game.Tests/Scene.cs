@@ -28,6 +28,15 @@ namespace Game.Tests
 		{
 			PlayerLoop.Reset();
 			Debug.Output = Log;
+			// The game's statics outlive a scene, as they would a scene load: a processing dialog or
+			// a ticket refill of an earlier test must not hold this one back.
+			SetStatic(typeof(Belsavel.UI.ProcessingViewController), "_instance", null);
+			SetStatic(typeof(Belsavel.Game.OrderBoard.OrderBoardManager).GetNestedType("OrderBoardApiRequestObserver", System.Reflection.BindingFlags.NonPublic), "_lastRequest", 0L);
+		}
+
+		private static void SetStatic(Type type, string name, object value)
+		{
+			type.GetField(name, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, value);
 		}
 
 		protected void StartGame()

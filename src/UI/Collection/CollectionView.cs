@@ -22,6 +22,8 @@ namespace Belsavel.UI
 			get { return _elementSelector; }
 		}
 
+		public CollectionSpatialHandler SpatialHandler { get; } = new CollectionSpatialHandler();
+
 		public void ReloadData()
 		{
 			var count = DataProvider.GetElementsCount();
@@ -42,6 +44,12 @@ namespace Belsavel.UI
 				}
 				_elements[index].Index = index;
 				ElementCallbackSubscriber.OnSetupElement(_elements[index]);
+			}
+			_elementSelector.Attach(_elements);
+			var layoutSubscriber = GetComponent<ICollectionViewCallbackSubscriber>();
+			if (layoutSubscriber != null)
+			{
+				layoutSubscriber.OnCollectionLayoutComplete(this);
 			}
 		}
 	}

@@ -55,6 +55,10 @@ namespace UnityEngine.UI {
 	public class ScrollRect : UIBehaviour {
 	}
 
+	public class Slider : Selectable {
+		public float value { get; set; }
+	}
+
 	public class Graphic : UIBehaviour {
 	}
 
