@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using ProtoBuf;
 using Belsavel.CellBoard;
 using Belsavel.Core.Protobuf;
@@ -14,6 +15,11 @@ namespace Belsavel.Game
 	{
 		[ProtoMember(1)]
 		public CellMessage baseCell;
+		/// <summary>
+		/// A counter's servings, in the order they are served.
+		/// </summary>
+		[ProtoMember(2)]
+		public List<SpicedOrderMessage> spiceQueue;
 
 		public CellMessage BaseCell
 		{

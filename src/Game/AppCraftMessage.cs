@@ -54,7 +54,7 @@ namespace Belsavel.Game
 		/// </summary>
 		public int Yield { get { return baseCraft.product.quantity * AppItemList.Instance.LoadById(ProductItemId).BaseItem.GetQuantity(); } }
 
-		public int Maturity { get { return baseCraft.maturity; } }
+		public int Maturity { get { return CraftHooks.maturityHooks.GetValue(baseCraft, baseCraft.maturity); } }
 
 		/// <summary>
 		/// The name of what it makes.

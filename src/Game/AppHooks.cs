@@ -49,7 +49,7 @@ namespace Belsavel.Game
 				{
 					//replace icon
 					int itemId = appCraftMessage.BaseCraft.product.itemId;
-					ICellBoardItemMessage craftMessage = Singleton<CellBoardItemList>.Instance.LoadById(itemId);
+					ICellBoardItemMessage craftMessage = Singleton<AppItemList>.Instance.LoadById(itemId);
 					if (craftMessage != null)
 					{
 						return craftMessage.CellBoardItem.thumbnail;

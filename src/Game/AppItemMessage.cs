@@ -2,6 +2,7 @@ using System;
 using ProtoBuf;
 using Belsavel.Core;
 using Belsavel.Core.Protobuf;
+using Belsavel.Currency;
 using Belsavel.Items;
 
 namespace Belsavel.Game
@@ -12,7 +13,7 @@ namespace Belsavel.Game
 	/// </summary>
 	[Serializable]
 	[ProtoContract]
-	public class AppItemMessage : ProtobufMessage
+	public class AppItemMessage : ProtobufMessage, ICellBoardItemMessage
 	{
 		public const int kIngredientCategory = 10;
 		public const int kRecipeCategory = 11;
@@ -48,6 +49,19 @@ namespace Belsavel.Game
 		public bool IsRecipe
 		{
 			get { return cellBoardItem != null && cellBoardItem.category == kRecipeCategory; }
+		}
+
+		/// <summary>
+		/// An item bought for coins costs coins; any other, gems.
+		/// </summary>
+		public CurrencyManager.CurrencyType GetCurrencyType()
+		{
+			return cellBoardItem.cost > 0 ? CurrencyManager.CurrencyType.CASH : CurrencyManager.CurrencyType.FAVORPOINTS;
+		}
+
+		public int GetCurrencyCost()
+		{
+			return cellBoardItem.cost > 0 ? cellBoardItem.cost : cellBoardItem.favorCost;
 		}
 
 		public static AppItemMessage LoadById(int itemId)

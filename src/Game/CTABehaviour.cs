@@ -8,7 +8,12 @@ namespace Belsavel.Game
 	/// </summary>
 	public static class CTABehaviour
 	{
-		public static bool AreCTAsEnabled { get; private set; } = true;
+		private static bool _ctasEnabled = true;
+
+		public static bool AreCTAsEnabled
+		{
+			get { return _ctasEnabled; }
+		}
 
 		public static void DisableCTAs()
 		{
@@ -22,7 +27,7 @@ namespace Belsavel.Game
 
 		private static void SetCTAsActive(bool active)
 		{
-			AreCTAsEnabled = active;
+			_ctasEnabled = active;
 			foreach (var cta in Object.FindObjectsOfType<CTATappableBehaviour>())
 			{
 				cta.SetMarkerActive(active);

@@ -1,3 +1,6 @@
+using Belsavel.Crafting;
+using Belsavel.InputHandling;
+using Belsavel.UI;
 using UnityEngine;
 
 namespace Belsavel.Game
@@ -53,6 +56,41 @@ namespace Belsavel.Game
 		protected virtual CraftModel LoadCraftModel(ulong cellId)
 		{
 			return new CookingCraftModel(cellId);
+		}
+
+		protected virtual IHarvestCraftModel LoadHarvestCraftModel(ulong cellId)
+		{
+			return new HarvestCookingCraftModel(cellId);
+		}
+
+		/// <summary>
+		/// A tap on a finished craft harvests it.
+		/// </summary>
+		void OnObjectTapEnded(TappableObject tappableObject)
+		{
+			if (tappableObject.IsHolding || !IsReadyToHarvest())
+			{
+				return;
+			}
+			Harvest();
+		}
+
+		/// <summary>
+		/// Food wants a free counter, or an order that takes it; without one the player is told.
+		/// </summary>
+		public bool Harvest()
+		{
+			var harvestCraftModel = LoadHarvestCraftModel(Cell.CellId);
+			if (harvestCraftModel.HarvestCraft())
+			{
+				UpdateState();
+				return true;
+			}
+			if (harvestCraftModel.ErrorCode() == HarvestCookingCraftModel.CANNOT_HARVEST_CRAFT_NO_COUNTER)
+			{
+				MessageViewController.Present(new MessageViewController(AppSharedStrings.FailMessageTitle, AppSharedStrings.FailMessageBodyNotEnoughCounters), ViewPresentation.Immediate);
+			}
+			return false;
 		}
 
 		void Update()

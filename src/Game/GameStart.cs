@@ -2,6 +2,7 @@ using Belsavel.CellBoard;
 using Belsavel.Core;
 using Belsavel.DecorationNodes;
 using Belsavel.DisplayNotice;
+using Belsavel.Game.Crafting;
 using Belsavel.Game.Mastery;
 using Belsavel.Game.OrderBoard;
 using Belsavel.Loot;
@@ -30,6 +31,7 @@ namespace Belsavel.Game
 			gameObject.AddComponent<AndroidBackButtonManager>();
 			Instantiate(Resources.Load<GameObject>("MainCamera"));
 			QuestTaskRegistry.Instance.Register(QuestTaskType.QuestTaskPopulationHave, (message, quest) => new PopulationHaveQuestTask(message, quest));
+			AppHooks.RegisterHooks();
 
 			var gameContextController = gameObject.AddComponent<GameContextController>();
 			IGameContextModel[] models =
@@ -68,6 +70,7 @@ namespace Belsavel.Game
 			gameContextController.Login();
 
 			gameObject.AddComponent<NoticeManager>();
+			gameObject.AddComponent<CookingEventPresenter>();
 		}
 
 		private void InitializeQuestUI(System.Collections.Generic.Dictionary<string, object> updatedKeys)

@@ -5,7 +5,6 @@ using Belsavel.Core;
 using Belsavel.Crafting;
 using Belsavel.Events;
 using Belsavel.Game.OrderBoard;
-using Belsavel.Game.Quests;
 using Belsavel.Rewards;
 
 namespace Belsavel.Game

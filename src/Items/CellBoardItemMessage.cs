@@ -38,7 +38,7 @@ namespace Belsavel.Items
 
 		public int GetIncome()
 		{
-			return income;
+			return CellBoardItemHooks.incomeHooks.GetValue(this, income);
 		}
 	}
 }

@@ -20,7 +20,7 @@ namespace Belsavel.Items
 
 		public int GetQuantity()
 		{
-			return quantity;
+			return ItemHooks.quantityHooks.GetValue(this, quantity);
 		}
 	}
 }

@@ -12,5 +12,10 @@ namespace Belsavel.Rewards
 		int ItemId { get; }
 
 		int ItemQuantity { get; }
+
+		/// <summary>
+		/// False where the item is already stored and the reward only shows it.
+		/// </summary>
+		bool ApplyItemReward { get; }
 	}
 }

@@ -9,15 +9,23 @@ namespace Belsavel.Rewards
 	public class ItemReward : Reward
 	{
 		private readonly int _itemId;
+		private readonly bool _storesItem;
 
-		public ItemReward(int itemId, int quantity) : base(quantity)
+		/// <summary>
+		/// A reward that does not store the item only shows an item that is stored already.
+		/// </summary>
+		public ItemReward(int itemId, int quantity, bool storesItem = true) : base(quantity)
 		{
 			_itemId = itemId;
+			_storesItem = storesItem;
 		}
 
 		public override void Apply()
 		{
-			BoardStorageManager.Instance.StoreBoardItem(_itemId, Amount, false);
+			if (_storesItem)
+			{
+				BoardStorageManager.Instance.StoreBoardItem(_itemId, Amount, false);
+			}
 		}
 
 		public override string DisplaySpriteName()

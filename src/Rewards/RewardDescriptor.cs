@@ -20,9 +20,10 @@ namespace Belsavel.Rewards
 		[ProtoMember(4)]
 		public int itemQuantity;
 
-		public int Cash { get { return cash; } }
-		public int Experience { get { return experience; } }
-		public int ItemId { get { return itemId; } }
-		public int ItemQuantity { get { return itemQuantity; } }
+		public int Cash { get { return cash; } set { cash = value; } }
+		public int Experience { get { return experience; } set { experience = value; } }
+		public int ItemId { get { return itemId; } set { itemId = value; } }
+		public int ItemQuantity { get { return itemQuantity; } set { itemQuantity = value; } }
+		public bool ApplyItemReward { get; set; } = true;
 	}
 }

@@ -23,7 +23,7 @@ namespace Belsavel.Rewards
 				}
 				if (descriptor.ItemId != 0 && descriptor.ItemQuantity > 0)
 				{
-					rewards.Add(new ItemReward(descriptor.ItemId, descriptor.ItemQuantity));
+					rewards.Add(new ItemReward(descriptor.ItemId, descriptor.ItemQuantity, descriptor.ApplyItemReward));
 				}
 				return rewards;
 			}

@@ -23,6 +23,10 @@ namespace UnityEngine {
 	public static class Mathf {
 		public const float PI = (float)System.Math.PI;
 
+		public static float Floor(float value) {
+			return (float)System.Math.Floor(value);
+		}
+
 		public static float Sin(float radians) {
 			return (float)System.Math.Sin(radians);
 		}

@@ -57,6 +57,10 @@ namespace UnityEngine {
 			return new Vector3(a.x * d, a.y * d, a.z * d);
 		}
 
+		public static Vector3 operator /(Vector3 a, float d) {
+			return new Vector3(a.x / d, a.y / d, a.z / d);
+		}
+
 		public static Vector3 operator *(Vector3 a, float d) {
 			return d * a;
 		}

@@ -3,6 +3,7 @@ using Belsavel.CellBoard;
 using Belsavel.Core;
 using Belsavel.Game;
 using Belsavel.Game.ChangeEvents;
+using Belsavel.Game.OrderBoard;
 using Belsavel.UI;
 using UnityEngine;
 using Xunit;
@@ -32,6 +33,23 @@ namespace Game.Tests
 			Tap("MandatoryNoticeDialog/Button");
 			Tap("DynamicItemNoticeDialog/Button");
 			Tap(appliance);
+		}
+
+		/// <summary>
+		/// Cooks the craft on the appliance and finishes it at once.
+		/// </summary>
+		private static CookingCellBehaviour CookNow(string appliance, int craftId)
+		{
+			var cell = Find(appliance).GetComponent<CookingCellBehaviour>();
+			Assert.True(cell.StartCraft(craftId));
+			Assert.True(cell.Fertilize());
+			RunFrames(3);
+			return cell;
+		}
+
+		private static CounterCellBehaviour Counter(string name)
+		{
+			return Find(name).GetComponent<CounterCellBehaviour>();
 		}
 
 		private static bool InState(string cell, string state)
@@ -170,6 +188,61 @@ namespace Game.Tests
 			Assert.Equal(201, Find("Oven 1").GetComponent<CookingCellBehaviour>().MostRecentCraftId);
 			Assert.True(DiscoveryManager.Instance.IsInProgress(201));
 			Assert.False(DiscoveryManager.Instance.IsKnownRecipe(104));
+		}
+
+		[Fact]
+		public void AFinishedDishShowsItsMarkerAndATapPutsItOnACounterWithItsReward()
+		{
+			StartGame();
+			CookNow("Oven 1", 102);
+
+			Assert.True(InState("Oven 1", "ReadyToHarvest"));
+			Assert.True(IsOpen("CookingReadyToHarvestState"));
+			Assert.True(IsOpen("model_bread"));
+			Tap("Oven 1");
+
+			Assert.True(InState("Oven 1", "Idle"));
+			Assert.Equal(6, Counter("Counter 3").TotalOrderQuantity);
+			Assert.Equal(1101002, Counter("Counter 3").SecondaryItemId);
+			Assert.Equal(1, Belsavel.Game.Mastery.ItemMasteryManager.Instance.GetMasteryInfoForItem(1101002).MasteryProgress);
+			int experience = UserInfo.Instance.DisplayExperience;
+			Tap("InteractiveReward Experience");
+			Assert.Equal(experience + 5, UserInfo.Instance.DisplayExperience);
+		}
+
+		[Fact]
+		public void FoodFillsTheOrdersFirstAndWithoutACounterOrAnOrderItStays()
+		{
+			StartGame();
+			CookNow("Oven 1", 101);
+			Assert.True(IsOpen("CookingReadyToHarvestOrderboardState"));
+			Tap("Oven 1");
+			Assert.Equal(4, OrderBoardManager.Instance.GetOrderSlotForIndex(1).ItemRequirements[0].FulfilledCount);
+			Assert.True(Counter("Counter 3").IsCounterFree);
+
+			Counter("Counter 3").CollectFood(1101002, 6, 0, Vector3.zero);
+			Counter("Counter 4").CollectFood(1101005, 5, 0, Vector3.zero);
+			CookNow("Oven 1", 108);
+			Tap("Oven 1");
+
+			Assert.Equal("You need a free counter for this food.", Text("MessageDialog/Message"));
+			Assert.True(InState("Oven 1", "ReadyToHarvest"));
+		}
+
+		[Fact]
+		public void AnIngredientGoesToStorageAndADiscoveryTeachesItsRecipe()
+		{
+			StartGame();
+			CookNow("Stove 2", 107);
+			Tap("Stove 2");
+			Assert.Equal(1, BoardStorageManager.Instance.GetNumberInStorage(1001004));
+			Assert.Equal(nameof(HarvestIngredientCraftChangeEventMessage), Server.ChangeEvents.OfType<CellChangeEvent>().Last().changeEvent.key);
+
+			CookNow("Oven 1", 201);
+			Assert.True(IsOpen("CookingLearnedToHarvestState"));
+			Tap("Oven 1");
+			Assert.True(DiscoveryManager.Instance.IsKnownRecipe(104));
+			Assert.Equal("Cream Puff", Text("CookingRecipeLearnedDialog/Title"));
 		}
 	}
 }
