@@ -1,13 +1,12 @@
 using System;
 using System.Collections.Generic;
 using Belsavel.CellBoard;
-using Belsavel.CellBoard.Pathfinding;
 using Belsavel.Core;
 using Belsavel.CellBoard.NPCs;
-using Belsavel.IAP;
 using UnityEngine;
 using Belsavel.UI;
 using Belsavel.Currency;
+using Belsavel.Game;
 using Belsavel.Game.ChangeEvents;
 using Belsavel.Core.ChangeEvents;
 

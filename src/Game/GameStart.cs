@@ -62,6 +62,8 @@ namespace Belsavel.Game
 			// Made after the models, so that they have taken the game context when the board is
 			// built from it and tells its population.
 			gameObject.AddComponent<OrderBoardManager>();
+			gameObject.AddComponent<FastSimulationManager>();
+			BoardManager.OnInitialCellsAddedToBoard += InitializeFastSimulation;
 			new GameObject("Board").AddComponent<BoardManager>();
 			var questUIManager = gameObject.AddComponent<QuestUIManager>();
 			questUIManager.PreInitialzeSetup();
@@ -79,8 +81,18 @@ namespace Belsavel.Game
 			_questUIListeners = GetComponent<QuestUIManager>().Initialize();
 		}
 
+		/// <summary>
+		/// The time away is simulated once the board is in.
+		/// </summary>
+		private void InitializeFastSimulation(System.Collections.Generic.List<Cell> cells)
+		{
+			BoardManager.OnInitialCellsAddedToBoard -= InitializeFastSimulation;
+			FastSimulationManager.Instance.Initialize();
+		}
+
 		void OnDestroy()
 		{
+			BoardManager.OnInitialCellsAddedToBoard -= InitializeFastSimulation;
 			GameContextController.OnGameContextUpdated -= InitializeQuestUI;
 			if (_questUIListeners != null)
 			{

@@ -1,0 +1,112 @@
+using System.Linq;
+using Belsavel.CellBoard;
+using Belsavel.Core;
+using Belsavel.Currency;
+using Belsavel.Game;
+using Belsavel.Game.ChangeEvents;
+using Belsavel.UI;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// Counter 3 gets six servings of bread (10 coins a batch of 6); the user has 20 gems, 12 social
+	/// points and 500 coins.
+	/// </summary>
+	public class CounterTests : Scene
+	{
+		private static string Text(string path)
+		{
+			return Find(path).GetComponent<FontController>().text;
+		}
+
+		private static CounterCellBehaviour PutBread()
+		{
+			var counter = Find("Counter 3").GetComponent<CounterCellBehaviour>();
+			counter.CollectFood(1101002, 6, 0, Vector3.zero);
+			RunFrames(2);
+			return counter;
+		}
+
+		private string LastCellEvent()
+		{
+			return Server.ChangeEvents.OfType<CellChangeEvent>().Last().changeEvent.key;
+		}
+
+		[Fact]
+		public void ACounterSellsItsFoodForGemsOrSocialPointsOrThrowsItAwayAfterAConfirm()
+		{
+			StartGame();
+			var counter = PutBread();
+			Tap("Counter 3");
+			Assert.Equal("6", Text("CounterProgressView/Count"));
+			Assert.Equal("2", Text("CounterProgressView/SellButton/Cost"));
+			Assert.Equal("4", Text("CounterProgressView/QuickServeButton/Cost"));
+
+			Tap("CounterProgressView/SellButton");
+			Assert.Equal("6", Text("CounterConfirmQuickSellDialog/Reward"));
+			Tap("CounterConfirmQuickSellDialog/GemsButton");
+			RunFrames(1);
+			Assert.Equal(18, UserInfo.Instance.FavorAmount);
+			Assert.Equal(506, UserInfo.Instance.Cash);
+			Assert.Equal(nameof(FertilizeServingCraftChangeEventMessage), LastCellEvent());
+			Assert.True(counter.IsCounterFree);
+			Assert.False(IsOpen("CounterProgressView"));
+
+			PutBread();
+			Tap("CounterProgressView/QuickServeButton");
+			Assert.Equal(8, AppUserInfo.Instance.SocialPoint);
+			Assert.Equal(nameof(FertilizeSocialServingCraftChangeEventMessage), LastCellEvent());
+
+			PutBread();
+			Tap("CounterProgressView/DiscardButton");
+			Tap("CounterConfirmDiscardDialog/DiscardButton");
+			Assert.True(counter.IsCounterFree);
+			Assert.Equal(512, UserInfo.Instance.Cash);
+			Assert.Equal(nameof(DiscardServingCraftChangeEventMessage), LastCellEvent());
+		}
+
+		[Fact]
+		public void SellingWithoutTheGemsOrTheSocialPointsIsRefused()
+		{
+			StartGame();
+			var counter = PutBread();
+			CurrencyManager.Instance.SpendCurrency(19, CurrencyManager.CurrencyType.FAVORPOINTS);
+			BoardStorageManager.Instance.UnstoreItem(AppConstants.Instance.SocialPointsItemId, 9);
+			Tap("Counter 3");
+
+			Tap("CounterProgressView/QuickServeButton");
+			Assert.Equal(6, counter.TotalOrderQuantity);
+			Tap("CounterProgressView/SellButton");
+			Tap("CounterConfirmQuickSellDialog/GemsButton");
+			Assert.Equal("You need 1 more gems.", Text("NotEnoughCurrencyDialog/Message"));
+			Assert.Equal(6, counter.TotalOrderQuantity);
+		}
+
+		[Fact]
+		public void TimeAwayServesTheCountersFoodAndGrantsItsCashButAShortGapGrantsNothing()
+		{
+			StartGame();
+			var counter = PutBread();
+
+			PlayerLoop.SendToAll("OnApplicationPause", true);
+			RunFrames(30 * 30);
+			PlayerLoop.SendToAll("OnApplicationPause", false);
+			Assert.Equal(6, counter.TotalOrderQuantity);
+			Assert.Empty(Server.ChangeEvents.OfType<FastSimulationChangeEventMessage>());
+
+			PlayerLoop.SendToAll("OnApplicationPause", true);
+			RunFrames(30 * 600);
+			PlayerLoop.SendToAll("OnApplicationPause", false);
+			RunFrames(1);
+
+			Assert.True(counter.IsCounterFree);
+			Assert.Equal(506, UserInfo.Instance.Cash);
+			Assert.Equal("Your bakery earned 6 coins while you were away.", Text("MessageDialog/Message"));
+			var simulation = Server.ChangeEvents.OfType<FastSimulationChangeEventMessage>().Single();
+			Assert.Equal(6, simulation.cashEarned);
+			Assert.False(simulation.fromLogin);
+		}
+	}
+}
