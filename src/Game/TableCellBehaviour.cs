@@ -16,14 +16,16 @@ namespace Belsavel.Game
 		{
 			get
 			{
-				var table = GetComponent<Cell>();
-				return Cell.GetCellsWithCategory(kChairCategory, CategoryType.AllTypes).Any(chair => IsBeside(table, chair));
+				return Cell.GetCellsWithCategory(kChairCategory, CategoryType.AllTypes).Any(IsBeside);
 			}
 		}
 
-		private static bool IsBeside(Cell a, Cell b)
+		/// <summary>
+		/// Whether the cell stands next to the table, side by side.
+		/// </summary>
+		public bool IsBeside(Cell cell)
 		{
-			return a.Footprint.Any(slotA => b.Footprint.Any(slotB => System.Math.Abs(slotA.x - slotB.x) + System.Math.Abs(slotA.y - slotB.y) == 1));
+			return GetComponent<Cell>().Footprint.Any(slotA => cell.Footprint.Any(slotB => System.Math.Abs(slotA.x - slotB.x) + System.Math.Abs(slotA.y - slotB.y) == 1));
 		}
 	}
 }

@@ -64,10 +64,10 @@ namespace Player {
 						PlayerLoop.RunFrame();
 						break;
 					case "pause":
-						PlayerLoop.SendToAll("OnApplicationPause", true);
+						PlayerLoop.Pause();
 						break;
 					case "resume":
-						PlayerLoop.SendToAll("OnApplicationPause", false);
+						PlayerLoop.Resume();
 						break;
 					case "quit":
 						return 0;

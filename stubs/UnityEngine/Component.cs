@@ -21,6 +21,10 @@ namespace UnityEngine {
 			return gameObject.GetComponents<T>();
 		}
 
+		public T GetComponentInParent<T>() {
+			return gameObject.GetComponentInParent<T>();
+		}
+
 		public T GetComponentInChildren<T>() {
 			return gameObject.GetComponentInChildren<T>();
 		}

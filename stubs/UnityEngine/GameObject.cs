@@ -115,6 +115,16 @@ namespace UnityEngine {
 		/// <summary>
 		/// The first component of the type on the object or, depth first, under it, active or not.
 		/// </summary>
+		public T GetComponentInParent<T>() {
+			for (var current = transform; current != null; current = current.parent) {
+				var found = current.gameObject.GetComponent<T>();
+				if (found != null) {
+					return found;
+				}
+			}
+			return default(T);
+		}
+
 		public T GetComponentInChildren<T>() {
 			var own = GetComponent<T>();
 			if (own != null) {

@@ -21,8 +21,26 @@ namespace UnityEngine {
 		/// coroutines that are due, then the cameras' image effects, then the objects destroyed
 		/// during the frame.
 		/// </summary>
+		/// <summary>
+		/// While the app is in the background its clock goes on, but no script runs.
+		/// </summary>
+		static bool _paused;
+
+		internal static void Pause() {
+			SendToAll("OnApplicationPause", true);
+			_paused = true;
+		}
+
+		internal static void Resume() {
+			_paused = false;
+			SendToAll("OnApplicationPause", false);
+		}
+
 		internal static void RunFrame() {
 			Time.Advance();
+			if (_paused) {
+				return;
+			}
 			Input.NextFrame();
 			foreach (var script in ActiveScripts()) {
 				if (!script._started && script.isActiveAndEnabled) {
@@ -174,6 +192,7 @@ namespace UnityEngine {
 				DestroyGameObject(root);
 			}
 			_destroyQueue.Clear();
+			_paused = false;
 			Time.Reset();
 		}
 	}

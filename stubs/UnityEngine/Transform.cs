@@ -74,6 +74,21 @@ namespace UnityEngine {
 		/// <summary>
 		/// Keeps the world position; the object's activity follows its new parent's.
 		/// </summary>
+		/// <summary>
+		/// With worldPositionStays false the local position and rotation are kept instead.
+		/// </summary>
+		public void SetParent(Transform newParent, bool worldPositionStays) {
+			if (worldPositionStays) {
+				SetParent(newParent);
+				return;
+			}
+			var local = localPosition;
+			var localTurn = localRotation;
+			SetParent(newParent);
+			localPosition = local;
+			localRotation = localTurn;
+		}
+
 		public void SetParent(Transform newParent) {
 			bool wasActive = gameObject.activeInHierarchy;
 			var worldPosition = position;

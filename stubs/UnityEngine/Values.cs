@@ -23,6 +23,10 @@ namespace UnityEngine {
 	public static class Mathf {
 		public const float PI = (float)System.Math.PI;
 
+		public static float Max(float a, float b) {
+			return a > b ? a : b;
+		}
+
 		public static float Floor(float value) {
 			return (float)System.Math.Floor(value);
 		}

@@ -90,15 +90,15 @@ namespace Game.Tests
 			StartGame();
 			var counter = PutBread();
 
-			PlayerLoop.SendToAll("OnApplicationPause", true);
+			PlayerLoop.Pause();
 			RunFrames(30 * 30);
-			PlayerLoop.SendToAll("OnApplicationPause", false);
+			PlayerLoop.Resume();
 			Assert.Equal(6, counter.TotalOrderQuantity);
 			Assert.Empty(Server.ChangeEvents.OfType<FastSimulationChangeEventMessage>());
 
-			PlayerLoop.SendToAll("OnApplicationPause", true);
+			PlayerLoop.Pause();
 			RunFrames(30 * 600);
-			PlayerLoop.SendToAll("OnApplicationPause", false);
+			PlayerLoop.Resume();
 			RunFrames(1);
 
 			Assert.True(counter.IsCounterFree);
@@ -107,6 +107,27 @@ namespace Game.Tests
 			var simulation = Server.ChangeEvents.OfType<FastSimulationChangeEventMessage>().Single();
 			Assert.Equal(6, simulation.cashEarned);
 			Assert.False(simulation.fromLogin);
+		}
+
+		[Fact]
+		public void CustomersComeInTakeTheCountersServingsEatPayAndLeave()
+		{
+			StartGame();
+			var counter = PutBread();
+			int cash = UserInfo.Instance.Cash;
+
+			RunFrames(30 * 25);
+			var served = Server.ChangeEvents.OfType<CellChangeEvent>().Where(e => e.changeEvent.key == nameof(ServeFoodChangeEventMessage)).ToList();
+			Assert.Single(served);
+			Assert.Equal(3UL, served[0].cellChangeEventMessage.cellId);
+			Assert.Equal(5, counter.TotalOrderQuantity);
+			Assert.Equal(cash, UserInfo.Instance.Cash);
+
+			RunFrames(30 * 240);
+			Assert.True(counter.IsCounterFree);
+			Assert.Equal(6, Server.ChangeEvents.OfType<CellChangeEvent>().Count(e => e.changeEvent.key == nameof(ServeFoodChangeEventMessage)));
+			Assert.Equal(cash + 6, UserInfo.Instance.Cash);
+			Assert.Empty(Object.FindObjectsOfType<Customer>());
 		}
 	}
 }

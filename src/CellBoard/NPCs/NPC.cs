@@ -1,13 +1,67 @@
 using System;
+using System.Collections;
+using Belsavel.Game;
 using UnityEngine;
 
 namespace Belsavel.CellBoard.NPCs
 {
 	/// <summary>
-	/// A character that walks the board: the baker and the customers.
+	/// A character that walks the board: the baker and the customers. It walks straight from
+	/// waypoint to waypoint at the constants' pace, and stands still while navigation is paused.
 	/// </summary>
 	public class NPC : MonoBehaviour
 	{
+		private const float kArrivedDistance = 0.01f;
+
 		public static event Action<NPC> GameObjectDestroyedEvent = delegate {};
+
+		public NPCWaypoint CurrentWaypoint { get; private set; }
+
+		/// <summary>
+		/// Units a second: a step's size at the steps a second.
+		/// </summary>
+		private static float Speed
+		{
+			get { return AppConstants.Instance.AvatarStepSize * AppConstants.Instance.AvatarStepFrequency; }
+		}
+
+		/// <summary>
+		/// Leaves the waypoint it stands at and walks to the next, which is told of the arrival.
+		/// </summary>
+		protected IEnumerator WalkToWaypoint(NPCWaypoint waypoint)
+		{
+			if (CurrentWaypoint != null)
+			{
+				CurrentWaypoint.OnNPCLeftMe(this);
+			}
+			CurrentWaypoint = null;
+			yield return WalkTo(waypoint.transform.position);
+			ArriveAt(waypoint);
+		}
+
+		protected void ArriveAt(NPCWaypoint waypoint)
+		{
+			CurrentWaypoint = waypoint;
+			waypoint.OnNPCArrivedToMe(this);
+		}
+
+		protected IEnumerator WalkTo(Vector3 position)
+		{
+			while (Vector3.Distance(transform.position, position) > kArrivedDistance)
+			{
+				if (!NPCEventManager.IsNavigationPaused)
+				{
+					var step = Speed * Time.deltaTime;
+					var distance = Vector3.Distance(transform.position, position);
+					transform.position = distance <= step ? position : Vector3.Lerp(transform.position, position, step / distance);
+				}
+				yield return null;
+			}
+		}
+
+		protected virtual void OnDestroy()
+		{
+			GameObjectDestroyedEvent(this);
+		}
 	}
 }

@@ -10,13 +10,20 @@ namespace Belsavel.CellBoard.NPCs
 		public static event Action NPCNavigationPaused = delegate {};
 		public static event Action NPCNavigationResumed = delegate {};
 
+		/// <summary>
+		/// While paused, such as under a dialog, NPCs stand still.
+		/// </summary>
+		public static bool IsNavigationPaused { get; private set; }
+
 		public static void PauseNavigation()
 		{
+			IsNavigationPaused = true;
 			NPCNavigationPaused();
 		}
 
 		public static void ResumeNavigation()
 		{
+			IsNavigationPaused = false;
 			NPCNavigationResumed();
 		}
 	}

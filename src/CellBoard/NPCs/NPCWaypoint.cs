@@ -37,6 +37,16 @@ namespace Belsavel.CellBoard.NPCs
 			NPCWaypointManager.Remove(this);
 		}
 
+		public virtual void OnNPCArrivedToMe(NPC npc)
+		{
+			OnNPCArrivedToWaypoint(this, npc);
+		}
+
+		public virtual void OnNPCLeftMe(NPC npc)
+		{
+			OnNPCLeftWaypoint(this, npc);
+		}
+
 		/// <summary>
 		/// Whether a board cell stands on the waypoint.
 		/// </summary>
