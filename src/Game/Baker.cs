@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Belsavel.CellBoard;
 using Belsavel.CellBoard.NPCs;
 using Belsavel.Core;
-using Belsavel.S8Linq;
 using UnityEngine;
 
 namespace Belsavel.Game

@@ -35,11 +35,20 @@ namespace Belsavel.Game
 		protected override void Awake()
 		{
 			base.Awake();
+			ApplianceNPCWaypoint.MakeWaypoint(this);
 			var config = GetComponent<CookingStateMachineConfig>();
 			if (config != null)
 			{
 				config.Apply(GetComponent<Animator>());
 			}
+		}
+
+		/// <summary>
+		/// A cooking appliance's food is harvested with a tap; nothing of it waits to be collected.
+		/// </summary>
+		public bool IsReadyToCollect()
+		{
+			return false;
 		}
 
 		public ApplianceType GetApplianceType()

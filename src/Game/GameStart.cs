@@ -63,6 +63,7 @@ namespace Belsavel.Game
 			// built from it and tells its population.
 			gameObject.AddComponent<OrderBoardManager>();
 			gameObject.AddComponent<FastSimulationManager>();
+			gameObject.AddComponent<BakerManager>();
 			BoardManager.OnInitialCellsAddedToBoard += InitializeFastSimulation;
 			new GameObject("Board").AddComponent<BoardManager>();
 			var questUIManager = gameObject.AddComponent<QuestUIManager>();

@@ -104,6 +104,10 @@ namespace UnityEngine {
 			_parameters[name] = value;
 		}
 
+		public int GetInteger(string name) {
+			return _parameters.TryGetValue(name, out var value) && value is int number ? number : 0;
+		}
+
 		public T[] GetBehaviours<T>() where T : StateMachineBehaviour {
 			return _states.SelectMany(state => state.behaviours).OfType<T>().ToArray();
 		}

@@ -87,5 +87,31 @@ namespace Game.Tests
 			Assert.Equal(entry.transform.position, Find("CustomerSpawnPoint").transform.position);
 			Assert.Null(Cell.GetCellWithCellId(9).GetComponent<PrefabLoader>());
 		}
+
+		[Fact]
+		public void TheBakerStartsBesideAnApplianceWorksAtTheCookingOneAndMovesOffAPlacedCell()
+		{
+			StartGame();
+			while (Object.FindObjectOfType<Baker>() == null)
+			{
+				RunFrames(1);
+			}
+			var baker = Object.FindObjectOfType<Baker>();
+			var appliances = Cell.GetCellsWithCategory(20, CategoryType.AllTypes).ToList();
+			Assert.Contains(appliances, appliance => appliance.GetFreeAdjacentPositions().Contains(baker.transform.position));
+
+			Find("Stove 2").GetComponent<CookingCellBehaviour>().StartCraft(103);
+			var animator = baker.GetComponent<Animator>();
+			for (int second = 0; second < 30 && !(animator.GetCurrentAnimatorStateInfo(0).IsName("Work") && baker.CurrentWaypoint.transform.parent == Cell.GetCellWithCellId(2).transform); second++)
+			{
+				RunFrames(30);
+			}
+			Assert.Same(Cell.GetCellWithCellId(2).transform, baker.CurrentWaypoint.transform.parent);
+			Assert.Equal(1, animator.GetInteger("ApplianceAnimation"));
+
+			var slot = BoardManager.Instance.SlotAt(baker.transform.position);
+			BoardManager.Instance.AddCell(new AppCellInfoMessage { baseCell = new CellMessage { cellId = 30, itemId = 4001001, x = slot.x, y = slot.y } });
+			Assert.NotEqual(slot, BoardManager.Instance.SlotAt(baker.transform.position));
+		}
 	}
 }

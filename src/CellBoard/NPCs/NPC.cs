@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Linq;
 using Belsavel.Game;
 using UnityEngine;
 
@@ -15,7 +16,76 @@ namespace Belsavel.CellBoard.NPCs
 
 		public static event Action<NPC> GameObjectDestroyedEvent = delegate {};
 
+		protected Animator _animator;
+
 		public NPCWaypoint CurrentWaypoint { get; private set; }
+
+		void Awake()
+		{
+			BoardManager.OnCellAddedToBoard += HandleCellAddedToBoard;
+			HandleAwake();
+			SetupStateMachine();
+		}
+
+		protected virtual void HandleAwake()
+		{
+		}
+
+		/// <summary>
+		/// The animator of the NPC's prefab runs its behaviour; the NPC hands itself to the states.
+		/// </summary>
+		protected virtual void SetupStateMachine()
+		{
+			_animator = GetComponent<Animator>();
+			if (_animator == null)
+			{
+				return;
+			}
+			foreach (var state in _animator.GetBehaviours<NPCStateMachineBehaviour>())
+			{
+				state.NPC = this;
+			}
+		}
+
+		protected virtual void HandleNPCDestroy()
+		{
+		}
+
+		protected virtual void HandleCellPlacedOnTopOfNPC(Cell cell)
+		{
+		}
+
+		private void HandleCellAddedToBoard(Cell cell)
+		{
+			if (cell.Footprint.Contains(BoardManager.Instance.SlotAt(transform.position)))
+			{
+				HandleCellPlacedOnTopOfNPC(cell);
+			}
+		}
+
+		/// <summary>
+		/// Takes the NPC off the board.
+		/// </summary>
+		public void DestroyNPC()
+		{
+			HandleNPCDestroy();
+			Destroy(gameObject);
+		}
+
+		/// <summary>
+		/// Walks to the waypoint, and calls back there.
+		/// </summary>
+		public void GoToWaypoint(NPCWaypoint waypoint, Action onArrived)
+		{
+			StopAllCoroutines();
+			StartCoroutine(GoTo(waypoint, onArrived));
+		}
+
+		private IEnumerator GoTo(NPCWaypoint waypoint, Action onArrived)
+		{
+			yield return WalkToWaypoint(waypoint);
+			onArrived();
+		}
 
 		/// <summary>
 		/// Units a second: a step's size at the steps a second.
@@ -61,6 +131,7 @@ namespace Belsavel.CellBoard.NPCs
 
 		protected virtual void OnDestroy()
 		{
+			BoardManager.OnCellAddedToBoard -= HandleCellAddedToBoard;
 			GameObjectDestroyedEvent(this);
 		}
 	}
