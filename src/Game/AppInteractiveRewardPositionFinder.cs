@@ -20,15 +20,14 @@ namespace Belsavel.Game
             // Reward Position
             Vector3 result = new Vector3();
             // The rect's y becomes world z; a rect at (4, 6) sized 2 by 2 gives x in 3..5 and z
-            // fixed at 6.
+            // in 5..7.
             result.x = rect.position.x;
             result.y = 0.0f;
             result.z = rect.position.y;
             
             // spread the rewards around the thing, but keep them in the rect
             result.x += xFactor * rect.width - rect.width / 2.0f;
-            // The height spread goes into y around zero, not into z.
-            result.y += yFactor * rect.height - rect.height / 2.0f;
+            result.z += yFactor * rect.height - rect.height / 2.0f;
             
             return result;
         }

@@ -214,13 +214,11 @@ namespace Belsavel.Game
 		}
 
 		/// <summary>
-		/// Tells what mastering the recipe's next level gives.
+		/// Shows the recipe's mastery and what its next level gives.
 		/// </summary>
 		public void OpenMasteryInfoView()
 		{
-			var rewards = ItemMasteryRewardsFactory.Instance.MakeRewardsWithDescriptor(MasteryInfo.RewardInfo);
-			var text = string.Join(", ", rewards.Select(reward => reward.Count() + " " + reward.DisplayText()));
-			MessageSliderViewController.Present(new MessageSliderViewController(text, GetMasteryNextLevelIcon()), ViewPresentation.Immediate);
+			CraftMasteryViewController.Present(new CraftMasteryViewController(SelectedCraft.CraftMasteryDataSource), ViewPresentation.Immediate);
 		}
 
 		#endregion

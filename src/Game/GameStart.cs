@@ -1,5 +1,6 @@
 using Belsavel.CellBoard;
 using Belsavel.Core;
+using Belsavel.Core.Initialization;
 using Belsavel.DecorationNodes;
 using Belsavel.DisplayNotice;
 using Belsavel.Game.Crafting;
@@ -8,6 +9,7 @@ using Belsavel.Game.OrderBoard;
 using Belsavel.Loot;
 using Belsavel.OrderBoard;
 using Belsavel.Quests;
+using Belsavel.Rewards;
 using Belsavel.UI;
 using UnityEngine;
 
@@ -32,6 +34,12 @@ namespace Belsavel.Game
 			Instantiate(Resources.Load<GameObject>("MainCamera"));
 			QuestTaskRegistry.Instance.Register(QuestTaskType.QuestTaskPopulationHave, (message, quest) => new PopulationHaveQuestTask(message, quest));
 			AppHooks.RegisterHooks();
+			gameObject.AddComponent<AppRewardFactory>();
+			foreach (var service in GetComponents<IInitializable>())
+			{
+				service.InitializeBeforeLogin();
+			}
+			InteractiveRewardManager.Instance.PositionFinder = new AppInteractiveRewardPositionFinder();
 
 			var gameContextController = gameObject.AddComponent<GameContextController>();
 			IGameContextModel[] models =

@@ -34,7 +34,12 @@ namespace Belsavel.Rewards
 	public class InteractiveRewardManager : Singleton<InteractiveRewardManager>
 	{
 		private const string kPrefabName = "InteractiveReward";
-		private const float kSpacing = 0.5f;
+		private const float kSpreadSize = 2f;
+
+		/// <summary>
+		/// The game's own placement; the rewards lie where the harvest was until one is handed in.
+		/// </summary>
+		public IInteractiveRewardPositionFinder PositionFinder { get; set; }
 
 		public void Show(IRewardDescriptor descriptor, Vector3 position, RewardApplyType applyType, Action onAllCollected)
 		{
@@ -44,7 +49,7 @@ namespace Belsavel.Rewards
 			{
 				var pickup = Instantiate(Resources.Load<GameObject>(kPrefabName), transform);
 				pickup.name = kPrefabName + " " + rewards[i].DisplayText();
-				pickup.transform.position = position + new Vector3((i - (rewards.Count - 1) / 2f) * kSpacing, 1f, 0f);
+				pickup.transform.position = PositionFinder == null ? position : PositionFinder.PositionForReward(rewards[i], new Rect(position.x, position.z, kSpreadSize, kSpreadSize));
 				var reward = pickup.GetComponent<InteractiveReward>();
 				reward.Reward = rewards[i];
 				reward.OnCollected = () => {

@@ -20,6 +20,21 @@ namespace UnityEngine {
 	public struct Bounds {
 	}
 
+	/// <summary>
+	/// A rectangle by its corner and size.
+	/// </summary>
+	public struct Rect {
+		public Rect(float x, float y, float width, float height) {
+			position = new Vector2(x, y);
+			this.width = width;
+			this.height = height;
+		}
+
+		public Vector2 position { get; set; }
+		public float width { get; set; }
+		public float height { get; set; }
+	}
+
 	public static class Mathf {
 		public const float PI = (float)System.Math.PI;
 

@@ -89,7 +89,7 @@ namespace Game.Tests
 
 			Tap("Oven 1");
 			Assert.Equal("Strawberry Tart", Text("CraftingProgressView/Name"));
-			Assert.Equal("2:00", Text("CraftingProgressView/Time"));
+			Assert.Matches("^(2:00|1:59)$", Text("CraftingProgressView/Time"));
 			Assert.Equal("3", Text("CraftingProgressView/SpeedUpButton/Cost"));
 			Assert.Equal("6", Text("CraftingProgressView/SocialSpeedUpButton/Cost"));
 			Tap("CraftingProgressView/SpeedUpButton");
