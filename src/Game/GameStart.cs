@@ -33,6 +33,7 @@ namespace Belsavel.Game
 			gameObject.AddComponent<AndroidBackButtonManager>();
 			Instantiate(Resources.Load<GameObject>("MainCamera"));
 			QuestTaskRegistry.Instance.Register(QuestTaskType.QuestTaskPopulationHave, (message, quest) => new PopulationHaveQuestTask(message, quest));
+			QuestTaskRegistry.Instance.Register(QuestTaskType.QuestTaskHarvestCraft, (message, quest) => new HarvestCraftQuestTask(message, quest));
 			AppHooks.RegisterHooks();
 			gameObject.AddComponent<AppRewardFactory>();
 			foreach (var service in GetComponents<IInitializable>())

@@ -93,5 +93,30 @@ namespace Game.Tests
 			Assert.Equal(4, started.Id);
 			Assert.False(IsOpen("QuestIntroDialog") && Text("QuestIntroDialog/Title") == "Big Bakery");
 		}
+
+		[Fact]
+		public void HarvestingTheTasksCraftAdvancesItsQuestToCompletion()
+		{
+			StartGame();
+			var oven = UnityEngine.Object.FindObjectsOfType<CookingCellBehaviour>().Single(cell => cell.Cell.CellId == 1);
+			int strawberries = BoardStorageManager.Instance.GetNumberInStorage(1001001);
+			BoardStorageManager.Instance.StoreBoardItem(1001002, 3, false);
+			for (int i = 0; i < 2; i++)
+			{
+				oven.StartCraft(102);
+				oven.Fertilize();
+				RunFrames(2);
+				oven.Harvest();
+				RunFrames(1);
+				if (i == 0)
+				{
+					Assert.Equal(1, ((Quest)QuestManager.Instance.LoadQuestById(5)).Tasks.Single().GetProgress());
+				}
+			}
+
+			Assert.True(((Quest)QuestManager.Instance.LoadQuestById(5)).IsCompleted);
+			Assert.Equal(strawberries + 4, BoardStorageManager.Instance.GetNumberInStorage(1001001));
+			Assert.Contains(Server.ChangeEvents, e => e is QuestCompleteChangeEventMessage complete && complete.questId == 5);
+		}
 	}
 }
