@@ -38,6 +38,8 @@ namespace Belsavel.Core.API
 			request.Method = "POST";
 			request.ContentType = "application/octet-stream";
 			request.Timeout = kTimeoutMilliseconds;
+			// A fresh connection each time: a kept one may outlive the server that it went to.
+			request.KeepAlive = false;
 			try
 			{
 				using (var stream = request.GetRequestStream())
