@@ -51,9 +51,46 @@ namespace Belsavel.CellBoard
 		/// </summary>
 		public bool StoreBoardItem(int itemId, int quantity, bool checkCapacity)
 		{
+			if (checkCapacity && GetDefaultStorageCell() != null && StoredCount + quantity > GetDefaultStorageCell().Capacity)
+			{
+				return false;
+			}
 			_itemCounts[itemId] = GetNumberInStorage(itemId) + quantity;
 			OnStorageChanged();
 			return true;
+		}
+
+		/// <summary>
+		/// The items that take room: all but the social points, which are kept apart.
+		/// </summary>
+		public int StoredCount
+		{
+			get
+			{
+				var socialPoints = AppConstants.Instance.SocialPointsItemId;
+				var count = 0;
+				foreach (var entry in _itemCounts)
+				{
+					if (entry.Key != socialPoints)
+					{
+						count += entry.Value;
+					}
+				}
+				return count;
+			}
+		}
+
+		/// <summary>
+		/// The storage building whose capacity counts, or null where there is none.
+		/// </summary>
+		public StorageCellBehaviour GetDefaultStorageCell()
+		{
+			return FindObjectOfType<StorageCellBehaviour>();
+		}
+
+		public static void NotifyStorageChanged()
+		{
+			OnStorageChanged();
 		}
 
 		/// <summary>

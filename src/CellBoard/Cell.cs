@@ -51,6 +51,18 @@ namespace Belsavel.CellBoard
 			item.Load(BoardItem.prefab, () => CellItemLoaded(this));
 		}
 
+		/// <summary>
+		/// Shows the model of the item the cell now holds, such as after an upgrade.
+		/// </summary>
+		public void ReloadItem()
+		{
+			if (item.LoadedItem != null)
+			{
+				Destroy(item.LoadedItem);
+			}
+			item.Load(BoardItem.prefab, () => CellItemLoaded(this));
+		}
+
 		void OnDestroy()
 		{
 			CellRegistry.Instance.Remove(this);

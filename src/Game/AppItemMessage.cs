@@ -26,10 +26,13 @@ namespace Belsavel.Game
 		public ApplianceItemMessage applianceItem;
 		[ProtoMember(4)]
 		public int minLevel;
+		[ProtoMember(5)]
+		public StorageItemMessage storageItem;
 
 		public ItemMessage BaseItem { get { return baseItem; } }
 		public CellBoardItemMessage CellBoardItem { get { return cellBoardItem; } }
 		public ApplianceItemMessage ApplianceItem { get { return applianceItem; } }
+		public StorageItemMessage StorageItem { get { return storageItem; } }
 		public int ItemId { get { return baseItem.itemId; } }
 		public int MinLevel { get { return minLevel; } }
 

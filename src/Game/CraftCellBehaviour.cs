@@ -76,7 +76,8 @@ namespace Belsavel.Game
 		}
 
 		/// <summary>
-		/// Food wants a free counter, or an order that takes it; without one the player is told.
+		/// Food wants a free counter, or an order that takes it, and an ingredient room in storage;
+		/// without them the player is told.
 		/// </summary>
 		public bool Harvest()
 		{
@@ -89,6 +90,10 @@ namespace Belsavel.Game
 			if (harvestCraftModel.ErrorCode() == HarvestCookingCraftModel.CANNOT_HARVEST_CRAFT_NO_COUNTER)
 			{
 				MessageViewController.Present(new MessageViewController(AppSharedStrings.FailMessageTitle, AppSharedStrings.FailMessageBodyNotEnoughCounters), ViewPresentation.Immediate);
+			}
+			else if (harvestCraftModel.ErrorCode() == HarvestCookingCraftModel.CANNOT_HARVEST_CRAFT_INGREDIENT_NO_STORAGE)
+			{
+				StorageFullViewController.Present(new StorageFullViewController(), ViewPresentation.Immediate);
 			}
 			return false;
 		}

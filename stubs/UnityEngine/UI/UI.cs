@@ -55,6 +55,9 @@ namespace UnityEngine.UI {
 	public class ScrollRect : UIBehaviour {
 	}
 
+	public class GridLayoutGroup : UIBehaviour {
+	}
+
 	public class Slider : Selectable {
 		public float value { get; set; }
 	}

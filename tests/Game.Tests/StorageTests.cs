@@ -1,0 +1,65 @@
+using System.Linq;
+using Belsavel.CellBoard;
+using Belsavel.Core;
+using Belsavel.Currency;
+using Belsavel.Game;
+using Belsavel.Game.ChangeEvents;
+using Belsavel.UI;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// The storage holds 20 items (5 strawberries and 3 flour to start); the bigger one, for 200
+	/// coins, holds 40.
+	/// </summary>
+	public class StorageTests : Scene
+	{
+		private static string Text(string path)
+		{
+			return Find(path).GetComponent<FontController>().text;
+		}
+
+		[Fact]
+		public void StorageShowsWhatItHoldsAndThrowsAnItemAway()
+		{
+			StartGame();
+			Tap("Storage 12");
+
+			Assert.Equal("8/20", Text("StorageDialog/Capacity"));
+			Assert.Equal("3", Text("StorageItem 1/Amount"));
+			Tap("StorageItem 1/DeleteButton");
+			Assert.Equal("5/20", Text("StorageDialog/Capacity"));
+			Assert.Equal(0, BoardStorageManager.Instance.GetNumberInStorage(1001002));
+		}
+
+		[Fact]
+		public void AFullStorageRefusesAnIngredientAndOffersTheUpgradeThatMakesRoom()
+		{
+			StartGame();
+			BoardStorageManager.Instance.StoreBoardItem(1001001, 15, false);
+			var stove = Find("Stove 2").GetComponent<CookingCellBehaviour>();
+			stove.StartCraft(107);
+			stove.Fertilize();
+			RunFrames(2);
+			Assert.False(stove.Harvest());
+			Assert.True(IsOpen("StorageFullSlider"));
+
+			CurrencyManager.Instance.SpendCurrency(400, CurrencyManager.CurrencyType.CASH);
+			Tap("StorageFullSlider/UpgradeButton");
+			Assert.True(Find("StorageDialog/UpgradeButton/Highlight").activeSelf);
+			Tap("StorageDialog/UpgradeButton");
+			Assert.Equal("You don't have enough coins.", Text("MessageDialog/Message"));
+			Tap("MessageDialog/ContinueButton");
+
+			CurrencyManager.Instance.AddCurrency(400, CurrencyManager.CurrencyType.CASH);
+			Tap("StorageDialog/UpgradeButton");
+			Assert.Equal("20/40", Text("StorageDialog/Capacity"));
+			Assert.Equal(300, UserInfo.Instance.Cash);
+			Assert.Equal(nameof(UpgradeStorageChangeEventMessage), Server.ChangeEvents.OfType<CellChangeEvent>().Last().changeEvent.key);
+			Assert.True(stove.Harvest());
+			Assert.Equal(1, BoardStorageManager.Instance.GetNumberInStorage(1001004));
+		}
+	}
+}
