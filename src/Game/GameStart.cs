@@ -34,6 +34,7 @@ namespace Belsavel.Game
 			Instantiate(Resources.Load<GameObject>("MainCamera"));
 			QuestTaskRegistry.Instance.Register(QuestTaskType.QuestTaskPopulationHave, (message, quest) => new PopulationHaveQuestTask(message, quest));
 			QuestTaskRegistry.Instance.Register(QuestTaskType.QuestTaskHarvestCraft, (message, quest) => new HarvestCraftQuestTask(message, quest));
+			QuestActions.QuestActionRegistry.Instance.Register(new AppHighLightUpgradeStorageQuestAction());
 			AppHooks.RegisterHooks();
 			gameObject.AddComponent<AppRewardFactory>();
 			foreach (var service in GetComponents<IInitializable>())

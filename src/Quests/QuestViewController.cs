@@ -18,6 +18,8 @@ namespace Belsavel.Quests
 		private FontController _titleLabel;
 		[SerializeField]
 		private FontController _tasksLabel;
+		[SerializeField]
+		private GameObject _goButton;
 
 		private QuestViewController _controller;
 
@@ -35,6 +37,12 @@ namespace Belsavel.Quests
 		{
 			_titleLabel.text = quest.GetData().title;
 			_tasksLabel.text = string.Join("; ", ((Quest)quest).Tasks.Select((task, index) => quest.GetData().tasks[index].description + " " + task.GetProgress() + "/" + quest.GetData().tasks[index].targetCount));
+			_goButton.SetActive(!string.IsNullOrEmpty(quest.GetData().action));
+		}
+
+		public void OnGoPressed()
+		{
+			_controller.PerformQuestAction();
 		}
 
 		public void OnClosePressed()
@@ -98,6 +106,16 @@ namespace Belsavel.Quests
 			{
 				QuestUIManager.Instance.OnNewQuestSelected(quest);
 			}
+		}
+
+		/// <summary>
+		/// The selected quest's action, once the dialog has gone.
+		/// </summary>
+		public void PerformQuestAction()
+		{
+			var action = QuestManager.Instance.LoadQuestById(_selectedQuestId).GetData().action;
+			CloseDialog();
+			QuestActions.QuestActionRegistry.Instance.Perform(action);
 		}
 
 		public void CloseDialog()

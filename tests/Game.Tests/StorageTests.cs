@@ -61,5 +61,19 @@ namespace Game.Tests
 			Assert.True(stove.Harvest());
 			Assert.Equal(1, BoardStorageManager.Instance.GetNumberInStorage(1001004));
 		}
+
+		[Fact]
+		public void AQuestsGoButtonOpensTheStorageWithItsUpgradePointedAt()
+		{
+			StartGame();
+			Belsavel.Quests.QuestViewController.Present(new Belsavel.Quests.QuestViewController(6));
+			RunFrames(1);
+			Assert.Equal("Room to Grow", Text("QuestDialog/Title"));
+
+			Tap("QuestDialog/GoButton");
+
+			Assert.False(IsOpen("QuestDialog"));
+			Assert.True(Find("StorageDialog/UpgradeButton/Highlight").activeSelf);
+		}
 	}
 }

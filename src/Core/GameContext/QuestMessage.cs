@@ -45,5 +45,10 @@ namespace Belsavel.Core.GameContext
 		public bool isHidden;
 		[ProtoMember(15)]
 		public bool isFeatured;
+		/// <summary>
+		/// The quest action that the quest's "go" button performs, if any.
+		/// </summary>
+		[ProtoMember(16)]
+		public string action;
 	}
 }
