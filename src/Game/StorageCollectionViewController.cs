@@ -58,7 +58,9 @@ namespace Belsavel.Game
 
 		public void DiscardItem(int itemId)
 		{
-			BoardStorageManager.Instance.UnstoreItem(itemId, BoardStorageManager.Instance.GetNumberInStorage(itemId));
+			var quantity = BoardStorageManager.Instance.GetNumberInStorage(itemId);
+			Core.ChangeEvents.ChangeEventController.Instance.AddChangeEvent(new ChangeEvents.DiscardIngredientChangeEventMessage(itemId, quantity));
+			BoardStorageManager.Instance.UnstoreItem(itemId, quantity);
 			_parentViewController.Refresh();
 		}
 

@@ -32,6 +32,10 @@ namespace Game.Tests
 			Tap("StorageItem 1/DeleteButton");
 			Assert.Equal("5/20", Text("StorageDialog/Capacity"));
 			Assert.Equal(0, BoardStorageManager.Instance.GetNumberInStorage(1001002));
+			RunFrames(1);
+			var discard = Server.ChangeEvents.OfType<DiscardIngredientChangeEventMessage>().Single();
+			Assert.Equal(1001002, discard.ingredientId);
+			Assert.Equal(3, discard.quantity);
 		}
 
 		[Fact]
