@@ -20,6 +20,12 @@ namespace Belsavel.Game
 		/// </summary>
 		[ProtoMember(2)]
 		public List<SpicedOrderMessage> spiceQueue;
+		/// <summary>
+		/// How far a building has come: 0 until its parts are in, 1 waiting for the tap that opens
+		/// it, 2 built.
+		/// </summary>
+		[ProtoMember(3)]
+		public int constructionState;
 
 		public CellMessage BaseCell
 		{

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using ProtoBuf;
 using Belsavel.Core;
 using Belsavel.Core.Protobuf;
@@ -28,6 +29,11 @@ namespace Belsavel.Game
 		public int minLevel;
 		[ProtoMember(5)]
 		public StorageItemMessage storageItem;
+		/// <summary>
+		/// What a building takes to build: items, or coins as the coin item.
+		/// </summary>
+		[ProtoMember(6)]
+		public List<Belsavel.Crafting.CraftItemMessage> constructionParts = new List<Belsavel.Crafting.CraftItemMessage>();
 
 		public ItemMessage BaseItem { get { return baseItem; } }
 		public CellBoardItemMessage CellBoardItem { get { return cellBoardItem; } }

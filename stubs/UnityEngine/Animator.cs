@@ -15,7 +15,9 @@
 // plays before the transition may be taken. A behaviour is a StateMachineBehaviour class
 // by name, or an object naming its "type" with the values of its fields or properties, private ones too (an
 // object value fills a class by its public fields and constructor); each animator has its own instances.
-// A transition from "Any" is not taken into the state that is already current.
+// A transition from "Any" is not taken into the state that is already current. A state may name the sub-state machine
+// it belongs to ("machine"); the controller's "machines" list each machine's behaviours, which hear OnStateMachineEnter
+// and OnStateMachineExit when a transition crosses into or out of the machine.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -49,17 +51,25 @@ namespace UnityEngine {
 
 		public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) {
 		}
+
+		public virtual void OnStateMachineEnter(Animator animator, int stateMachinePathHash) {
+		}
+
+		public virtual void OnStateMachineExit(Animator animator, int stateMachinePathHash) {
+		}
 	}
 
 	public class Animator : Behaviour {
 		class State {
 			internal string name;
+			internal string machine;
 			internal List<StateMachineBehaviour> behaviours;
 		}
 
 		RuntimeAnimatorController _controller;
 		readonly Dictionary<string, object> _parameters = new Dictionary<string, object>();
 		List<State> _states = new List<State>();
+		Dictionary<string, List<StateMachineBehaviour>> _machines = new Dictionary<string, List<StateMachineBehaviour>>();
 		State _current;
 		float _enteredAt;
 
@@ -73,10 +83,14 @@ namespace UnityEngine {
 				_current = null;
 				_states = value == null ? new List<State>() : value._definition.GetProperty("states").EnumerateArray().Select(state => new State {
 					name = state.GetProperty("name").GetString(),
+					machine = state.TryGetProperty("machine", out var machine) ? machine.GetString() : null,
 					behaviours = state.TryGetProperty("behaviours", out var behaviours)
 						? behaviours.EnumerateArray().Select(MakeBehaviour).ToList()
 						: new List<StateMachineBehaviour>()
 				}).ToList();
+				_machines = value != null && value._definition.TryGetProperty("machines", out var machines)
+					? machines.EnumerateArray().ToDictionary(entry => entry.GetProperty("name").GetString(), entry => entry.GetProperty("behaviours").EnumerateArray().Select(MakeBehaviour).ToList())
+					: new Dictionary<string, List<StateMachineBehaviour>>();
 			}
 		}
 
@@ -109,7 +123,7 @@ namespace UnityEngine {
 		}
 
 		public T[] GetBehaviours<T>() where T : StateMachineBehaviour {
-			return _states.SelectMany(state => state.behaviours).OfType<T>().ToArray();
+			return _states.SelectMany(state => state.behaviours).Concat(_machines.Values.SelectMany(behaviours => behaviours)).OfType<T>().ToArray();
 		}
 
 		internal void Tick() {
@@ -143,6 +157,15 @@ namespace UnityEngine {
 		}
 
 		void Enter(State state) {
+			var previousMachine = _current?.machine;
+			if (previousMachine != state.machine) {
+				if (previousMachine != null && _machines.TryGetValue(previousMachine, out var left)) {
+					left.ForEach(behaviour => behaviour.OnStateMachineExit(this, StringToHash(previousMachine)));
+				}
+				if (state.machine != null && _machines.TryGetValue(state.machine, out var entered)) {
+					entered.ForEach(behaviour => behaviour.OnStateMachineEnter(this, StringToHash(state.machine)));
+				}
+			}
 			_current = state;
 			_enteredAt = Time.time;
 			foreach (var behaviour in state.behaviours.ToList()) {

@@ -148,7 +148,7 @@ namespace UnityEngine {
 				converted = FindObject(root, value.GetString()).GetComponent(type);
 			}
 			else if (typeof(Object).IsAssignableFrom(type)) {
-				converted = typeof(Resources).GetMethod(nameof(Resources.Load)).MakeGenericMethod(type).Invoke(null, new object[] { value.GetString() });
+				converted = typeof(Resources).GetMethods().Single(method => method.Name == nameof(Resources.Load) && method.IsGenericMethodDefinition).MakeGenericMethod(type).Invoke(null, new object[] { value.GetString() });
 			}
 			else {
 				converted = value.Deserialize(type, new JsonSerializerOptions { IncludeFields = true, Converters = { new System.Text.Json.Serialization.JsonStringEnumConverter() } });

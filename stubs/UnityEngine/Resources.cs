@@ -18,6 +18,13 @@ namespace UnityEngine {
 	public static class Resources {
 		static string _root;
 
+		/// <summary>
+		/// Without a type the asset is taken for a prefab.
+		/// </summary>
+		public static Object Load(string path) {
+			return Load<GameObject>(path);
+		}
+
 		public static T Load<T>(string path) where T : Object {
 			string file = Path.Combine(Root, path + ".json");
 			if (typeof(T) == typeof(GameObject)) {
