@@ -28,19 +28,16 @@ namespace Belsavel.Game
 
 		private readonly List<AppCraftMessage> _crafts;
 		private readonly ulong _cellId;
-		private readonly AppItemMessage _applianceItemMessage;
 		private readonly bool _showCloseButton;
 		private readonly ViewControllerPool<CookingIngredientViewController> _ingredientViewControllerPool;
 		private Dialog _dialog;
 		private CookingView _view;
-		private CookingCollectionView _collectionView;
 		private RectTransform _ingredientContainer;
 
 		public CookingViewController(List<AppCraftMessage> crafts, ulong cellId, AppItemMessage applianceItemMessage, int selectedCraftIndex, bool showCloseButton)
 		{
 			_crafts = crafts;
 			_cellId = cellId;
-			_applianceItemMessage = applianceItemMessage;
 			SelectedCraftIndex = selectedCraftIndex;
 			_showCloseButton = showCloseButton;
 			_ingredientViewControllerPool = new ViewControllerPool<CookingIngredientViewController>(this);
@@ -128,7 +125,6 @@ namespace Belsavel.Game
 
 		public void PresentCollectionViewController(CookingCollectionView collectionView)
 		{
-			_collectionView = collectionView;
 			collectionView.Configure(new CookingCollectionViewController(this, _crafts));
 		}
 

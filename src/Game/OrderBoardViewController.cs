@@ -14,7 +14,6 @@ namespace Belsavel.Game
 		private const string kPrefabName = "OrderBoardDialog";
 
 		private Dialog _dialog;
-		private OrderBoardCollectionViewController _collectionViewController;
 
 		public static void Present(OrderBoardViewController controller, ViewPresentation type)
 		{
@@ -27,8 +26,8 @@ namespace Belsavel.Game
 				_dialog = dialog;
 				dialog.GetOrAddComponent<AndroidBackDefaultHideBehavior>();
 				dialog.SubscribeToViewEvents(this);
-				_collectionViewController = new OrderBoardCollectionViewController(dialog.GetComponentInChildren<OrderBoardCollectionView>(), this);
-				OrderBoardCollectionViewController.Present(_collectionViewController);
+				var collectionViewController = new OrderBoardCollectionViewController(dialog.GetComponentInChildren<OrderBoardCollectionView>(), this);
+				OrderBoardCollectionViewController.Present(collectionViewController);
 				dialog.Show();
 			});
 		}
