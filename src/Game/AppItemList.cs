@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Belsavel.Core;
 using Belsavel.Core.Protobuf;
 
@@ -31,6 +33,14 @@ namespace Belsavel.Game
 		public AppItemMessage this[int itemId]
 		{
 			get { return LoadById(itemId); }
+		}
+
+		/// <summary>
+		/// The ingredients that a grocer of the type sells.
+		/// </summary>
+		public IEnumerable<AppItemMessage> GetIngredientsForGrocer(int grocerType)
+		{
+			return Data.data.Values.Where(item => item.IsIngredient && item.GrocerItem != null && item.GrocerItem.grocerType == grocerType);
 		}
 
 		public bool ContainsKey(int itemId)

@@ -34,11 +34,14 @@ namespace Belsavel.Game
 		/// </summary>
 		[ProtoMember(6)]
 		public List<Belsavel.Crafting.CraftItemMessage> constructionParts = new List<Belsavel.Crafting.CraftItemMessage>();
+		[ProtoMember(7)]
+		public GrocerItemMessage grocerItem;
 
 		public ItemMessage BaseItem { get { return baseItem; } }
 		public CellBoardItemMessage CellBoardItem { get { return cellBoardItem; } }
 		public ApplianceItemMessage ApplianceItem { get { return applianceItem; } }
 		public StorageItemMessage StorageItem { get { return storageItem; } }
+		public GrocerItemMessage GrocerItem { get { return grocerItem; } }
 		public int ItemId { get { return baseItem.itemId; } }
 		public int MinLevel { get { return minLevel; } }
 

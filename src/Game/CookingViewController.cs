@@ -320,8 +320,9 @@ namespace Belsavel.Game
 		}
 
 		/// <summary>
-		/// Shows where the first missing ingredient is made: the appliance on the board that cooks
-		/// it. One that no appliance here makes has no source yet.
+		/// Shows where the first missing ingredient comes from: the grocer's shop that sells it,
+		/// once that grocer is built, or the appliance on the board that cooks it. One that no
+		/// appliance here makes has no source yet.
 		/// </summary>
 		public void GetMissingIngredient()
 		{
@@ -331,6 +332,19 @@ namespace Belsavel.Game
 				return;
 			}
 			var ingredient = AppItemList.Instance[missing.itemId];
+			if (ingredient.GrocerItem != null)
+			{
+				var grocer = UnityEngine.Object.FindObjectsOfType<GrocerShopBehaviour>().FirstOrDefault(shop => shop.GrocerModel.GrocerType == ingredient.GrocerItem.GrocerType);
+				if (grocer == null || !grocer.IsFullyBuilt)
+				{
+					MessageViewController.Present(new MessageViewController(AppSharedStrings.FailMessageTitle, AppSharedStrings.FailMessageBodyRepairGrocerForIngredients), ViewPresentation.Immediate);
+					return;
+				}
+				Dismiss();
+				var model = GrocerInventoryManager.Instance.ReorderSharedGrocerModel(ingredient.ItemId);
+				GrocerViewController.Present(new GrocerViewController(model, model, false), ViewPresentation.Immediate);
+				return;
+			}
 			var appliance = ingredient.ApplianceItem == null ? null : UnityEngine.Object.FindObjectsOfType<CookingCellBehaviour>().FirstOrDefault(cell => cell.GetApplianceType() == ingredient.ApplianceItem.ApplianceType);
 			if (appliance == null)
 			{

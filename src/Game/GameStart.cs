@@ -35,6 +35,7 @@ namespace Belsavel.Game
 			QuestTaskRegistry.Instance.Register(QuestTaskType.QuestTaskPopulationHave, (message, quest) => new PopulationHaveQuestTask(message, quest));
 			QuestTaskRegistry.Instance.Register(QuestTaskType.QuestTaskHarvestCraft, (message, quest) => new HarvestCraftQuestTask(message, quest));
 			QuestActions.QuestActionRegistry.Instance.Register(new AppHighLightUpgradeStorageQuestAction());
+			QuestActions.QuestActionRegistry.Instance.Register(new AppHighlightGrocerUpgradeQuestAction());
 			AppHooks.RegisterHooks();
 			gameObject.AddComponent<AppRewardFactory>();
 			foreach (var service in GetComponents<IInitializable>())
@@ -64,6 +65,7 @@ namespace Belsavel.Game
 				gameObject.AddComponent<OrderTicketList>(),
 				gameObject.AddComponent<QuestManager>(),
 				gameObject.AddComponent<SharedBoard>(),
+				gameObject.AddComponent<UserGrocerItemDictionary>(),
 			};
 			foreach (var model in models)
 			{
@@ -74,6 +76,7 @@ namespace Belsavel.Game
 			gameObject.AddComponent<OrderBoardManager>();
 			gameObject.AddComponent<FastSimulationManager>();
 			gameObject.AddComponent<BakerManager>();
+			gameObject.AddComponent<GrocerInventoryManager>();
 			BoardManager.OnInitialCellsAddedToBoard += InitializeFastSimulation;
 			new GameObject("Board").AddComponent<BoardManager>();
 			var questUIManager = gameObject.AddComponent<QuestUIManager>();

@@ -4,7 +4,6 @@ namespace Belsavel.Game
 	using UnityEngine;
 	using Belsavel.Core;
 	using Belsavel.Core.GameContext;
-	using Belsavel.Game.Board;
 
 	public class GrocerInventoryManager : Singleton<GrocerInventoryManager>
 	{

@@ -15,7 +15,8 @@ namespace Belsavel.Game
 	/// <summary>
 	/// The grocer's building: locked below its level, then under construction until its parts are
 	/// in, then waiting for the tap that opens it, then built. Its animator's states say which;
-	/// each hands the grocer to its behaviours, and the visuals follow.
+	/// each hands the grocer to its behaviours, and the visuals follow. Built, it sells ingredients
+	/// from its shelves, which restock, and can be upgraded.
 	/// </summary>
 	[RequireComponent(typeof(AppCell))]
 	[RequireComponent(typeof(Animator))]
@@ -58,7 +59,35 @@ namespace Belsavel.Game
 
 		public List<ConstructablePart> ConstructionParts
 		{
-			get { return ItemMessage.constructionParts.Select(part => ConstructablePartFactory.GetFactory().MakeConstructablePart(part.itemId, part.quantity)).ToList(); }
+			get { return PartsOf(ItemMessage); }
+		}
+
+		public GrocerItemMessage GrocerModel
+		{
+			get { return ItemMessage.GrocerItem; }
+		}
+
+		public bool IsFullyBuilt
+		{
+			get { return _cell.AppCellInfo.constructionState == kBuilt; }
+		}
+
+		public AppItemMessage UpgradeItemMessage
+		{
+			get { return AppItemList.Instance.LoadById(GrocerModel.upgradeItemId); }
+		}
+
+		/// <summary>
+		/// What the upgrade takes: the upgraded grocer's construction parts.
+		/// </summary>
+		public List<ConstructablePart> UpgradeParts
+		{
+			get { return PartsOf(UpgradeItemMessage); }
+		}
+
+		private static List<ConstructablePart> PartsOf(AppItemMessage item)
+		{
+			return item.constructionParts.Select(part => ConstructablePartFactory.GetFactory().MakeConstructablePart(part.itemId, part.quantity)).ToList();
 		}
 
 		void Awake()
@@ -101,7 +130,17 @@ namespace Belsavel.Game
 		/// </summary>
 		public bool FinishConstruction()
 		{
-			var parts = ConstructionParts;
+			if (!TakeParts(ConstructionParts))
+			{
+				return false;
+			}
+			_cell.AppCellInfo.constructionState = kPartsIn;
+			_animator.SetTrigger("NeedsClick");
+			return true;
+		}
+
+		private static bool TakeParts(List<ConstructablePart> parts)
+		{
 			if (parts.Any(part => !part.HasEnoughQuantity))
 			{
 				return false;
@@ -117,9 +156,49 @@ namespace Belsavel.Game
 					BoardStorageManager.Instance.UnstoreItem(part.PartId, part.QuantityNeeded);
 				}
 			}
-			_cell.AppCellInfo.constructionState = kPartsIn;
-			_animator.SetTrigger("NeedsClick");
 			return true;
+		}
+
+		/// <summary>
+		/// Becomes the upgraded grocer, whose shelves hold more, for its parts; refused while one is
+		/// short. The shelf stays the grocer's under its new item id.
+		/// </summary>
+		public bool Upgrade(int favorCost)
+		{
+			var upgradeItemId = GrocerModel.upgradeItemId;
+			if (!TakeParts(UpgradeParts))
+			{
+				return false;
+			}
+			ChangeEventController.Instance.AddChangeEvent(new UpgradeGrocerChangeEventMessage(CellId, upgradeItemId, favorCost));
+			UserGrocerItemDictionary.Instance.MoveShelf(ItemId, upgradeItemId);
+			_cell.CellInfo.BaseCell.itemId = upgradeItemId;
+			_cell.ReloadItem();
+			OnIsFullyBuilt();
+			return true;
+		}
+
+		public GrocerInventoryModel GetReorderedSharedGrocerModel()
+		{
+			return GrocerInventoryManager.Instance.ReorderSharedGrocerModel(CellId, ItemId);
+		}
+
+		/// <summary>
+		/// A built grocer opens its shop.
+		/// </summary>
+		public void OnIsFullyBuilt()
+		{
+			GrocerInventoryManager.Instance.SharedGrocerModel.RefreshModel();
+			UpdateGrocerFullyStocked();
+		}
+
+		/// <summary>
+		/// Refills the shelves whose timers have run out; the animator restocks while one is short.
+		/// </summary>
+		public void UpdateGrocerFullyStocked()
+		{
+			var shop = GrocerInventoryManager.Instance.GetGrocerElementModel(ItemId);
+			_animator.SetBool("IsFullyStocked", shop == null || shop.Restock());
 		}
 
 		/// <summary>

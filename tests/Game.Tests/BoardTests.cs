@@ -25,7 +25,7 @@ namespace Game.Tests
 			Assert.Equal(2, Cell.GetCellsWithCategory(30, CategoryType.AllTypes).Count());
 			Assert.Equal(new Vector3(3.5f, 0f, 6.5f), Cell.GetCellWithItemId(6010000).transform.position);
 			Assert.Equal(2, SharedBoard.Instance.GetCellsWithItemId(3001001).Length);
-			Assert.Equal(13, CellRegistry.Instance.Cells.Count());
+			Assert.Equal(14, CellRegistry.Instance.Cells.Count());
 		}
 
 		[Fact]

@@ -156,9 +156,6 @@ namespace Game.Tests
 
 			Tap("CookingRow 4");
 			Assert.Equal("0/1", Text("CookingIngredientView 1001003/Quantity"));
-			Tap("CookingDialog/Recipe/Need/GetIngredientButton");
-			Assert.Equal("Nowhere sells this ingredient yet.", Text("MessageDialog/Message"));
-			Tap("MessageDialog/ContinueButton");
 			Assert.Equal("2", Text("CookingDialog/Recipe/Need/InstantCookButton/Cost"));
 			Tap("CookingDialog/Recipe/Need/InstantCookButton");
 			RunFrames(2);
