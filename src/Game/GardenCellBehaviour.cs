@@ -4,7 +4,6 @@ using Belsavel.CellBoard;
 using Belsavel.Crafting;
 using Belsavel.Crafting.ChangeEvents;
 using Belsavel.Items;
-using Belsavel.Taskables;
 using UnityEngine;
 using Belsavel.UI;
 

@@ -1,6 +1,10 @@
 using System;
 using Belsavel.CellBoard;
+using Belsavel.Core.ChangeEvents;
 using Belsavel.Crafting;
+using Belsavel.Crafting.ChangeEvents;
+using Belsavel.Events;
+using Belsavel.Rewards;
 
 namespace Belsavel.Game
 {
@@ -40,7 +44,33 @@ namespace Belsavel.Game
 			return _errorCode;
 		}
 
-		public abstract bool HarvestCraft();
+		/// <summary>
+		/// The craft's product goes to storage, refused when it has no room, with its experience
+		/// shown as a reward to pick up; then the cell is free again.
+		/// </summary>
+		public virtual bool HarvestCraft()
+		{
+			if (!CanHarvestCraft())
+			{
+				return false;
+			}
+			var craft = AppCraftList.Instance.LoadById(CraftId);
+			var productItemId = craft.ProductItemId;
+			if (!BoardStorageManager.Instance.StoreBoardItem(productItemId, craft.Yield, true))
+			{
+				_errorCode = HarvestCookingCraftModel.CANNOT_HARVEST_CRAFT_INGREDIENT_NO_STORAGE;
+				return false;
+			}
+			ChangeEventController.Instance.AddChangeEvent(new HarvestCraftChangeEventMessage(CellId, CraftId));
+			var reward = new RewardDescriptor { ItemId = productItemId, ItemQuantity = craft.Yield, ApplyItemReward = false, Experience = craft.BaseCraft.product.xp };
+			InteractiveRewardManager.Instance.Show(reward, CellRegistry.Instance.GetCellById(CellId).transform.position, RewardApplyType.ON_COLLECT, null);
+			CellHarvested(CellId, CraftId, productItemId);
+			EventManager.BroadcastEvent(new HarvestCraftEvent(CraftId));
+			EventManager.BroadcastEvent(new GainItemEvent(productItemId, craft.Yield));
+			_cellMessage.BaseCell.craftId = 0;
+			_cellMessage.BaseCell.startTime = 0;
+			return true;
+		}
 
 		/// <summary>
 		/// The craft has run its time, or was finished at once.

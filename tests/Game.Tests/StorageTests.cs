@@ -12,7 +12,7 @@ namespace Game.Tests
 {
 	/// <summary>
 	/// The storage holds 20 items (5 strawberries and 3 flour to start); the bigger one, for 200
-	/// coins, holds 40.
+	/// coins, holds 40. The garden (cell 13) has 3 strawberries ripe.
 	/// </summary>
 	public class StorageTests : Scene
 	{
@@ -78,6 +78,29 @@ namespace Game.Tests
 
 			Assert.False(IsOpen("QuestDialog"));
 			Assert.True(Find("StorageDialog/UpgradeButton/Highlight").activeSelf);
+		}
+
+		private static bool GardenIs(string state)
+		{
+			return Find("Garden 13").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName(state);
+		}
+
+		[Fact]
+		public void TheRipeGardenIsHarvestedIntoStorageAndStaysRipeWhileStorageIsFull()
+		{
+			StartGame();
+			RunFrames(2);
+			BoardStorageManager.Instance.StoreBoardItem(9100001, 10, false);
+			Tap("Garden 13");
+			Assert.True(IsOpen("StorageFullSlider"));
+			Assert.True(GardenIs("Ripe"));
+
+			BoardStorageManager.Instance.UnstoreItem(9100001, 10);
+			Tap("Garden 13");
+			RunFrames(1);
+			Assert.True(GardenIs("Empty"));
+			Assert.Equal(8, BoardStorageManager.Instance.GetNumberInStorage(1001001));
+			Assert.Single(Server.ChangeEvents.OfType<CellChangeEvent>(), e => e.changeEvent.key == nameof(Belsavel.Crafting.ChangeEvents.HarvestCraftChangeEventMessage));
 		}
 	}
 }
