@@ -84,7 +84,7 @@ namespace Belsavel.DisplayNotice {
 		/// <summary>
 		/// Type.GetType without an assembly name only searches the calling assembly and mscorlib.
 		/// </summary>
-		public string ControllerNamespaceAndClassName { get { return "Belsavel.BundlePacks.UI.BundlePackViewController"; } }
+		public string ControllerNamespaceAndClassName { get { return "Belsavel.Game.ValuePackViewController"; } }
 	}
 	
 	#endregion

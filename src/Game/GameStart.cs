@@ -66,6 +66,7 @@ namespace Belsavel.Game
 				gameObject.AddComponent<QuestManager>(),
 				gameObject.AddComponent<SharedBoard>(),
 				gameObject.AddComponent<UserGrocerItemDictionary>(),
+				gameObject.AddComponent<ValuePack>(),
 			};
 			foreach (var model in models)
 			{

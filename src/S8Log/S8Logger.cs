@@ -44,6 +44,7 @@ namespace Belsavel.S8Log
 		public int CurrencyCost;
 		public bool IsFunnelStart;
 		public List<string> PackagesSurfaced;
+		public string Revenue;
 
 		protected override string Describe()
 		{

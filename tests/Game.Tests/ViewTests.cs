@@ -1,3 +1,4 @@
+using System.Linq;
 using Belsavel.Core;
 using Belsavel.DisplayNotice;
 using Belsavel.Game;
@@ -17,7 +18,6 @@ namespace Game.Tests
 			RunFrames(1);
 			Tap("QuestIntroDialog/CloseButton");
 			Tap("QuestDialog/CloseButton");
-			Assert.True(Log.ToString().Contains("Notice Failed to Activate"), Log.ToString());
 			Assert.Equal("Welcome", Find("MandatoryNoticeDialog/Header").GetComponent<FontController>().text);
 			Assert.False(IsOpen("DynamicItemNoticeDialog"));
 
@@ -27,9 +27,44 @@ namespace Game.Tests
 
 			Tap("MandatoryNoticeDialog/Button");
 			Assert.False(IsOpen("MandatoryNoticeDialog"));
+			Assert.Equal("50%", Find("ValuePackDialog/Discount").GetComponent<FontController>().text);
+			Tap("ValuePackDialog/CloseButton");
 			Assert.Equal("Great!", Find("DynamicItemNoticeDialog/Button/Label").GetComponent<FontController>().text);
 			Tap("DynamicItemNoticeDialog/Button");
 			Assert.False(IsOpen("DynamicItemNoticeDialog"));
+		}
+
+		/// <summary>
+		/// The value pack sells its first three items, half off, through the store stand-in.
+		/// </summary>
+		[Fact]
+		public void TheValuePackIsBoughtThroughTheStoreWhichTakesNoPaymentOutsideATest()
+		{
+			StartGame();
+			var pack = new ValuePackViewController();
+			pack.SetNoticeMessage(new BundlePackNoticeMessage());
+			pack.Present(ViewPresentation.Immediate);
+			RunFrames(1);
+			Assert.Equal(new[] { "$9.99", "$4.99", "Save USD5" }, new[] { "OriginalPrice", "BuyButton/Price", "Saving" }.Select(label => Find("ValuePackDialog/" + label).GetComponent<FontController>().text));
+			Assert.Equal(3, PlayerLoop.ActiveComponents<ValuePackItemView>().Count());
+
+			Tap("ValuePackDialog/BuyButton");
+			Assert.Equal("The store took no payment for com.belsavel.valuepack.starter.", Find("MessageDialog/Message").GetComponent<FontController>().text);
+			Tap("MessageDialog/ContinueButton");
+			Assert.True(IsOpen("ValuePackDialog"));
+
+			AppStore.Store.PaysInTests = true;
+			try
+			{
+				Tap("ValuePackDialog/BuyButton");
+			}
+			finally
+			{
+				AppStore.Store.PaysInTests = false;
+			}
+			Assert.Equal("Thank you for your purchase!", Find("MessageDialog/Message").GetComponent<FontController>().text);
+			RunFrames(1);
+			Assert.False(IsOpen("ValuePackDialog"));
 		}
 
 		[Fact]
