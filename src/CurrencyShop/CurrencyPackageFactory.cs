@@ -16,11 +16,19 @@ namespace Belsavel.CurrencyShop
 		/// </summary>
 		public void GetFavorPackages(int favorNeeded, Action<List<ICurrencyShopItem>> callback)
 		{
-			var favorPackages = AppCoinPackageList.Instance.Cast<ICoinPackageMessage>()
-				.Select(package => (ICurrencyShopItem)new CoinPackageShopItem(package))
-				.Where(item => item.RewardType == CurrencyManager.CurrencyType.FAVORPOINTS).ToList();
+			var favorPackages = GetPackages(CurrencyManager.CurrencyType.FAVORPOINTS);
 			var enoughPackages = favorPackages.Where(item => item.RewardAmount >= favorNeeded).ToList();
 			callback(enoughPackages.Count > 0 ? enoughPackages : favorPackages);
+		}
+
+		/// <summary>
+		/// The packs of the currency, cheapest first; bundles, which give none, are left out.
+		/// </summary>
+		public List<ICurrencyShopItem> GetPackages(CurrencyManager.CurrencyType currencyType)
+		{
+			return AppCoinPackageList.Instance.Cast<ICoinPackageMessage>()
+				.Select(package => (ICurrencyShopItem)new CoinPackageShopItem(package))
+				.Where(item => item.RewardType == currencyType && item.RewardAmount > 0).OrderBy(item => item.Price).ToList();
 		}
 	}
 }

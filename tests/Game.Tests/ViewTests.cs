@@ -68,6 +68,31 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheCurrencyShopsListTheirPacksCheapestFirstAndConfirmABoughtOne()
+		{
+			StartGame();
+			CurrencyShopViewController.Present(new CurrencyShopViewController(false), ViewPresentation.Immediate);
+			RunFrames(1);
+			Assert.Equal(new[] { "Coin Store", "Bag of coins" }, new[] { "CurrencyShopDialog/Header", "CurrencyShopGemCell 0/Name" }.Select(label => Find(label).GetComponent<FontController>().text));
+			Tap("CurrencyShopDialog/CloseButton");
+
+			CurrencyShopViewController.Present(new CurrencyShopViewController(true), ViewPresentation.Immediate);
+			RunFrames(1);
+			Assert.Equal(new[] { "Handful of gems", "Pouch of gems", "Chest of gems" }, PlayerLoop.ActiveComponents<FontController>().Where(label => label.name == "Name").Select(label => label.text));
+			AppStore.Store.PaysInTests = true;
+			try
+			{
+				Tap("CurrencyShopGemCell 1/BuyButton");
+			}
+			finally
+			{
+				AppStore.Store.PaysInTests = false;
+			}
+			Assert.Equal(130, UserInfo.Instance.FavorAmount);
+			Assert.Equal("You received 110 gems!", Find("CurrencyShopConfirmationDialog/Amount").GetComponent<FontController>().text);
+		}
+
+		[Fact]
 		public void ANoticeThatGoesToAUrlOpensItAndStays()
 		{
 			StartGame();
