@@ -10,10 +10,43 @@ namespace Belsavel.CameraTools
 	[RequireComponent(typeof(Camera))]
 	public class CameraController : MonoBehaviour
 	{
+		public static event System.Action OnCameraMoveStarted = delegate {};
+		public static event System.Action OnCameraMoveEnded = delegate {};
+
+		/// <summary>
+		/// The layers whose objects take taps; every layer at first.
+		/// </summary>
+		private static LayerMask _layerMask = ~0;
+
 		[SerializeField]
 		private CameraStateBehaviour.CameraState _startingState;
 
 		private CameraStateBehaviour _currentState;
+
+		public static LayerMask GetLayerMask()
+		{
+			return _layerMask;
+		}
+
+		public static void SetLayerMask(LayerMask layerMask)
+		{
+			_layerMask = layerMask;
+		}
+
+		public static bool TakesTapsOnLayer(int layer)
+		{
+			return (_layerMask & (1 << layer)) != 0;
+		}
+
+		internal static void CameraMoveStarted()
+		{
+			OnCameraMoveStarted();
+		}
+
+		internal static void CameraMoveEnded()
+		{
+			OnCameraMoveEnded();
+		}
 
 		public Camera AttachedCamera
 		{

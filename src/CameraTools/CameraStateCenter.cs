@@ -22,6 +22,7 @@ namespace Belsavel.CameraTools
 			_to = boardPosition - forward * ((_from.y - boardPosition.y) / -forward.y);
 			_previousState = previousState;
 			_elapsed = 0f;
+			CameraController.CameraMoveStarted();
 		}
 
 		void Update()
@@ -37,6 +38,7 @@ namespace Belsavel.CameraTools
 			{
 				_elapsed = -1f;
 				GetComponent<CameraController>().ChangeState(_previousState);
+				CameraController.CameraMoveEnded();
 			}
 		}
 	}

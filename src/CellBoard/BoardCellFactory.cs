@@ -1,4 +1,6 @@
+using System.Linq;
 using Belsavel.Game;
+using Belsavel.GameModes;
 using UnityEngine;
 
 namespace Belsavel.CellBoard
@@ -36,6 +38,29 @@ namespace Belsavel.CellBoard
 			cell.Setup(cellInfo);
 			cellObject.transform.SetParent(BoardManager.Instance.transform);
 			return cell;
+		}
+
+		/// <summary>
+		/// A new cell of the item, not yet on the board: it stands on the free slots nearest the
+		/// board's centre where it fits, under the next cell id.
+		/// </summary>
+		public void CreateOffBoardCell(int itemId, System.Action<Cell> callback)
+		{
+			var board = BoardManager.Instance;
+			var size = AppItemList.Instance.LoadById(itemId).CellBoardItem;
+			var place = board.FreeSlotPositions().OrderBy(position => Vector3.Distance(position, board.Center)).Select(board.SlotAt)
+				.FirstOrDefault(slot => Enumerable.Range(0, size.sizeX).All(dx => Enumerable.Range(0, size.sizeY).All(dy => board.IsFree(slot.x + dx, slot.y + dy))));
+			var cellId = CellRegistry.Instance.Cells.Max(cell => cell.CellId) + 1;
+			callback(CreateCell(new AppCellInfoMessage { baseCell = new CellMessage { cellId = cellId, itemId = itemId, x = place.x, y = place.y } }));
+		}
+
+		/// <summary>
+		/// The ground takes the floor item picked in the shop.
+		/// </summary>
+		public void EnterGroundEditModeWithId(int itemId)
+		{
+			GroundEditMode.ItemId = itemId;
+			GameModeManager.Instance.EnableGameMode<GroundEditMode>(Object.FindObjectsOfType<GroundEditModeHandler>());
 		}
 	}
 }

@@ -82,6 +82,22 @@ namespace Belsavel.CellBoard
 		}
 
 		/// <summary>
+		/// A cell made off the board, such as one from the shop, joins it and the user's board.
+		/// </summary>
+		public void AddCellToBoard(Cell cell)
+		{
+			_cells.Add(cell);
+			Board.cells.Add((AppCellInfoMessage)cell.CellInfo);
+			OnCellAddedToBoard(cell);
+			EventManager.BroadcastEvent(ChangePopulationEvent.GetSharedEvent());
+		}
+
+		public bool IsOnBoard(Cell cell)
+		{
+			return _cells.Contains(cell);
+		}
+
+		/// <summary>
 		/// What the board's items bring together.
 		/// </summary>
 		public int getNumberOfPopulation()
@@ -96,7 +112,15 @@ namespace Belsavel.CellBoard
 
 		public bool IsFree(int x, int y)
 		{
-			return IsOnBoard(x, y) && !_cells.Any(cell => cell.Footprint.Contains((x, y)));
+			return IsFree(x, y, null);
+		}
+
+		/// <summary>
+		/// Free of every cell but the one given.
+		/// </summary>
+		public bool IsFree(int x, int y, Cell except)
+		{
+			return IsOnBoard(x, y) && !_cells.Any(cell => cell != except && cell.Footprint.Contains((x, y)));
 		}
 
 		public Vector3 SlotPosition(int x, int y)

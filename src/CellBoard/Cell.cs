@@ -9,9 +9,11 @@ namespace Belsavel.CellBoard
 {
 	/// <summary>
 	/// One cell of the board: the item that stands on some grid slots, with the behaviours of its
-	/// cell prefab. The board factory gives it its cell info before it wakes.
+	/// cell prefab. The board factory gives it its cell info before it wakes. Edited, it has the move
+	/// panel beside it: a new cell is moved and turned, then bought onto the board; a cell of the
+	/// board keeps where it is dropped. Selling it or putting it back into storage is not offered.
 	/// </summary>
-	public class Cell : MonoBehaviour
+	public class Cell : MonoBehaviour, IEditableItem
 	{
 		public const string kCellLayerName = "Cell";
 
@@ -22,6 +24,10 @@ namespace Belsavel.CellBoard
 		public event Action<Cell, TransformData, TransformData> CellTransformDidChange = delegate {};
 
 		public ICellMessage CellInfo { get; private set; }
+
+		private (int x, int y, int rotation) _committedPlace;
+		private ItemMoveViewController _itemMoveViewController;
+		private bool _removed;
 
 		public ulong CellId
 		{
@@ -41,8 +47,8 @@ namespace Belsavel.CellBoard
 		public void Setup(ICellMessage cellInfo)
 		{
 			CellInfo = cellInfo;
-			transform.position = BoardManager.Instance.CellPosition(this);
-			transform.localRotation = Quaternion.Euler(0f, 90f * cellInfo.BaseCell.rotation, 0f);
+			_committedPlace = Place;
+			StandOnPlace();
 			CellRegistry.Instance.Add(this);
 		}
 
@@ -111,6 +117,185 @@ namespace Belsavel.CellBoard
 		{
 			var free = BoardManager.Instance.FreeSlotPositions();
 			return free.Count == 0 ? (Vector3?)null : free.OrderBy(position => Vector3.Distance(position, transform.position)).First();
+		}
+
+		private (int x, int y, int rotation) Place
+		{
+			get { return (CellInfo.BaseCell.x, CellInfo.BaseCell.y, CellInfo.BaseCell.rotation); }
+			set
+			{
+				CellInfo.BaseCell.x = value.x;
+				CellInfo.BaseCell.y = value.y;
+				CellInfo.BaseCell.rotation = value.rotation;
+				StandOnPlace();
+			}
+		}
+
+		private void StandOnPlace()
+		{
+			transform.position = BoardManager.Instance.CellPosition(this);
+			transform.localRotation = Quaternion.Euler(0f, 90f * CellInfo.BaseCell.rotation, 0f);
+		}
+
+		public Transform ObjectTransform
+		{
+			get { return transform; }
+		}
+
+		public Belsavel.Core.MeshMerge.MeshMergeController MeshMergeController
+		{
+			get { return GetComponent<Belsavel.Core.MeshMerge.MeshMergeController>(); }
+		}
+
+		public bool CanStoreEditableItem()
+		{
+			return false;
+		}
+
+		public bool StoreEditableItem()
+		{
+			return false;
+		}
+
+		public bool CanSellEditableItem()
+		{
+			return false;
+		}
+
+		public void SellEditableItem()
+		{
+		}
+
+		public bool CanRotateEditableItem()
+		{
+			return GetComponent<RotatableCell>() != null;
+		}
+
+		public void RotateEditableItem()
+		{
+			Place = (Place.x, Place.y, (Place.rotation + 1) % 4);
+			UpdateMovePanel();
+		}
+
+		/// <summary>
+		/// Dragged, the cell stands on the slots under it.
+		/// </summary>
+		void DidDragAlongPlane()
+		{
+			var slots = Footprint.ToList();
+			var corner = transform.position - new Vector3((slots.Max(slot => slot.x) - slots.Min(slot => slot.x)) * 0.5f, 0f, (slots.Max(slot => slot.y) - slots.Min(slot => slot.y)) * 0.5f);
+			var slot = BoardManager.Instance.SlotAt(corner);
+			Place = (slot.x, slot.y, Place.rotation);
+			UpdateMovePanel();
+		}
+
+		/// <summary>
+		/// A cell of the board keeps where it is dropped, where it fits.
+		/// </summary>
+		void DidEndDragAlongPlane()
+		{
+			CommitPosition();
+		}
+
+		private void UpdateMovePanel()
+		{
+			if (_itemMoveViewController != null)
+			{
+				_itemMoveViewController.BuyEnabled(IsItemPlacementValid());
+			}
+		}
+
+		/// <summary>
+		/// Every slot under the cell is on the board and free of the others.
+		/// </summary>
+		public bool IsItemPlacementValid()
+		{
+			return Footprint.All(slot => BoardManager.Instance.IsFree(slot.x, slot.y, this));
+		}
+
+		public bool IsPlacedInWorld()
+		{
+			return BoardManager.Instance.IsOnBoard(this);
+		}
+
+		/// <summary>
+		/// Puts a new cell on the board where it stands: one from storage is taken from there, any
+		/// other is bought for its price. Refused where it does not fit or without the currency.
+		/// </summary>
+		public bool AddItem()
+		{
+			var item = AppItemList.Instance.LoadById(ItemId);
+			var fromStorage = BoardStorageManager.Instance.HasItem(ItemId);
+			if (IsPlacedInWorld() || !IsItemPlacementValid()
+				|| (!fromStorage && !Belsavel.Currency.CurrencyManager.Instance.SpendCurrency(item.GetCurrencyCost(), item.GetCurrencyType())))
+			{
+				return false;
+			}
+			if (fromStorage)
+			{
+				BoardStorageManager.Instance.UnstoreItem(ItemId, 1);
+			}
+			Belsavel.Core.ChangeEvents.ChangeEventController.Instance.AddChangeEvent(new Belsavel.Game.ChangeEvents.PlaceCellChangeEventMessage(CellId, ItemId, Place.x, Place.y, Place.rotation, fromStorage));
+			_committedPlace = Place;
+			BoardManager.Instance.AddCellToBoard(this);
+			return true;
+		}
+
+		public void RemoveItem()
+		{
+			_removed = true;
+			Destroy(gameObject);
+		}
+
+		public bool IsItemRemoved()
+		{
+			return _removed;
+		}
+
+		/// <summary>
+		/// A cell of the board keeps where it was moved to.
+		/// </summary>
+		public bool CommitPosition()
+		{
+			if (!IsPlacedInWorld() || !IsItemPlacementValid())
+			{
+				return false;
+			}
+			if (Place != _committedPlace)
+			{
+				Belsavel.Core.ChangeEvents.ChangeEventController.Instance.AddChangeEvent(new Belsavel.Game.ChangeEvents.MoveCellChangeEventMessage(CellId, Place.x, Place.y, Place.rotation));
+				var to = new TransformData(transform);
+				var moved = Place;
+				Place = _committedPlace;
+				var from = new TransformData(transform);
+				Place = _committedPlace = moved;
+				CellTransformDidChange(this, from, to);
+			}
+			return true;
+		}
+
+		public void ResetPosition()
+		{
+			Place = _committedPlace;
+		}
+
+		/// <summary>
+		/// The move panel stands beside the edited cell: it buys a new one where it stands, turns it,
+		/// or puts it back.
+		/// </summary>
+		void DidEnterCellEditMode()
+		{
+			_itemMoveViewController = new ItemMoveViewController(this);
+			_itemMoveViewController.Present(Belsavel.UI.ViewPresentation.Immediate);
+		}
+
+		void WillLeaveCellEditMode()
+		{
+			if (_itemMoveViewController != null)
+			{
+				_itemMoveViewController.Dismiss();
+				_itemMoveViewController = null;
+			}
 		}
 
 		public static IEnumerable<Cell> GetCellsWithCategory(int category, CategoryType categoryType)

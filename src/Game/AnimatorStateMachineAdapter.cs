@@ -46,6 +46,16 @@ namespace Belsavel.Game
 			_animator.SetTrigger(name);
 		}
 
+		public void SetBool(string name, bool value)
+		{
+			_animator.SetBool(name, value);
+		}
+
+		public bool IsInState(string stateName, int layerIndex)
+		{
+			return _animator.GetCurrentAnimatorStateInfo(layerIndex).IsName(stateName);
+		}
+
 		private void Update()
 		{
 			var stateHash = _animator.GetCurrentAnimatorStateInfo(0).shortNameHash;

@@ -18,6 +18,10 @@ namespace Belsavel.Game
 	{
 		public const int kIngredientCategory = 10;
 		public const int kRecipeCategory = 11;
+		public const int kDoorCategory = 50;
+		public const int kWallCategory = 51;
+		public const int kWallDecoCategory = 52;
+		public const int kGroundCategory = 53;
 
 		[ProtoMember(1)]
 		public ItemMessage baseItem;
@@ -61,6 +65,34 @@ namespace Belsavel.Game
 		public bool IsRecipe
 		{
 			get { return cellBoardItem != null && cellBoardItem.category == kRecipeCategory; }
+		}
+
+		public bool IsDoor
+		{
+			get { return cellBoardItem != null && cellBoardItem.category == kDoorCategory; }
+		}
+
+		public bool IsWall
+		{
+			get { return cellBoardItem != null && cellBoardItem.category == kWallCategory; }
+		}
+
+		public bool IsWallDeco
+		{
+			get { return cellBoardItem != null && cellBoardItem.category == kWallDecoCategory; }
+		}
+
+		public bool IsGround
+		{
+			get { return cellBoardItem != null && cellBoardItem.category == kGroundCategory; }
+		}
+
+		/// <summary>
+		/// An item that the store shows and the player has not seen there yet.
+		/// </summary>
+		public bool IsNewInStore
+		{
+			get { return this.IsVisibleInStore() && !Belsavel.UI.SeenFlagManager.IsSeen(ItemId.ToString(), Belsavel.UI.SeenFlagType.Item); }
 		}
 
 		/// <summary>

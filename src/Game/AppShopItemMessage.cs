@@ -1,6 +1,4 @@
 using Belsavel.Core; 
-using Belsavel.Communication;
-using Belsavel.StormSocial.iPhone;
 
 namespace Belsavel.Game 
 {

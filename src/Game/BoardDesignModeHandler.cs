@@ -1,6 +1,5 @@
 using Belsavel.CellBoard;
 using Belsavel.Core;
-using Belsavel.Game.Currency;
 using Belsavel.GameModes;
 using Belsavel.InputHandling;
 using Belsavel.UI;

@@ -6,6 +6,7 @@ using Belsavel.DisplayNotice;
 using Belsavel.Game.Crafting;
 using Belsavel.Game.Mastery;
 using Belsavel.Game.OrderBoard;
+using Belsavel.GameModes;
 using Belsavel.Loot;
 using Belsavel.OrderBoard;
 using Belsavel.Quests;
@@ -67,6 +68,7 @@ namespace Belsavel.Game
 				gameObject.AddComponent<SharedBoard>(),
 				gameObject.AddComponent<UserGrocerItemDictionary>(),
 				gameObject.AddComponent<ValuePack>(),
+				gameObject.AddComponent<AppCategorySlotList>(),
 			};
 			foreach (var model in models)
 			{
@@ -80,6 +82,7 @@ namespace Belsavel.Game
 			gameObject.AddComponent<GrocerInventoryManager>();
 			BoardManager.OnInitialCellsAddedToBoard += InitializeFastSimulation;
 			new GameObject("Board").AddComponent<BoardManager>();
+			gameObject.AddComponent<GameModeManager>().EnableGameMode<LocalBoardMode>();
 			var questUIManager = gameObject.AddComponent<QuestUIManager>();
 			questUIManager.PreInitialzeSetup();
 			// The quest UI starts once the login's game context has come.

@@ -1,4 +1,5 @@
 using Belsavel.Core;
+using Belsavel.UI;
 using UnityEngine;
 
 namespace Belsavel.Game
@@ -7,12 +8,12 @@ namespace Belsavel.Game
     /// Controls the floating move/buy panel for one editable board item; the view is reused, so
     /// per-showing state is reset when it is shown.
     /// </summary>
-    public class ItemMoveViewController : UI.IViewEventSubscriber, UI.IViewDismissSubscriber
+    public class ItemMoveViewController : Belsavel.UI.IViewEventSubscriber, Belsavel.UI.IViewDismissSubscriber
     {
         const string kTrackingViewDetail = "GemItems";
         const string kFloatingTextImagePrefab = "FloatingTextPurchased";
 
-        UI.ReusableView _reusableView;
+        Belsavel.UI.ReusableView _reusableView;
         bool _isBought;
 
         ItemMoveView _itemMoveView;
@@ -23,16 +24,16 @@ namespace Belsavel.Game
             _item = inItem;
         }
 
-        public void Present(UI.ViewPresentation type)
+        public void Present(Belsavel.UI.ViewPresentation type)
         {
-            UI.ViewPresentationManager.Instance.Push(ShowView, type, 0f);
+            Belsavel.UI.ViewPresentationManager.Instance.Push(ShowView, type, 0f);
         }
 
         void ShowView()
         {
             // State is reset inside the callback because a reused view may still carry the
             // previous item's bought flag.
-            UI.ViewManagerRegistry.MainViewManager.ReuseOrCreate<UI.ReusableView>("ItemMoveView", reusableView => {
+            Belsavel.UI.ViewManagerRegistry.MainViewManager.ReuseOrCreate<Belsavel.UI.ReusableView>("ItemMoveView", reusableView => {
                 _reusableView = reusableView;
                 _isBought = false;
 
@@ -73,7 +74,7 @@ namespace Belsavel.Game
         {
             // Removes any still-queued ShowView so a pending presentation does not reopen the view
             // after dismissal.
-            UI.ViewPresentationManager.Instance.Remove(ShowView);
+            Belsavel.UI.ViewPresentationManager.Instance.Remove(ShowView);
             // Assumes the view was shown through ShowView; _reusableView is null here otherwise.
             _reusableView.UnsubscribeToViewEvents(this);
             _reusableView = null;
@@ -149,7 +150,7 @@ namespace Belsavel.Game
             }
 
             //Items not purchased
-            var list = Items.CellBoardItemList.Instance;
+            var list = AppItemList.Instance;
             // Items missing from the catalogue get no prompt and the tap does nothing.
             if (!list.ContainsKey(_item.ItemId))
                 return;
@@ -169,7 +170,7 @@ namespace Belsavel.Game
                         trackData.ViewDetail = kTrackingViewDetail;
                         trackData.TargetItemId = _item.ItemId;
                     }
-                    NotEnoughGemsViewController.Present(new NotEnoughGemsViewController(gemsMissing, trackData), UI.ViewPresentation.Immediate);
+                    NotEnoughGemsViewController.Present(new NotEnoughGemsViewController(gemsMissing, trackData), Belsavel.UI.ViewPresentation.Immediate);
                 }
             }
             else
@@ -178,7 +179,7 @@ namespace Belsavel.Game
                 if (!Currency.CurrencyManager.Instance.CheckIfUserCanAfford(itemMessage.CellBoardItem.cost, Currency.CurrencyManager.CurrencyType.CASH))
                 {
                     int cashMissing = Currency.CurrencyManager.Instance.CurrencyMissing(itemMessage.CellBoardItem.cost, Currency.CurrencyManager.CurrencyType.CASH);
-                    NotEnoughCoinsViewController.Present(new NotEnoughCoinsViewController(cashMissing, buyItemAction), UI.ViewPresentation.Immediate);
+                    NotEnoughCoinsViewController.Present(new NotEnoughCoinsViewController(cashMissing, buyItemAction), Belsavel.UI.ViewPresentation.Immediate);
                 }
             }
         }
@@ -189,7 +190,7 @@ namespace Belsavel.Game
         /// </summary>
         void DisplayFeedback()
         {
-            var itemMessage = Items.CellBoardItemList.Instance[_item.ItemId];
+            var itemMessage = AppItemList.Instance[_item.ItemId];
             if (itemMessage.GetCurrencyType() == Currency.CurrencyManager.CurrencyType.FAVORPOINTS)
             {
                 ShowItemPurchasedMessage(_itemMoveView.transform.position, itemMessage.CellBoardItem.favorCost.ToString(), "icon_gem_small.png");

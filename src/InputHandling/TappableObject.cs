@@ -4,9 +4,11 @@ using UnityEngine.EventSystems;
 namespace Belsavel.InputHandling
 {
 	/// <summary>
-	/// Makes a board object take taps. A tap selects the object, then tells its components
-	/// OnObjectTapEnded; a press held for kHoldSeconds first tells them OnObjectTapHoldStarted,
-	/// and IsHolding stays true until the press ends.
+	/// Makes a board object take taps, where the camera takes taps on its layer. A tap selects the
+	/// object, then tells its components OnObjectTapEnded while the board is played, or, in another
+	/// game mode, the mode's own message (BoardDesignModeOnObjectTapEnded, …); a press held for
+	/// kHoldSeconds first tells them OnObjectTapHoldStarted, and IsHolding stays true until the
+	/// press ends.
 	/// </summary>
 	public class TappableObject : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 	{
@@ -18,6 +20,10 @@ namespace Belsavel.InputHandling
 
 		public void OnPointerDown(PointerEventData eventData)
 		{
+			if (!CameraTools.CameraController.TakesTapsOnLayer(gameObject.layer))
+			{
+				return;
+			}
 			_pressTime = Time.time;
 		}
 
@@ -32,9 +38,21 @@ namespace Belsavel.InputHandling
 
 		public void OnPointerUp(PointerEventData eventData)
 		{
+			if (_pressTime < 0f)
+			{
+				return;
+			}
 			_pressTime = -1f;
-			SelectionManager.Instance.SelectObject(gameObject);
-			SendMessage("OnObjectTapEnded", this, SendMessageOptions.DontRequireReceiver);
+			var mode = GameModes.GameModeManager.Instance.CurrentGameMode;
+			if (mode == null || mode is GameModes.LocalBoardMode)
+			{
+				SelectionManager.Instance.SelectObject(gameObject);
+				SendMessage("OnObjectTapEnded", this, SendMessageOptions.DontRequireReceiver);
+			}
+			else
+			{
+				SendMessage(mode.GetType().Name + "OnObjectTapEnded", this, SendMessageOptions.DontRequireReceiver);
+			}
 			IsHolding = false;
 		}
 	}

@@ -116,7 +116,11 @@ namespace Player {
 				return;
 			}
 			Pointer.Down(target);
-			RunFrames(output, "1", Time.kFrameStep);
+			// A second and a half of frames, paced in real time: some holds are timed by the clock on the wall.
+			for (float held = 0f; held < 1.5f; held += Time.kFrameStep) {
+				PlayerLoop.RunFrame();
+				System.Threading.Thread.Sleep((int)(Time.kFrameStep * 1000));
+			}
 			Pointer.Up(target);
 			PlayerLoop.RunFrame();
 		}

@@ -32,13 +32,33 @@ namespace UnityEngine {
 	}
 
 	/// <summary>
-	/// Layers by name, as the project's settings name them.
+	/// Layers by name, as the project's settings name them, and a mask of layers as bits.
 	/// </summary>
-	public static class LayerMask {
-		static readonly string[] kLayers = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "Cell" };
+	public struct LayerMask {
+		static readonly string[] kLayers = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "Cell", "Pathfinder", "Walls", "Ground" };
+
+		public int value;
 
 		public static int NameToLayer(string layerName) {
 			return Array.IndexOf(kLayers, layerName);
+		}
+
+		public static int GetMask(params string[] layerNames) {
+			int mask = 0;
+			foreach (var name in layerNames) {
+				if (NameToLayer(name) >= 0) {
+					mask |= 1 << NameToLayer(name);
+				}
+			}
+			return mask;
+		}
+
+		public static implicit operator int(LayerMask mask) {
+			return mask.value;
+		}
+
+		public static implicit operator LayerMask(int value) {
+			return new LayerMask { value = value };
 		}
 	}
 

@@ -29,9 +29,20 @@ namespace UnityEngine {
 			return gameObject.GetComponentInChildren<T>();
 		}
 
+		public void SendMessage(string methodName, SendMessageOptions options) {
+			gameObject.SendMessage(methodName, options);
+		}
+
 		public void SendMessage(string methodName, object value, SendMessageOptions options) {
 			gameObject.SendMessage(methodName, value, options);
 		}
+	}
+
+	/// <summary>
+	/// What a pointer hits on a board object; a disabled one lets the pointer through.
+	/// </summary>
+	public class Collider : Component {
+		public bool enabled { get; set; } = true;
 	}
 
 	public class Behaviour : Component {

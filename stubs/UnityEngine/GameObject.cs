@@ -102,10 +102,18 @@ namespace UnityEngine {
 		/// <summary>
 		/// Calls the method of that name on every script of the object.
 		/// </summary>
+		public void SendMessage(string methodName, SendMessageOptions options) {
+			Send(methodName, options);
+		}
+
 		public void SendMessage(string methodName, object value, SendMessageOptions options) {
+			Send(methodName, options, value);
+		}
+
+		void Send(string methodName, SendMessageOptions options, params object[] args) {
 			bool received = false;
 			foreach (var script in _components.OfType<MonoBehaviour>().ToList()) {
-				received |= script.Send(methodName, value);
+				received |= script.Send(methodName, args);
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver) {
 				Debug.LogWarning("SendMessage " + methodName + " has no receiver on " + name);

@@ -14,8 +14,8 @@ namespace Game.Tests
 
 			Assert.Equal(0, status);
 			var lines = output.ToString().Replace("\r", "").Split('\n');
-			Assert.StartsWith("server: login baker; game context: AppCoinPackageList, AppConstants, AppCraftList, AppItemList, AppUserInfo, Board", lines[0]);
-			Assert.Contains(lines, line => line.StartsWith("Logged in; game context: AppCoinPackageList, AppConstants, AppCraftList, AppItemList, AppUserInfo, Board"));
+			Assert.StartsWith("server: login baker; game context: AppCategorySlotList, AppCoinPackageList, AppConstants, AppCraftList, AppItemList, AppUserInfo, Board", lines[0]);
+			Assert.Contains(lines, line => line.StartsWith("Logged in; game context: AppCategorySlotList, AppCoinPackageList, AppConstants, AppCraftList, AppItemList, AppUserInfo, Board"));
 			Assert.Single(lines, "QuestIntroDialog");
 			Assert.Contains("  Title \"Grand Opening\"", lines);
 		}

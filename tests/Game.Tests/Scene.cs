@@ -34,6 +34,19 @@ namespace Game.Tests
 			SetStatic(typeof(CTABehaviour), "_ctasEnabled", true);
 			SetStatic(typeof(Belsavel.Actions.GameActionZoomToPosition), "_zoomedOutPosition", null);
 			SetStatic(typeof(Belsavel.Game.OrderBoard.OrderBoardManager).GetNestedType("OrderBoardApiRequestObserver", System.Reflection.BindingFlags.NonPublic), "_lastRequest", 0L);
+			SetStatic(typeof(Belsavel.CameraTools.CameraController), "_layerMask", (LayerMask)~0);
+			// The game modes' listeners, the messages' listeners and what was seen in the shop.
+			foreach (var mode in typeof(Belsavel.GameModes.GameMode).Assembly.GetTypes().Where(type => type.BaseType != null && type.BaseType.IsGenericType && type.BaseType.GetGenericTypeDefinition() == typeof(Belsavel.GameModes.GameMode<>)))
+			{
+				((System.Collections.IList)GetStatic(mode.BaseType, "_sharedListeners")).Clear();
+			}
+			((System.Collections.IDictionary)GetStatic(typeof(Belsavel.Messenger), "_listeners")).Clear();
+			GetStatic(typeof(Belsavel.UI.SeenFlagManager), "_seen").GetType().GetMethod("Clear").Invoke(GetStatic(typeof(Belsavel.UI.SeenFlagManager), "_seen"), null);
+		}
+
+		private static object GetStatic(Type type, string name)
+		{
+			return type.GetField(name, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
 		}
 
 		private static void SetStatic(Type type, string name, object value)

@@ -18,7 +18,23 @@ namespace UnityEngine.EventSystems {
 		void OnPointerClick(PointerEventData eventData);
 	}
 
+	public interface IBeginDragHandler : IEventSystemHandler {
+		void OnBeginDrag(PointerEventData eventData);
+	}
+
+	public interface IDragHandler : IEventSystemHandler {
+		void OnDrag(PointerEventData eventData);
+	}
+
+	public interface IEndDragHandler : IEventSystemHandler {
+		void OnEndDrag(PointerEventData eventData);
+	}
+
 	public class PointerEventData {
+		/// <summary>
+		/// Where the pointer is on the screen.
+		/// </summary>
+		public Vector2 position { get; set; }
 	}
 
 	internal static class Pointer {
@@ -27,6 +43,9 @@ namespace UnityEngine.EventSystems {
 		/// and enabled components handle it; false when nothing took the tap.
 		/// </summary>
 		internal static bool Tap(GameObject target) {
+			if (target.GetComponent<Collider>() is Collider collider && !collider.enabled) {
+				return false;
+			}
 			return Down(target) | Up(target);
 		}
 
@@ -40,6 +59,16 @@ namespace UnityEngine.EventSystems {
 		internal static bool Up(GameObject target) {
 			return Execute<IPointerUpHandler>(target, handler => handler.OnPointerUp(new PointerEventData()))
 				| Execute<IPointerClickHandler>(target, handler => handler.OnPointerClick(new PointerEventData()));
+		}
+
+		/// <summary>
+		/// Presses the object and drags the pointer to the screen point: begin, drag, end.
+		/// </summary>
+		internal static void Drag(GameObject target, Vector2 screenPosition) {
+			Down(target);
+			Execute<IBeginDragHandler>(target, handler => handler.OnBeginDrag(new PointerEventData { position = screenPosition }));
+			Execute<IDragHandler>(target, handler => handler.OnDrag(new PointerEventData { position = screenPosition }));
+			Execute<IEndDragHandler>(target, handler => handler.OnEndDrag(new PointerEventData { position = screenPosition }));
 		}
 
 		static bool Execute<T>(GameObject target, System.Action<T> call) where T : IEventSystemHandler {

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Belsavel.CellBoard
+{
+	/// <summary>
+	/// A decoration that hangs on a wall tile.
+	/// </summary>
+	public class WallDecoBlock : MonoBehaviour
+	{
+	}
+}

@@ -1,0 +1,23 @@
+using System;
+
+namespace Belsavel.GameModes
+{
+	/// <summary>
+	/// Choosing a wall for the wall item picked in the shop; only the walls take taps.
+	/// </summary>
+	public class WallEditMode : GameMode<WallEditMode>
+	{
+		public static event Action OnWallEditModeEntered = delegate {};
+		public static event Action OnWallEditModeWillLeave = delegate {};
+
+		protected override void DidEnter()
+		{
+			OnWallEditModeEntered();
+		}
+
+		protected override void WillLeave()
+		{
+			OnWallEditModeWillLeave();
+		}
+	}
+}

@@ -1,0 +1,146 @@
+using System.Linq;
+using Belsavel.CellBoard;
+using Belsavel.Core;
+using Belsavel.Currency;
+using Belsavel.Game;
+using Belsavel.Game.ChangeEvents;
+using Belsavel.GameModes;
+using Belsavel.UI;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// The shop's categories: Featured (potted plant for 40 coins, flower box for 5 gems, table),
+	/// Furniture, Decor (plant, flower box, and the fountain, locked until level 6). The user has
+	/// 500 coins and 20 gems; the board's cells are numbered up to 14.
+	/// </summary>
+	public class ShopTests : Scene
+	{
+		private static string Text(string path)
+		{
+			return Find(path).GetComponent<FontController>().text;
+		}
+
+		private static string[] ItemNames()
+		{
+			return PlayerLoop.ActiveComponents<FontController>().Where(label => label.name == "Name" && label.transform.parent.GetComponent<ShopItemCell>() != null).Select(label => label.text).ToArray();
+		}
+
+		private void OpenShop()
+		{
+			StartGame();
+			RunFrames(1);
+			ShopViewController.Present(new ShopViewController(), ViewPresentation.Immediate);
+			RunFrames(1);
+		}
+
+		[Fact]
+		public void TheShopShowsACategorysItemsByTheStoreRuleAndCountsTheNewOnes()
+		{
+			OpenShop();
+			Assert.True(GameMode.IsActive<BoardDesignMode>());
+			Assert.Equal("3", Text("ShopCategoryCell 0/NewCount"));
+
+			Tap("ShopCategoryCell 2");
+			Assert.Equal(new[] { "Potted Plant", "Flower Box" }, ItemNames());
+			Assert.Equal("2", Text("ShopCategoryCell 2/NewCount"));
+			BoardStorageManager.Instance.StoreBoardItem(4501003, 1, false);
+			Tap("ShopCategoryCell 2");
+			Assert.Equal(new[] { "Potted Plant", "Flower Box", "Fountain" }, ItemNames());
+			Assert.Equal("Unlocks at level 6", Text("ShopItemCell 2/Locked"));
+
+			Tap("ShopCategoryCell 1");
+			Assert.DoesNotContain(PlayerLoop.ActiveComponents<FontController>(), label => label.name == "NewCount" && label.transform.parent.name == "ShopCategoryCell 2");
+			Tap("ShopSlider/CloseButton");
+			Assert.True(GameMode.IsActive<LocalBoardMode>());
+		}
+
+		[Fact]
+		public void AnItemFromTheShopIsPutBackOrBoughtWhereItStands()
+		{
+			OpenShop();
+			Tap("ShopItemCell 0");
+			Assert.True(GameMode.IsActive<EditableItemEditMode>());
+			var plant = Cell.GetCellWithCellId(15);
+			Assert.True(plant.IsItemPlacementValid() && !plant.IsPlacedInWorld());
+			Tap("ItemMoveView/CancelButton");
+			RunFrames(1);
+			Assert.True(plant.IsItemRemoved());
+			Assert.True(GameMode.IsActive<BoardDesignMode>());
+
+			Tap("ShopItemCell 0");
+			Tap("ItemMoveView/BuyButton");
+			RunFrames(1);
+			Assert.Equal(460, UserInfo.Instance.Cash);
+			Assert.True(Cell.GetCellWithCellId(15).IsPlacedInWorld());
+			Assert.Equal("40", Text("FloatingTextPurchased/Text"));
+			var placed = new PlaceCellChangeEventMessage();
+			placed.Deserialize(Server.ChangeEvents.OfType<CellChangeEvent>().Last().changeEvent.data);
+			Assert.Equal((4501001, false), (placed.itemId, placed.fromStorage));
+			Assert.True(GameMode.IsActive<BoardDesignMode>());
+			Tap("ShopSlider/CloseButton");
+		}
+
+		[Fact]
+		public void WithoutItsCurrencyAnItemIsNotBoughtAndBoughtCoinsBuyIt()
+		{
+			OpenShop();
+			CurrencyManager.Instance.SpendCurrency(20, CurrencyManager.CurrencyType.FAVORPOINTS);
+			Tap("ShopItemCell 1");
+			Tap("ItemMoveView/BuyButton");
+			Assert.Equal("You need 5 more gems.", Text("NotEnoughCurrencyDialog/Message"));
+			Tap("NotEnoughCurrencyDialog/CloseButton");
+			Tap("ItemMoveView/CancelButton");
+
+			CurrencyManager.Instance.SpendCurrency(470, CurrencyManager.CurrencyType.CASH);
+			Tap("ShopItemCell 0");
+			Tap("ItemMoveView/BuyButton");
+			Assert.Equal("Need coins?", Text("NotEnoughCurrencyDialog/Header"));
+			AppStore.Store.PaysInTests = true;
+			try
+			{
+				Tap("CurrencyShopGemCell 0/BuyButton");
+			}
+			finally
+			{
+				AppStore.Store.PaysInTests = false;
+			}
+			RunFrames(1);
+			Assert.Equal(990, UserInfo.Instance.Cash);
+			Assert.Contains(Cell.GetCellWithItemId(4501001), CellRegistry.Instance.Cells.Where(cell => cell.IsPlacedInWorld()));
+			Tap("ShopSlider/CloseButton");
+		}
+
+		[Fact]
+		public void ABoardItemIsLiftedByAHoldAndKeptWhereItIsDropped()
+		{
+			StartGame();
+			RunFrames(1);
+			var table = Find("Table 5");
+			UnityEngine.EventSystems.Pointer.Down(table);
+			for (int frame = 0; frame < 45; frame++)
+			{
+				RunFrames(1);
+				System.Threading.Thread.Sleep(34);
+			}
+			UnityEngine.EventSystems.Pointer.Up(table);
+			RunFrames(1);
+			Assert.True(GameMode.IsActive<EditableItemEditMode>());
+			Assert.True(Find("ShopSlider").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Edit"));
+
+			UnityEngine.EventSystems.Pointer.Drag(table, new Vector2(Screen.width / 2f, Screen.height / 2f));
+			RunFrames(1);
+			var moved = new MoveCellChangeEventMessage();
+			moved.Deserialize(Server.ChangeEvents.OfType<CellChangeEvent>().Last().changeEvent.data);
+			Assert.Equal((moved.x, moved.y), (table.GetComponent<Cell>().CellInfo.BaseCell.x, table.GetComponent<Cell>().CellInfo.BaseCell.y));
+			Assert.True(table.GetComponent<Cell>().IsItemPlacementValid());
+
+			Tap("Chair 6");
+			Assert.True(Find("Chair 6").GetComponent<EditableItemEditModeHandler>().IsSubscribed);
+			Assert.False(table.GetComponent<EditableItemEditModeHandler>().IsSubscribed);
+			Tap("ShopSlider/CloseButton");
+		}
+	}
+}
