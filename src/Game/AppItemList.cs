@@ -36,6 +36,14 @@ namespace Belsavel.Game
 		}
 
 		/// <summary>
+		/// The appliances of the type that stand on the board.
+		/// </summary>
+		public AppItemMessage[] GetApplianceItemsOfType(int applianceType)
+		{
+			return Data.data.Values.Where(item => item.ApplianceItem != null && (int)item.ApplianceItem.ApplianceType == applianceType && item.CellBoardItem != null && !string.IsNullOrEmpty(item.CellBoardItem.cellPrefab)).OrderBy(item => item.ItemId).ToArray();
+		}
+
+		/// <summary>
 		/// The ingredients that a grocer of the type sells.
 		/// </summary>
 		public IEnumerable<AppItemMessage> GetIngredientsForGrocer(int grocerType)

@@ -20,6 +20,7 @@ namespace Belsavel.Game
 	{
 		private const string kPrefabName = "CookingDialog";
 		private const string kDiscoverCostIcon = "icon_coin";
+		private const float kHighlightSeconds = 3f;
 
 		/// <summary>
 		/// Raised with the appliance's cell once its dialog has gone.
@@ -321,8 +322,8 @@ namespace Belsavel.Game
 
 		/// <summary>
 		/// Shows where the first missing ingredient comes from: the grocer's shop that sells it,
-		/// once that grocer is built, or the appliance on the board that cooks it. One that no
-		/// appliance here makes has no source yet.
+		/// once that grocer is built, or an appliance that cooks it, on the board or in the shop.
+		/// One that no appliance makes has no source yet.
 		/// </summary>
 		public void GetMissingIngredient()
 		{
@@ -345,14 +346,13 @@ namespace Belsavel.Game
 				GrocerViewController.Present(new GrocerViewController(model, model, false), ViewPresentation.Immediate);
 				return;
 			}
-			var appliance = ingredient.ApplianceItem == null ? null : UnityEngine.Object.FindObjectsOfType<CookingCellBehaviour>().FirstOrDefault(cell => cell.GetApplianceType() == ingredient.ApplianceItem.ApplianceType);
-			if (appliance == null)
+			if (ingredient.ApplianceItem == null)
 			{
 				MessageViewController.Present(new MessageViewController(AppSharedStrings.FailMessageTitle, AppSharedStrings.FailMessageBodySourceNotFoundForIngredients), ViewPresentation.Immediate);
 				return;
 			}
 			Dismiss();
-			new GameActionCenterCameraOnTransform(appliance.transform).Execute();
+			new GameActionCenterAndHighlightAssociatedAppliance(ingredient.ItemId, kHighlightSeconds).Execute();
 		}
 
 		#endregion

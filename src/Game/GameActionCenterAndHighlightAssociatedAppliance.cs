@@ -199,7 +199,7 @@ namespace Belsavel.Game {
 			int appCategorySlotIndex = AppCategorySlotList.Instance.GetCategorySlotIndexForItemId(_itemId);
 			int itemIndex = AppCategorySlotList.Instance.GetItemIndex(appCategorySlotIndex, _itemId);
 			ShopViewController shopViewController = new ShopViewController(appCategorySlotIndex, itemIndex, true);
-			ShopViewController.Present(shopViewController, UI.ViewPresentation.Immediate);			
+			ShopViewController.Present(shopViewController, Belsavel.UI.ViewPresentation.Immediate);			
 		}
 
 		/// <summary>

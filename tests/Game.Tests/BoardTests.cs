@@ -60,6 +60,24 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AnApplianceIsCentredAndPointedAtForAWhileOrShownInTheShopWhenNoneStands()
+		{
+			StartGame();
+			RunFrames(1);
+			new GameActionCenterAndHighlightAssociatedAppliance(1001004, 2f).Execute();
+			Assert.True(Find("Stove 2/HighlightArrow Down") != null && Find("Stove 2").GetComponent<CellPulseEffect>() != null);
+			RunFrames(30 * 3);
+			Assert.False(IsOpen("HighlightArrow Down"));
+			var stove = Cell.GetCellWithCellId(2);
+			Assert.Equal(stove.transform.position.x, Camera.main.GetComponent<CameraBoundaryChecker>().GroundPositionFromScreenPoint(new Vector2(Screen.width * 0.5f, Screen.height * 0.5f)).x, 3);
+
+			new GameActionCenterAndHighlightAssociatedAppliance(2001003, 2f).Execute();
+			RunFrames(1);
+			Assert.True(Find("ShopCategoryCell 1/Selected") != null && Find("ShopItemCell 5/Arrow") != null);
+			Tap("ShopSlider/CloseButton");
+		}
+
+		[Fact]
 		public void CenteringOnAScreenPointBringsTheObjectUnderThatPoint()
 		{
 			StartGame();
