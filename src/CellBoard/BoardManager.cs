@@ -4,6 +4,7 @@ using System.Linq;
 using Belsavel.Core;
 using Belsavel.Events;
 using Belsavel.Game;
+using Belsavel.GameModes;
 using UnityEngine;
 
 namespace Belsavel.CellBoard
@@ -11,25 +12,72 @@ namespace Belsavel.CellBoard
 	/// <summary>
 	/// Builds the board from the user's board data whenever the game context brings it, and keeps
 	/// its grid: a slot is free when it is on the board and no cell stands on it. Grid slot (x, y)
-	/// is at (x, 0, y).
+	/// is at (x, 0, y). The floor has a tile under each slot, the wall one behind each slot of the
+	/// back row; picking a wall item in the shop has the walls edited.
 	/// </summary>
-	public class BoardManager : Singleton<BoardManager>
+	public class BoardManager : Singleton<BoardManager>, IEventListener
 	{
+		private const string kWallPrefab = "Cells/Wall";
+		private const string kGroundPrefab = "Cells/Ground";
+
 		public static event Action<List<Cell>> OnInitialCellsAddedToBoard = delegate {};
 		public static event Action<Cell> OnCellAddedToBoard = delegate {};
 		public static event Action<Cell> OnCellRemovedFromBoard = delegate {};
 
 		private readonly List<Cell> _cells = new List<Cell>();
 
+		private GameObject _walls;
+		private GameObject _ground;
+
 		void Awake()
 		{
 			GameContextController.OnGameContextUpdated += HandleOnGameContextUpdated;
+			AttachToEvents();
 		}
 
 		protected override void OnDestroy()
 		{
 			base.OnDestroy();
 			GameContextController.OnGameContextUpdated -= HandleOnGameContextUpdated;
+			DetachFromEvents();
+		}
+
+		public void AttachToEvents()
+		{
+			EventManager.AttachListenerToEvent(new EnterWallEditModeEvent(0), this);
+		}
+
+		public void DetachFromEvents()
+		{
+			EventManager.DetachListenerForEvent(new EnterWallEditModeEvent(0), this);
+		}
+
+		public void OnEventReceived(IEvent eventReceived)
+		{
+			WallEditMode.ItemId = ((EnterWallEditModeEvent)eventReceived).ItemId;
+			GameModeManager.Instance.EnableGameMode<WallEditMode>(_walls.GetComponents<WallEditModeHandler>());
+		}
+
+		/// <summary>
+		/// The wall behind the back row and a floor tile under each slot, each under its own root,
+		/// whose handler runs the mode that edits them.
+		/// </summary>
+		private void BuildWallAndFloor()
+		{
+			Destroy(_walls);
+			Destroy(_ground);
+			_walls = new GameObject("Walls");
+			_walls.AddComponent<WallEditModeHandler>();
+			_ground = new GameObject("Ground");
+			_ground.AddComponent<GroundEditModeHandler>();
+			for (int x = 0; x < Board.width; x++)
+			{
+				Instantiate(Resources.Load<GameObject>(kWallPrefab), _walls.transform).GetComponent<WallBlock>().Setup(x, Board.height);
+				for (int y = 0; y < Board.height; y++)
+				{
+					Instantiate(Resources.Load<GameObject>(kGroundPrefab), _ground.transform).GetComponent<GroundBlock>().Setup(x, y);
+				}
+			}
 		}
 
 		private BoardMessage Board
@@ -62,6 +110,7 @@ namespace Belsavel.CellBoard
 					_cells.Add(cell);
 				}
 			}
+			BuildWallAndFloor();
 			OnInitialCellsAddedToBoard(_cells.ToList());
 			EventManager.BroadcastEvent(ChangePopulationEvent.GetSharedEvent());
 		}

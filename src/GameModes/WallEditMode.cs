@@ -10,6 +10,11 @@ namespace Belsavel.GameModes
 		public static event Action OnWallEditModeEntered = delegate {};
 		public static event Action OnWallEditModeWillLeave = delegate {};
 
+		/// <summary>
+		/// The wall item that the wall takes.
+		/// </summary>
+		public static int ItemId { get; set; }
+
 		protected override void DidEnter()
 		{
 			OnWallEditModeEntered();

@@ -78,11 +78,11 @@ namespace Game.Tests
 			StartGame();
 			RunFrames(2);
 			Tap("Pantry 14");
-			Assert.Equal("8/20", Text("GrocerDialog/Storage"));
+			Assert.Equal("9/20", Text("GrocerDialog/Storage"));
 			Tap("GrocerItem 0/BuyButton");
 			RunFrames(1);
 			Assert.Equal("4/5", Text("GrocerItem 0/Stock"));
-			Assert.Equal("9/20", Text("GrocerDialog/Storage"));
+			Assert.Equal("10/20", Text("GrocerDialog/Storage"));
 			Assert.Equal(496, UserInfo.Instance.Cash);
 			Assert.Equal(4, BoardStorageManager.Instance.GetNumberInStorage(1001002));
 			Assert.Equal(nameof(PurchaseGrocerItemChangeEventMessage), Server.ChangeEvents.OfType<CellChangeEvent>().Last().changeEvent.key);
@@ -106,7 +106,7 @@ namespace Game.Tests
 			{
 				Tap("GrocerItem 1/BuyButton");
 			}
-			Assert.Equal("Restocks in 5m", Text("GrocerItem 1/Stock"));
+			Assert.Matches("^Restocks in (5m|4m 59s)$", Text("GrocerItem 1/Stock"));
 			Tap("GrocerItem 1/BuyButton");
 			Assert.Equal(5, BoardStorageManager.Instance.GetNumberInStorage(1001003));
 

@@ -13,8 +13,10 @@ namespace Game.Tests
 {
 	/// <summary>
 	/// The shop's categories: Featured (potted plant for 40 coins, flower box for 5 gems, table),
-	/// Furniture, Decor (plant, flower box, and the fountain, locked until level 6). The user has
-	/// 500 coins and 20 gems; the board's cells are numbered up to 14.
+	/// Furniture, Decor (plant, flower box, and the fountain, locked until level 6, one of which the
+	/// user keeps in storage), Walls & Floors
+	/// (brick wall for 10 coins a tile, checker floor for a gem a tile). The user has 500 coins and
+	/// 20 gems; the board's cells are numbered up to 14, its wall stands behind row 7.
 	/// </summary>
 	public class ShopTests : Scene
 	{
@@ -44,12 +46,12 @@ namespace Game.Tests
 			Assert.Equal("3", Text("ShopCategoryCell 0/NewCount"));
 
 			Tap("ShopCategoryCell 2");
-			Assert.Equal(new[] { "Potted Plant", "Flower Box" }, ItemNames());
-			Assert.Equal("2", Text("ShopCategoryCell 2/NewCount"));
-			BoardStorageManager.Instance.StoreBoardItem(4501003, 1, false);
-			Tap("ShopCategoryCell 2");
 			Assert.Equal(new[] { "Potted Plant", "Flower Box", "Fountain" }, ItemNames());
 			Assert.Equal("Unlocks at level 6", Text("ShopItemCell 2/Locked"));
+			BoardStorageManager.Instance.UnstoreItem(4501003, 1);
+			Tap("ShopCategoryCell 2");
+			Assert.Equal(new[] { "Potted Plant", "Flower Box" }, ItemNames());
+			Assert.Equal("2", Text("ShopCategoryCell 2/NewCount"));
 
 			Tap("ShopCategoryCell 1");
 			Assert.DoesNotContain(PlayerLoop.ActiveComponents<FontController>(), label => label.name == "NewCount" && label.transform.parent.name == "ShopCategoryCell 2");
@@ -80,7 +82,17 @@ namespace Game.Tests
 			placed.Deserialize(Server.ChangeEvents.OfType<CellChangeEvent>().Last().changeEvent.data);
 			Assert.Equal((4501001, false), (placed.itemId, placed.fromStorage));
 			Assert.True(GameMode.IsActive<BoardDesignMode>());
+
+			Tap("ShopCategoryCell 2");
+			Tap("ShopItemCell 2");
+			Tap("ItemMoveView/BuyButton");
+			RunFrames(1);
+			placed.Deserialize(Server.ChangeEvents.OfType<CellChangeEvent>().Last().changeEvent.data);
+			Assert.Equal((4501003, true), (placed.itemId, placed.fromStorage));
+			Assert.Equal((460, 0), (UserInfo.Instance.Cash, BoardStorageManager.Instance.GetNumberInStorage(4501003)));
+			Assert.False(Find("Potted Plant 15").GetComponent<Collider>().enabled);
 			Tap("ShopSlider/CloseButton");
+			Assert.True(Find("Potted Plant 15").GetComponent<Collider>().enabled);
 		}
 
 		[Fact]
@@ -141,6 +153,34 @@ namespace Game.Tests
 			Assert.True(Find("Chair 6").GetComponent<EditableItemEditModeHandler>().IsSubscribed);
 			Assert.False(table.GetComponent<EditableItemEditModeHandler>().IsSubscribed);
 			Tap("ShopSlider/CloseButton");
+		}
+
+		[Fact]
+		public void TheWallAndTheFloorTakeTheItemPickedInTheShopTileByTile()
+		{
+			OpenShop();
+			Tap("ShopCategoryCell 3");
+			Tap("ShopItemCell 0");
+			Assert.True(GameMode.IsActive<WallEditMode>());
+			Tap("Ground 4,4");
+			Tap("Wall 2,8");
+			Tap("Wall 2,8");
+			RunFrames(1);
+			Assert.Equal(490, UserInfo.Instance.Cash);
+			var switched = Server.ChangeEvents.OfType<SwitchTileChangeEventMessage>().Single();
+			Assert.Equal((5101002, 2, 8, true), (switched.itemId, switched.x, switched.y, switched.isWall));
+			Assert.Equal(5101002, Find("Wall 2,8").GetComponent<WallBlock>().ItemId);
+
+			Tap("ShopItemCell 1");
+			Assert.True(GameMode.IsActive<GroundEditMode>());
+			CurrencyManager.Instance.SpendCurrency(20, CurrencyManager.CurrencyType.FAVORPOINTS);
+			Tap("Ground 4,4");
+			Assert.Equal("You don't have enough gems.", Text("MessageDialog/Message"));
+			Assert.Equal(5301001, Find("Ground 4,4").GetComponent<GroundBlock>().ItemId);
+
+			Tap("ShopSlider/CloseButton");
+			Assert.True(GameMode.IsActive<LocalBoardMode>());
+			Assert.True(Belsavel.CameraTools.CameraController.TakesTapsOnLayer(0));
 		}
 	}
 }

@@ -27,10 +27,10 @@ namespace Game.Tests
 			StartGame();
 			Tap("Storage 12");
 
-			Assert.Equal("8/20", Text("StorageDialog/Capacity"));
+			Assert.Equal("9/20", Text("StorageDialog/Capacity"));
 			Assert.Equal("3", Text("StorageItem 1/Amount"));
 			Tap("StorageItem 1/DeleteButton");
-			Assert.Equal("5/20", Text("StorageDialog/Capacity"));
+			Assert.Equal("6/20", Text("StorageDialog/Capacity"));
 			Assert.Equal(0, BoardStorageManager.Instance.GetNumberInStorage(1001002));
 			RunFrames(1);
 			var discard = Server.ChangeEvents.OfType<DiscardIngredientChangeEventMessage>().Single();
@@ -42,7 +42,7 @@ namespace Game.Tests
 		public void AFullStorageRefusesAnIngredientAndOffersTheUpgradeThatMakesRoom()
 		{
 			StartGame();
-			BoardStorageManager.Instance.StoreBoardItem(1001001, 15, false);
+			BoardStorageManager.Instance.StoreBoardItem(1001001, 14, false);
 			var stove = Find("Stove 2").GetComponent<CookingCellBehaviour>();
 			stove.StartCraft(107);
 			stove.Fertilize();
