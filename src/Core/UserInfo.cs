@@ -76,6 +76,16 @@ namespace Belsavel.Core
 			OnUserInfoChanged(UserInfoKeyType.Experience);
 		}
 
+		/// <summary>
+		/// The user reaches a new level.
+		/// </summary>
+		public void LevelUp(int level)
+		{
+			_message.level = level;
+			OnUserInfoChanged(UserInfoKeyType.Level);
+			UserLevelManager.LevelChanged(level);
+		}
+
 		public void AddFavorPoints(int amount)
 		{
 			_message.favorPoints += amount;

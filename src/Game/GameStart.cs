@@ -59,6 +59,7 @@ namespace Belsavel.Game
 				gameObject.AddComponent<DiscoveryManager>(),
 				gameObject.AddComponent<DisplayNotices>(),
 				gameObject.AddComponent<ItemMasteryManager>(),
+				gameObject.AddComponent<LevelScheduleManager>(),
 				gameObject.AddComponent<LootManager>(),
 				gameObject.AddComponent<OrderBoardLootSchedule>(),
 				gameObject.AddComponent<OrderSlotList>(),

@@ -196,6 +196,26 @@ namespace Game.Tests
 			Assert.Equal("Repair the grocer to get ingredients.", Text("MessageDialog/Message"));
 		}
 
+		[Fact]
+		public void ExperienceThatReachesTheNextLevelRaisesItOpensTheGrocerAndTellsWhatItUnlocks()
+		{
+			StartGame();
+			RunFrames(2);
+			UserInfo.Instance.AddExperience(4);
+			Assert.Equal(3, UserInfo.Instance.Level);
+			UserInfo.Instance.AddExperience(1);
+			RunFrames(2);
+			Assert.Equal(4, UserInfo.Instance.Level);
+			Assert.True(InState("UnderConstruction"));
+
+			Tap("QuestIntroDialog/CloseButton");
+			Tap("QuestDialog/CloseButton");
+			Tap("MandatoryNoticeDialog/Button");
+			Tap("ValuePackDialog/CloseButton");
+			Tap("DynamicItemNoticeDialog/Button");
+			Assert.Equal(new[] { "4", "Grocer" }, new[] { Text("LevelUpDialog/Level"), Text("LevelUpDialog/Unlocked") });
+		}
+
 		/// <summary>
 		/// The part cells share their prefab's name, so they are told apart by their order.
 		/// </summary>
