@@ -37,14 +37,14 @@ namespace Game.Tests
 			var opening = QuestManager.Instance.LoadQuestById(1);
 			Assert.True(((Quest)opening).IsCompleted);
 			Assert.DoesNotContain(opening, VisibleQuestList.Instance.QuestList);
-			Assert.Equal(10, BoardStorageManager.Instance.GetNumberInStorage(1001001));
+			Assert.Equal(2, BoardStorageManager.Instance.GetNumberInStorage(9100001));
 			Assert.Contains(Server.ChangeEvents, e => e is QuestCompleteChangeEventMessage complete && complete.questId == 1);
 			Assert.Contains(VisibleQuestList.Instance.QuestList, quest => quest.Id == 2);
 			Tap("MandatoryNoticeDialog/Button");
 			Tap("ValuePackDialog/CloseButton");
 			Tap("DynamicItemNoticeDialog/Button");
 			Assert.Equal("Grand Opening", Text("QuestCompleteDialog/Title"));
-			Assert.Equal("5 Strawberry", Text("QuestCompleteDialog/Message"));
+			Assert.Equal("2 Brick", Text("QuestCompleteDialog/Message"));
 			Tap("QuestCompleteDialog/CloseButton");
 			Assert.False(IsOpen("QuestIntroDialog"));
 		}
