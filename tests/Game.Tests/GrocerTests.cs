@@ -157,6 +157,13 @@ namespace Game.Tests
 			Tap("GrocerUpgradeDialog/BuyAll");
 			Assert.Equal("You need 5 more gems.", Text("NotEnoughCurrencyDialog/Message"));
 			Assert.Equal(6011000, Find("Pantry 14").GetComponent<AppCell>().ItemId);
+			Tap("NotEnoughCurrencyDialog/CloseButton");
+			Tap("GrocerUpgradeDialog/CloseButton");
+
+			BoardStorageManager.Instance.StoreBoardItem(9100001, 2, false);
+			Tap("GrocerDialog/Upgrade");
+			Tap("GrocerUpgradeDialog/UpgradeButton");
+			Assert.Equal((6011001, 300), (Find("Pantry 14").GetComponent<AppCell>().ItemId, UserInfo.Instance.Cash));
 		}
 
 		[Fact]

@@ -104,6 +104,9 @@ namespace Game.Tests
 			Tap("ItemMoveView/BuyButton");
 			Assert.Equal("You need 5 more gems.", Text("NotEnoughCurrencyDialog/Message"));
 			Tap("NotEnoughCurrencyDialog/CloseButton");
+			Tap("ItemMoveView/RotateButton");
+			Assert.Equal(1, Cell.GetCellWithCellId(15).CellInfo.BaseCell.rotation);
+			Assert.Single(Cell.GetCellWithCellId(15).Footprint.Select(slot => slot.x).Distinct());
 			Tap("ItemMoveView/CancelButton");
 
 			CurrencyManager.Instance.SpendCurrency(470, CurrencyManager.CurrencyType.CASH);

@@ -79,6 +79,9 @@ namespace Game.Tests
 			CurrencyShopViewController.Present(new CurrencyShopViewController(true), ViewPresentation.Immediate);
 			RunFrames(1);
 			Assert.Equal(new[] { "Handful of gems", "Pouch of gems", "Chest of gems" }, PlayerLoop.ActiveComponents<FontController>().Where(label => label.name == "Name").Select(label => label.text));
+			Tap("CurrencyShopGemCell 0/BuyButton");
+			Assert.Equal("The store took no payment for com.belsavel.gems.small.", Find("MessageDialog/Message").GetComponent<FontController>().text);
+			Tap("MessageDialog/ContinueButton");
 			AppStore.Store.PaysInTests = true;
 			try
 			{
