@@ -107,6 +107,9 @@ namespace GameServer {
 				response.gameContext.Add(new SerializedMessage { key = kTicketListKey, data = Tickets().Serialize() });
 				_log.WriteLine("server: order tickets " + string.Join(", ", Tickets().tickets.Select(ticket => ticket.id)));
 			}
+			else if (message is FBLoginLinkMessage link) {
+				_log.WriteLine("server: facebook link " + link.fbuid);
+			}
 			else {
 				throw new InvalidOperationException("no answer for " + key);
 			}

@@ -31,6 +31,7 @@ namespace Game.Tests
 			Tap("QuestIntroDialog/CloseButton");
 			Tap("QuestDialog/CloseButton");
 			Tap("MandatoryNoticeDialog/Button");
+			Tap("FBLoginDialog/CloseButton");
 			Tap("ValuePackDialog/CloseButton");
 			Tap("DynamicItemNoticeDialog/Button");
 			Tap(appliance);

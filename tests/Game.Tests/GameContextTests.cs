@@ -22,7 +22,7 @@ namespace Game.Tests
 			Assert.Equal(20, AppConstants.Instance.EatingTimeSchedule.GetCurrentValue(UserInfo.Instance.Level));
 			Assert.Equal(15, AppConstants.Instance.EatingTimeSchedule.GetCurrentValue(7));
 			Assert.Equal(50, AppConstants.Instance.FacebookMaximumRequests);
-			Assert.Equal(3, DisplayNotices.Instance.Notices.OfType<INoticeMessage>().Count());
+			Assert.Equal(4, DisplayNotices.Instance.Notices.OfType<INoticeMessage>().Count());
 		}
 
 		[Fact]

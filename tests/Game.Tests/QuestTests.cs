@@ -41,6 +41,7 @@ namespace Game.Tests
 			Assert.Contains(Server.ChangeEvents, e => e is QuestCompleteChangeEventMessage complete && complete.questId == 1);
 			Assert.Contains(VisibleQuestList.Instance.QuestList, quest => quest.Id == 2);
 			Tap("MandatoryNoticeDialog/Button");
+			Tap("FBLoginDialog/CloseButton");
 			Tap("ValuePackDialog/CloseButton");
 			Tap("DynamicItemNoticeDialog/Button");
 			Assert.Equal("Grand Opening", Text("QuestCompleteDialog/Title"));

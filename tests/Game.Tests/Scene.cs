@@ -31,6 +31,8 @@ namespace Game.Tests
 			// The game's statics outlive a scene, as they would a scene load: a processing dialog, a
 			// ticket refill or hidden markers of an earlier test must not hold this one back.
 			SetStatic(typeof(Belsavel.UI.ProcessingViewController), "_instance", null);
+			SetStatic(typeof(Belsavel.UI.FBLoginProcessingViewController), "_instance", null);
+			PlayerPrefs.DeleteAll();
 			SetStatic(typeof(CTABehaviour), "_ctasEnabled", true);
 			SetStatic(typeof(Belsavel.Actions.GameActionZoomToPosition), "_zoomedOutPosition", null);
 			SetStatic(typeof(Belsavel.Game.OrderBoard.OrderBoardManager).GetNestedType("OrderBoardApiRequestObserver", System.Reflection.BindingFlags.NonPublic), "_lastRequest", 0L);
