@@ -70,6 +70,7 @@ namespace Belsavel.Game
 				gameObject.AddComponent<UserGrocerItemDictionary>(),
 				gameObject.AddComponent<ValuePack>(),
 				gameObject.AddComponent<AppCategorySlotList>(),
+				gameObject.AddComponent<Belsavel.Social.FBGiftingModel>(),
 			};
 			foreach (var model in models)
 			{

@@ -10,8 +10,9 @@ namespace Belsavel.Social
 {
 	/// <summary>
 	/// Signs the user in to Facebook, with the processing dialog while the sign-in runs, which also
-	/// tells a failed sign-in; a signed-in user is linked on the server. The first link brings the
-	/// login bonus, once on this device. A link the server refuses goes to the failure callback.
+	/// tells a failed sign-in; a signed-in user is connected, and is linked on the server. The first
+	/// link brings the login bonus, once on this device. A link the server refuses goes to the
+	/// failure callback.
 	/// </summary>
 	public class FacebookHelper : Singleton<FacebookHelper>
 	{
@@ -20,11 +21,30 @@ namespace Belsavel.Social
 		private Action _success;
 		private Action<string> _failure;
 
-		public bool IsConnected { get; private set; }
+		public bool IsConnected
+		{
+			get { return SoomlaProfile.IsLoggedIn(Provider.FACEBOOK); }
+		}
 
 		public bool ShouldAwardLoginIncentive()
 		{
 			return PlayerPrefs.GetInt(kIncentiveAwardedKey, 0) == 0;
+		}
+
+		/// <summary>
+		/// Shows the picture at the link on the image, or the default picture where there is no link.
+		/// </summary>
+		public System.Collections.IEnumerator DownloadProfileImage(string url, UnityEngine.UI.Image image, string defaultImage)
+		{
+			if (string.IsNullOrEmpty(url))
+			{
+				image.AsyncLoadSprite(defaultImage);
+			}
+			else
+			{
+				image.AsyncLoadSpriteFromURL(url);
+			}
+			yield break;
 		}
 
 		public string GraphProfilePictureUrlForFbuid(string fbuid, string type)
@@ -73,7 +93,6 @@ namespace Belsavel.Social
 
 		private void HandleLinked()
 		{
-			IsConnected = true;
 			if (ShouldAwardLoginIncentive())
 			{
 				PlayerPrefs.SetInt(kIncentiveAwardedKey, 1);

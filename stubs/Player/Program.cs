@@ -29,7 +29,7 @@ namespace Player {
 		}
 
 		/// <summary>
-		/// Commands: tap PATH, hold PATH, back, wait SECONDS, frames N, show [PATH], pause, resume, quit. The
+		/// Commands: tap PATH, hold PATH, type PATH TEXT, back, wait SECONDS, frames N, show [PATH], pause, resume, quit. The
 		/// end of the input quits too.
 		/// </summary>
 		static int Play(TextReader input, TextWriter output) {
@@ -58,6 +58,9 @@ namespace Player {
 						break;
 					case "hold":
 						Hold(output, argument);
+						break;
+					case "type":
+						Type(output, argument);
 						break;
 					case "back":
 						Input.PressKey(KeyCode.Escape);
@@ -104,6 +107,21 @@ namespace Player {
 			if (!Pointer.Tap(target)) {
 				output.WriteLine("nothing takes a tap on " + path);
 			}
+			PlayerLoop.RunFrame();
+		}
+
+		/// <summary>
+		/// Types the text into the input field (the last word of the argument is the text).
+		/// </summary>
+		static void Type(TextWriter output, string argument) {
+			int split = argument.LastIndexOf(' ');
+			var target = split < 0 ? null : Find(output, argument.Substring(0, split));
+			var field = target == null ? null : target.GetComponent<UnityEngine.UI.InputField>();
+			if (field == null) {
+				output.WriteLine("no input field " + argument);
+				return;
+			}
+			field.text = argument.Substring(split + 1);
 			PlayerLoop.RunFrame();
 		}
 

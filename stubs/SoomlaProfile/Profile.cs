@@ -1,6 +1,8 @@
 // Stand-in for the Soomla Profile social sign-in: it signs in the user named in App/SoomlaProfile.json, whose friends are listed there; only a test may make a sign-in fail or be cancelled.
 using System;
 using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json;
 using UnityEngine;
 
@@ -25,21 +27,32 @@ namespace Soomla.Profile {
 		public static event Action<UserProfile, string> OnLoginFinished = delegate { };
 		public static event Action<Provider, string, string> OnLoginFailed = delegate { };
 		public static event Action<Provider, string> OnLoginCancelled = delegate { };
+		public static event Action<Provider> OnLogoutFinished = delegate { };
+		public static event Action<Provider, List<UserProfile>, string> OnGetContactsFinished = delegate { };
+		public static event Action<Provider, string, string> OnGetContactsFailed = delegate { };
 
 		internal static void LoginStarted(Provider provider, string payload) {
-			OnLoginStarted(provider, payload);
+			OnLoginStarted?.Invoke(provider, payload);
 		}
 
 		internal static void LoginFinished(UserProfile profile, string payload) {
-			OnLoginFinished(profile, payload);
+			OnLoginFinished?.Invoke(profile, payload);
 		}
 
 		internal static void LoginFailed(Provider provider, string message, string payload) {
-			OnLoginFailed(provider, message, payload);
+			OnLoginFailed?.Invoke(provider, message, payload);
 		}
 
 		internal static void LoginCancelled(Provider provider, string payload) {
-			OnLoginCancelled(provider, payload);
+			OnLoginCancelled?.Invoke(provider, payload);
+		}
+
+		internal static void GetContactsFinished(Provider provider, List<UserProfile> contacts, string payload) {
+			OnGetContactsFinished?.Invoke(provider, contacts, payload);
+		}
+
+		internal static void GetContactsFailed(Provider provider, string message, string payload) {
+			OnGetContactsFailed?.Invoke(provider, message, payload);
 		}
 	}
 
@@ -61,10 +74,44 @@ namespace Soomla.Profile {
 		/// </summary>
 		internal static Outcome OutcomeInTests { get; set; }
 
+		private static bool _loggedIn;
+
+		public static bool IsLoggedIn(Provider provider) {
+			return _loggedIn;
+		}
+
 		public static void Login(Provider provider, string payload = "") {
 			ProfileEvents.LoginStarted(provider, payload);
-			var answer = new GameObject("SoomlaProfileLogin").AddComponent<Answer>();
-			answer.StartCoroutine(answer.AnswerLater(provider, payload));
+			Later(() => Respond(provider, payload));
+		}
+
+		/// <summary>
+		/// The signed-in user's friends, as the settings list them; a sign-in that fails fails here too.
+		/// </summary>
+		public static void GetContacts(Provider provider, string payload = "") {
+			Later(() => {
+				if (OutcomeInTests == Outcome.Fails) {
+					ProfileEvents.GetContactsFailed(provider, "The friends could not be had.", payload);
+				}
+				else {
+					ProfileEvents.GetContactsFinished(provider, Settings().GetProperty("friends").EnumerateArray().Select(friend => Profile(provider, friend)).ToList(), payload);
+				}
+			});
+		}
+
+		/// <summary>
+		/// The requests sent to friends, each with its friends and its title, as the provider would
+		/// deliver them.
+		/// </summary>
+		internal static List<(List<string> to, string title, string message)> SentRequests { get; } = new List<(List<string>, string, string)>();
+
+		public static void SendRequest(Provider provider, List<string> to, string title, string message) {
+			SentRequests.Add((to, title, message));
+		}
+
+		private static void Later(Action answer) {
+			var later = new GameObject("SoomlaProfileAnswer").AddComponent<Answer>();
+			later.StartCoroutine(later.AnswerLater(answer));
 		}
 
 		private static void Respond(Provider provider, string payload) {
@@ -76,6 +123,7 @@ namespace Soomla.Profile {
 					ProfileEvents.LoginCancelled(provider, payload);
 					break;
 				default:
+					_loggedIn = true;
 					ProfileEvents.LoginFinished(Profile(provider, Settings().GetProperty("user")), payload);
 					break;
 			}
@@ -95,9 +143,9 @@ namespace Soomla.Profile {
 		}
 
 		private class Answer : MonoBehaviour {
-			public IEnumerator AnswerLater(Provider provider, string payload) {
+			public IEnumerator AnswerLater(Action answer) {
 				yield return new WaitForSeconds(kAnswerSeconds);
-				Respond(provider, payload);
+				answer();
 				Destroy(gameObject);
 			}
 		}

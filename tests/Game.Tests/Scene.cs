@@ -33,6 +33,12 @@ namespace Game.Tests
 			SetStatic(typeof(Belsavel.UI.ProcessingViewController), "_instance", null);
 			SetStatic(typeof(Belsavel.UI.FBLoginProcessingViewController), "_instance", null);
 			PlayerPrefs.DeleteAll();
+			SetStatic(typeof(Soomla.Profile.SoomlaProfile), "_loggedIn", false);
+			Soomla.Profile.SoomlaProfile.SentRequests.Clear();
+			foreach (var profileEvent in typeof(Soomla.Profile.ProfileEvents).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic))
+			{
+				profileEvent.SetValue(null, null);
+			}
 			SetStatic(typeof(CTABehaviour), "_ctasEnabled", true);
 			SetStatic(typeof(Belsavel.Actions.GameActionZoomToPosition), "_zoomedOutPosition", null);
 			SetStatic(typeof(Belsavel.Game.OrderBoard.OrderBoardManager).GetNestedType("OrderBoardApiRequestObserver", System.Reflection.BindingFlags.NonPublic), "_lastRequest", 0L);

@@ -1,8 +1,10 @@
+using System.Linq;
 using Belsavel.Core;
 using Belsavel.Game;
 using Belsavel.Social;
 using Belsavel.UI;
 using Soomla.Profile;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -50,7 +52,7 @@ namespace Game.Tests
 			try
 			{
 				LogIn();
-				Assert.True(IsOpen("FBLoginFailedDialog"));
+				Assert.Single(PlayerLoop.ActiveComponents<Belsavel.Social.FBLoginFailureView>());
 				Tap("FBLoginFailedDialog/CloseButton");
 
 				SoomlaProfile.OutcomeInTests = SoomlaProfile.Outcome.IsCancelled;
@@ -63,6 +65,46 @@ namespace Game.Tests
 			Assert.False(IsOpen("FBLoginProcessingDialog") || IsOpen("FBLoginFailedDialog"));
 			Assert.False(FacebookHelper.Instance.IsConnected);
 			Assert.Equal(20, UserInfo.Instance.FavorAmount);
+		}
+
+		[Fact]
+		public void TheNeighbourSliderOffersTheLoginThenListsTheFriendsWhoPlay()
+		{
+			StartGame();
+			NeighborViewController.Present(new NeighborViewController(), ViewPresentation.Immediate);
+			RunFrames(1);
+			Assert.Equal("10", Text("NeighborFBConnectCell 0/Reward/Amount"));
+			Tap("NeighborFBConnectCell 0");
+			RunFrames(30);
+			Assert.Equal(new[] { "Alex Miller", "5", "Robin Cook", "3" }, new[] { Text("NeighborCell 0/Name"), Text("NeighborCell 0/Level/Text"), Text("NeighborCell 1/Name"), Text("NeighborCell 1/Level/Text") });
+		}
+
+		[Fact]
+		public void FoundFriendsAreAskedAndNotAgainUntilTheTimeOut()
+		{
+			StartGame();
+			LogIn();
+			Tap("FBLoginRewardDialog/CloseButton");
+			NeighborAddFriendsViewController.Present(new NeighborAddFriendsViewController(false), ViewPresentation.Immediate);
+			RunFrames(30);
+			Assert.Equal("Invite friends", Text("NeighborAddDialog/Header"));
+			Assert.Equal(3, PlayerLoop.ActiveComponents<NeighborAddFacebookFriendItemView>().Count);
+
+			Find("NeighborAddDialog/Search").GetComponent<UnityEngine.UI.InputField>().text = "rob";
+			RunFrames(1);
+			Assert.Equal("Robin Cook", Text("NeighborAddFacebookFriendCell 0/Name"));
+			Find("NeighborAddDialog/Search").GetComponent<UnityEngine.UI.InputField>().text = "";
+			RunFrames(1);
+			Tap("NeighborAddFacebookFriendCell 1/Toggle");
+			Tap("NeighborAddDialog/ActionButton");
+			Assert.Equal(new[] { "100002", "100004" }, SoomlaProfile.SentRequests.Single().to.OrderBy(id => id));
+			Tap("NeighborAddDialog/CloseButton");
+
+			NeighborAddFriendsViewController.Present(new NeighborAddFriendsViewController(false), ViewPresentation.Immediate);
+			RunFrames(30);
+			Assert.Equal("Robin Cook", Text("NeighborAddFacebookFriendCell 0/Name"));
+			Assert.Single(PlayerLoop.ActiveComponents<NeighborAddFacebookFriendItemView>());
+			Tap("NeighborAddDialog/CloseButton");
 		}
 	}
 }

@@ -6,7 +6,8 @@ namespace Belsavel.UI
 	/// <summary>
 	/// Shows one element per index of its data provider, each an instance of the prefab that the
 	/// provider names, under this object and named with its index. Reloading keeps the elements it
-	/// already has and gives them their new index.
+	/// already has where the provider still names their prefab, and gives them their new index; one
+	/// of another prefab is replaced.
 	/// </summary>
 	public class CollectionView : MonoBehaviour, ICollectionView
 	{
@@ -36,6 +37,11 @@ namespace Belsavel.UI
 			}
 			for (var index = 0; index < count; index++)
 			{
+				if (index < _elements.Count && !((Component)_elements[index]).name.StartsWith(DataProvider.GetElementName(index) + " "))
+				{
+					Destroy(((Component)_elements[index]).gameObject);
+					_elements.RemoveAt(index);
+				}
 				if (index == _elements.Count)
 				{
 					var elementObject = Instantiate(Resources.Load<GameObject>(DataProvider.GetElementName(index)), transform);

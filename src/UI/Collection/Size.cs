@@ -5,10 +5,10 @@ namespace Belsavel.UI
 	/// </summary>
 	public class Size
 	{
-		public int width;
-		public int height;
+		public float width;
+		public float height;
 
-		public Size(int width, int height)
+		public Size(float width, float height)
 		{
 			this.width = width;
 			this.height = height;

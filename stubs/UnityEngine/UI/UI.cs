@@ -14,6 +14,23 @@ namespace UnityEngine.UI {
 		public bool interactable { get; set; } = true;
 	}
 
+	/// <summary>
+	/// Text typed into it raises onValueChanged with the new text.
+	/// </summary>
+	public class InputField : Selectable {
+		string _text = "";
+
+		public UnityEvent<string> onValueChanged { get; set; } = new UnityEvent<string>();
+
+		public string text {
+			get { return _text; }
+			set {
+				_text = value;
+				onValueChanged.Invoke(value);
+			}
+		}
+	}
+
 	public class Button : Selectable, IPointerClickHandler {
 		public UnityEvent onClick { get; set; } = new UnityEvent();
 

@@ -1,0 +1,84 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Belsavel.Core;
+using Belsavel.Levels;
+using Soomla.Profile;
+
+namespace Belsavel.Social
+{
+	/// <summary>
+	/// The user's Facebook friends: those who play, with their levels, as the server lists them, and
+	/// the friends a request can be sent to, from the sign-in, once a request to them has timed out.
+	/// </summary>
+	public class FBGiftingModel : GameContextModel<LevelsLeaderboardMessage, FBGiftingModel>
+	{
+		public static event Action SocialChanged = delegate {};
+
+		private readonly Dictionary<string, long> _requestableAt = new Dictionary<string, long>();
+
+		public FBGiftingModel()
+		{
+			propertyName = "LevelsLeaderboard";
+		}
+
+		private List<LevelsLeaderboardFriendMessage> Players
+		{
+			get { return Data == null ? new List<LevelsLeaderboardFriendMessage>() : Data.friends; }
+		}
+
+		public List<IFBUserProfile> AvailableFriendsPlayingGame()
+		{
+			return Players.Select(friend => (IFBUserProfile)new FacebookUserInfo(friend.fbuid, friend.name, friend.level)).ToList();
+		}
+
+		/// <summary>
+		/// Each request hears one answer of the sign-in.
+		/// </summary>
+		public void RequestSendableInvitableFriends(Action<List<IFBUserProfile>> success, Action<string> failure)
+		{
+			Action<Provider, List<UserProfile>, string> finished = null;
+			Action<Provider, string, string> failed = null;
+			Action stopListening = () => {
+				ProfileEvents.OnGetContactsFinished -= finished;
+				ProfileEvents.OnGetContactsFailed -= failed;
+			};
+			finished = (provider, contacts, payload) => {
+				stopListening();
+				success(contacts.Where(contact => IsRequestable(contact.ProfileId))
+					.Select(contact => (IFBUserProfile)new FacebookUserInfo(contact.ProfileId, contact.FirstName + " " + contact.LastName, LevelOf(contact.ProfileId)))
+					.ToList());
+			};
+			failed = (provider, message, payload) => {
+				stopListening();
+				failure(message);
+			};
+			ProfileEvents.OnGetContactsFinished += finished;
+			ProfileEvents.OnGetContactsFailed += failed;
+			SoomlaProfile.GetContacts(Provider.FACEBOOK);
+		}
+
+		private bool IsRequestable(string fbuid)
+		{
+			long requestableAt;
+			return !_requestableAt.TryGetValue(fbuid, out requestableAt) || requestableAt <= TimeUtils.Now;
+		}
+
+		private int LevelOf(string fbuid)
+		{
+			var player = Players.FirstOrDefault(friend => friend.fbuid == fbuid);
+			return player == null ? 0 : player.level;
+		}
+
+		/// <summary>
+		/// Asks the friends for the item; each may be asked again once the time out has passed.
+		/// </summary>
+		public void SendRequests(IEnumerable<string> fbuids, long timeOut, long itemId, string title, string message)
+		{
+			var to = fbuids.ToList();
+			SoomlaProfile.SendRequest(Provider.FACEBOOK, to, title, message);
+			to.ForEach(fbuid => _requestableAt[fbuid] = TimeUtils.Now + timeOut);
+			SocialChanged();
+		}
+	}
+}
