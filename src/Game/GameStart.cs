@@ -71,6 +71,7 @@ namespace Belsavel.Game
 				gameObject.AddComponent<ValuePack>(),
 				gameObject.AddComponent<AppCategorySlotList>(),
 				gameObject.AddComponent<Belsavel.Social.FBGiftingModel>(),
+				gameObject.AddComponent<Belsavel.Social.UserGiftList>(),
 			};
 			foreach (var model in models)
 			{

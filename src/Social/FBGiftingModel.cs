@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Belsavel.Core;
 using Belsavel.Levels;
+using Belsavel.UI;
 using Soomla.Profile;
 
 namespace Belsavel.Social
@@ -68,6 +69,29 @@ namespace Belsavel.Social
 		{
 			var player = Players.FirstOrDefault(friend => friend.fbuid == fbuid);
 			return player == null ? 0 : player.level;
+		}
+
+		/// <summary>
+		/// The gifts that wait to be accepted.
+		/// </summary>
+		public List<GiftMessage> AcceptAndResendGiftEntries()
+		{
+			return UserGiftList.Instance.Data == null ? null : UserGiftList.Instance.Data.gifts.ToList();
+		}
+
+		/// <summary>
+		/// Accepts the gifts, each granted, and sends one back to each sender; tells how many came.
+		/// </summary>
+		public void AcceptAndResendGifts(HashSet<string> giftIds, Action<int, int> grant, string title, string message, Action<string> failure, Action<int> received, Action limitReached)
+		{
+			var gifts = UserGiftList.Instance.Data.gifts;
+			var accepted = gifts.Where(gift => giftIds.Contains(gift.giftId)).ToList();
+			accepted.ForEach(gift => grant(gift.itemId, gift.itemQuantity));
+			SoomlaProfile.SendRequest(Provider.FACEBOOK, accepted.Select(gift => gift.senderFbuid).Distinct().ToList(), title, message);
+			gifts.RemoveAll(accepted.Contains);
+			Core.ChangeEvents.ChangeEventController.Instance.AddChangeEvent(new Game.ChangeEvents.AcceptGiftsChangeEventMessage(accepted.Select(gift => gift.giftId)));
+			received(accepted.Count);
+			SocialChanged();
 		}
 
 		/// <summary>

@@ -66,11 +66,11 @@ namespace Belsavel.Social {
 
         private void ConfigureGiftRow(SocialCurrencyGiftItemView view, GiftMessage gift) {
             var giftImagePath = string.Empty;
-            var itemList = CellBoardItemList.Instance;
+            var itemList = AppItemList.Instance;
             // Gifts whose item id is unknown keep an empty gift image path instead of failing the
             // lookup.
             if (itemList.ContainsKey(gift.itemId)) {
-                var item = CellBoardItemList.Instance.LoadById(gift.itemId);
+                var item = AppItemList.Instance.LoadById(gift.itemId);
                 giftImagePath = item.CellBoardItem.thumbnail;
             }
 

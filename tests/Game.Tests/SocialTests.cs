@@ -1,6 +1,7 @@
 using System.Linq;
 using Belsavel.Core;
 using Belsavel.Game;
+using Belsavel.CellBoard;
 using Belsavel.Social;
 using Belsavel.UI;
 using Soomla.Profile;
@@ -105,6 +106,26 @@ namespace Game.Tests
 			Assert.Equal("Robin Cook", Text("NeighborAddFacebookFriendCell 0/Name"));
 			Assert.Single(PlayerLoop.ActiveComponents<NeighborAddFacebookFriendItemView>());
 			Tap("NeighborAddDialog/CloseButton");
+		}
+
+		[Fact]
+		public void AcceptedGiftsGiveSocialPointsUpToTheCapAndGoBackToTheirSenders()
+		{
+			StartGame();
+			SocialViewController.Present(new SocialViewController(), ViewPresentation.Immediate);
+			RunFrames(1);
+			Assert.Equal(new[] { "Alex Miller", "1 social points" }, new[] { Text("SocialCurrencyGiftCell 0/Name"), Text("SocialCurrencyGiftCell 0/GiftText") });
+			Tap("SocialCurrencyGiftCell 1/Toggle");
+			Tap("SocialDialog/ExecuteButton");
+			Assert.Equal(13, AppUserInfo.Instance.SocialPoint);
+			Assert.Equal(new[] { "100002" }, SoomlaProfile.SentRequests.Single().to);
+			Assert.True(IsOpen("MessageSlider"));
+			Assert.Single(PlayerLoop.ActiveComponents<SocialCurrencyGiftItemView>());
+
+			AppUserInfo.Instance.SocialPoint = 50;
+			Tap("SocialDialog/ExecuteButton");
+			Assert.Equal("Quick serve", Text("MessageDialog/Message"));
+			Assert.Equal(50, AppUserInfo.Instance.SocialPoint);
 		}
 	}
 }

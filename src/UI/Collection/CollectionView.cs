@@ -25,6 +25,14 @@ namespace Belsavel.UI
 
 		public CollectionSpatialHandler SpatialHandler { get; } = new CollectionSpatialHandler();
 
+		/// <summary>
+		/// Sets up the element of the index again.
+		/// </summary>
+		public void ReloadIndex(int index)
+		{
+			ElementCallbackSubscriber.OnSetupElement(_elements[index]);
+		}
+
 		public void ReloadData()
 		{
 			var count = DataProvider.GetElementsCount();
