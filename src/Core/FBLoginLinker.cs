@@ -9,7 +9,10 @@ namespace Belsavel.Core
 	/// </summary>
 	public static class FBLoginLinker
 	{
-		public static event Action OnServerFBLoginSuccess = delegate {};
+		/// <summary>
+		/// Raised with the ids of the app requests that wait for the user.
+		/// </summary>
+		public static event Action<string[]> OnServerFBLoginSuccess = delegate {};
 
 		public static void Link(string fbuid, Action linked, Action<string> failed)
 		{
@@ -29,7 +32,7 @@ namespace Belsavel.Core
 
 			public void OnAPIRequestSuccess(IAPIRequest request, ResponseMessage response)
 			{
-				OnServerFBLoginSuccess();
+				OnServerFBLoginSuccess(new string[0]);
 				_linked();
 			}
 
