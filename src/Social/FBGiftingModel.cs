@@ -30,7 +30,7 @@ namespace Belsavel.Social
 
 		public List<IFBUserProfile> AvailableFriendsPlayingGame()
 		{
-			return Players.Select(friend => (IFBUserProfile)new FacebookUserInfo(friend.fbuid, friend.name, friend.level)).ToList();
+			return Players.Select(friend => (IFBUserProfile)new FacebookFriendProfile(friend.fbuid, friend.name, friend.level)).ToList();
 		}
 
 		/// <summary>
@@ -47,7 +47,7 @@ namespace Belsavel.Social
 			finished = (provider, contacts, payload) => {
 				stopListening();
 				success(contacts.Where(contact => IsRequestable(contact.ProfileId))
-					.Select(contact => (IFBUserProfile)new FacebookUserInfo(contact.ProfileId, contact.FirstName + " " + contact.LastName, LevelOf(contact.ProfileId)))
+					.Select(contact => (IFBUserProfile)new FacebookFriendProfile(contact.ProfileId, contact.FirstName + " " + contact.LastName, LevelOf(contact.ProfileId)))
 					.ToList());
 			};
 			failed = (provider, message, payload) => {

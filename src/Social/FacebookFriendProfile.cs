@@ -1,8 +1,11 @@
 namespace Belsavel.Social
 {
-	public class FacebookUserInfo : IFBUserProfile
+	/// <summary>
+	/// A Facebook friend of the user, with their level in the game.
+	/// </summary>
+	public class FacebookFriendProfile : IFBUserProfile
 	{
-		public FacebookUserInfo(string fbuid, string fullname, int level)
+		public FacebookFriendProfile(string fbuid, string fullname, int level)
 		{
 			Fbuid = fbuid;
 			Fullname = fullname;
