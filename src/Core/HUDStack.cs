@@ -5,7 +5,8 @@ namespace Belsavel.Core
 {
 	/// <summary>
 	/// What the HUD shows, as a stack of requests: the newest request wins, and with none the HUD
-	/// is idle. Each Push is undone by a Remove of the same state.
+	/// is idle. Each Push is undone by a Remove of the same state. While paused, as during a
+	/// tutorial that hides the HUD, changes are kept but not told.
 	/// </summary>
 	public class HUDStack : Singleton<HUDStack>
 	{
@@ -17,8 +18,9 @@ namespace Belsavel.Core
 			Neighbor
 		}
 
-		public event Action OnStackChanged = delegate {};
+		public event Action<ListenerStackActionType, int> OnStackChanged = delegate {};
 
+		private static bool _paused;
 		private readonly List<State> _states = new List<State>();
 
 		public State CurrentState
@@ -26,10 +28,34 @@ namespace Belsavel.Core
 			get { return _states.Count == 0 ? State.Idle : _states[_states.Count - 1]; }
 		}
 
+		public static void Pause()
+		{
+			_paused = true;
+		}
+
+		public static void Unpause()
+		{
+			_paused = false;
+		}
+
+		/// <summary>
+		/// Starts the stack over with the states given, the last on top.
+		/// </summary>
+		public void Initialize(State[] states)
+		{
+			_states.Clear();
+			_states.AddRange(states);
+		}
+
+		public void Reset()
+		{
+			_states.Clear();
+		}
+
 		public void Push(State state)
 		{
 			_states.Add(state);
-			OnStackChanged();
+			Tell(ListenerStackActionType.Push, _states.Count - 1);
 		}
 
 		public void Remove(State state)
@@ -38,7 +64,15 @@ namespace Belsavel.Core
 			if (index >= 0)
 			{
 				_states.RemoveAt(index);
-				OnStackChanged();
+				Tell(ListenerStackActionType.Remove, index);
+			}
+		}
+
+		private void Tell(ListenerStackActionType action, int index)
+		{
+			if (!_paused)
+			{
+				OnStackChanged(action, index);
 			}
 		}
 	}

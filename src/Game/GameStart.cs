@@ -100,6 +100,7 @@ namespace Belsavel.Game
 		{
 			GameContextController.OnGameContextUpdated -= InitializeQuestUI;
 			_questUIListeners = GetComponent<QuestUIManager>().Initialize();
+			HUDViewController.Present(new HUDViewController());
 		}
 
 		/// <summary>

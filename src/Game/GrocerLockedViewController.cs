@@ -58,7 +58,7 @@ namespace Belsavel.Game
 
 		public string LockedMessageHeader { get { return _grocer.ItemMessage.BaseItem.name; } }
 
-		public string LockedMessage { get { return string.Format(AppSharedStrings.ItemLockedMessageFormat, MinLevel); } }
+		public string LockedMessage { get { return string.Format(AppSharedStrings.ItemLockedMessageFormat, LockedMessageHeader, MinLevel); } }
 
 		public string GuideName { get { return kGuideName; } }
 

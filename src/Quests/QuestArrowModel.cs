@@ -14,7 +14,10 @@ namespace Belsavel.Quests
 		}
 
 		public QuestStatus CurrentQuestStatus { get; private set; }
-		public int CurrentQuestId { get; private set; }
+		/// <summary>
+		/// -1 for none, as the quest UI has it.
+		/// </summary>
+		public int CurrentQuestId { get; private set; } = -1;
 
 		public void OnQuestStarted(IQuest quest)
 		{
@@ -31,7 +34,7 @@ namespace Belsavel.Quests
 		public void Clear()
 		{
 			CurrentQuestStatus = QuestStatus.None;
-			CurrentQuestId = 0;
+			CurrentQuestId = -1;
 		}
 	}
 }

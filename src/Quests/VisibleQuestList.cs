@@ -44,6 +44,14 @@ namespace Belsavel.Quests
 			return false;
 		}
 
+		/// <summary>
+		/// Drops the quests that have been completed or are no longer shown.
+		/// </summary>
+		public void FilterCurrentQuestList()
+		{
+			_questList = _questList.OfType<Quest>().Where(quest => quest.IsStarted && !quest.IsCompleted && quest.IsVisible).ToList<IQuest>();
+		}
+
 		public void SortCurrentQuestList()
 		{
 			_questList = _questList.OrderByDescending(quest => quest.IsFeatured).ThenByDescending(quest => quest.IsNew).ThenBy(quest => quest.Id).ToList();

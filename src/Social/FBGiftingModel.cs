@@ -80,6 +80,14 @@ namespace Belsavel.Social
 		}
 
 		/// <summary>
+		/// The friends' requests for gifts that wait for the user.
+		/// </summary>
+		public List<GiftMessage> RequestEntries()
+		{
+			return UserGiftList.Instance.Data == null ? new List<GiftMessage>() : UserGiftList.Instance.Data.requests.ToList();
+		}
+
+		/// <summary>
 		/// Accepts the gifts, each granted, and sends one back to each sender; tells how many came.
 		/// </summary>
 		public void AcceptAndResendGifts(HashSet<string> giftIds, Action<int, int> grant, string title, string message, Action<string> failure, Action<int> received, Action limitReached)

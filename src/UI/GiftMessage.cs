@@ -32,5 +32,7 @@ namespace Belsavel.UI
 	{
 		[ProtoMember(1)]
 		public List<GiftMessage> gifts = new List<GiftMessage>();
+		[ProtoMember(2)]
+		public List<GiftMessage> requests = new List<GiftMessage>();
 	}
 }

@@ -70,7 +70,7 @@ namespace Belsavel.UI
 		{
 			if (!_item.IsUnlocked && !BoardStorageManager.Instance.HasItem(_item.ItemId))
 			{
-				MessageViewController.Present(new MessageViewController(_item.BaseItem.name, string.Format(AppSharedStrings.ItemLockedMessageFormat, _item.MinLevel)), ViewPresentation.Immediate);
+				MessageViewController.Present(new MessageViewController(_item.BaseItem.name, string.Format(AppSharedStrings.ItemLockedMessageFormat, _item.BaseItem.name, _item.MinLevel)), ViewPresentation.Immediate);
 				return;
 			}
 			_controller.OnItemTapped(_item.ItemId);

@@ -37,7 +37,8 @@ namespace Player {
 			LoadStartScene();
 			PlayerLoop.RunFrame();
 			string line;
-			while ((line = input.ReadLine()) != null) {
+			Application.QuitRequested = false;
+			while (!Application.QuitRequested && (line = input.ReadLine()) != null) {
 				var words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
 				if (words.Length == 0) {
 					continue;

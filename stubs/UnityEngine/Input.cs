@@ -37,5 +37,15 @@ namespace UnityEngine {
 		public static void OpenURL(string url) {
 			Debug.Log("OpenURL " + url);
 		}
+
+		/// <summary>
+		/// The game asks to end; the host is told.
+		/// </summary>
+		public static void Quit() {
+			Debug.Log("Application.Quit");
+			QuitRequested = true;
+		}
+
+		internal static bool QuitRequested { get; set; }
 	}
 }

@@ -77,6 +77,13 @@ namespace UnityEngine {
 		/// <summary>
 		/// With worldPositionStays false the local position and rotation are kept instead.
 		/// </summary>
+		public void SetSiblingIndex(int index) {
+			if (parent != null) {
+				parent._children.Remove(this);
+				parent._children.Insert(index, this);
+			}
+		}
+
 		public void SetParent(Transform newParent, bool worldPositionStays) {
 			if (worldPositionStays) {
 				SetParent(newParent);

@@ -37,7 +37,7 @@ namespace Game.Tests
 			Assert.True(InState("Locked"));
 			Assert.True(Find("Grocer 10/States/Locked").activeSelf);
 			Tap("Grocer 10");
-			Assert.Equal("Unlocks at level 4", Text("LockedDialog/Message"));
+			Assert.Equal("Grocer unlocks at level 4.", Text("LockedDialog/Message"));
 			Tap("LockedDialog/CloseButton");
 
 			UserInfo.Instance.Load(new UserInfoMessage { level = 4, cash = 500, favorPoints = 20 });

@@ -1,0 +1,10 @@
+namespace Belsavel.Social
+{
+	/// <summary>
+	/// The user's own Facebook state: until when the HUD offers the login bonus.
+	/// </summary>
+	public class FacebookUserInfo : Singleton<FacebookUserInfo>
+	{
+		public long FBHUDDismissTime { get; set; }
+	}
+}

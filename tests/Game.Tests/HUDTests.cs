@@ -1,0 +1,92 @@
+using Belsavel.Core;
+using Belsavel.Core.GameContext;
+using Belsavel.Currency;
+using Belsavel.Game;
+using Belsavel.UI;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// The user is at level 3 with 120 of the 125 experience of level 4 (100 reached level 3), 500
+	/// coins, 20 gems and 12 of 50 social points; the currency shops open at level 2.
+	/// </summary>
+	public class HUDTests : Scene
+	{
+		private static string Text(string path)
+		{
+			return Find(path).GetComponent<FontController>().text;
+		}
+
+		private void CloseTheStartsDialogs()
+		{
+			Tap("QuestIntroDialog/CloseButton");
+			Tap("QuestDialog/CloseButton");
+			Tap("MandatoryNoticeDialog/Button");
+			Tap("FBLoginDialog/CloseButton");
+			Tap("ValuePackDialog/CloseButton");
+			Tap("DynamicItemNoticeDialog/Button");
+		}
+
+		[Fact]
+		public void TheHUDShowsThePlayersValuesAndEachChangeOnScreen()
+		{
+			StartGame();
+			RunFrames(1);
+			Assert.Equal(new[] { "500", "20", "3", "80%", "12/50" }, new[] { Text("HUDRootView/Cash"), Text("HUDRootView/Gems"), Text("HUDRootView/Level"), Text("Level/Experience"), Text("HUDRootView/SocialPoints") });
+			CurrencyManager.Instance.AddCurrency(15, CurrencyManager.CurrencyType.CASH);
+			CurrencyManager.Instance.SpendCurrency(5, CurrencyManager.CurrencyType.FAVORPOINTS);
+			UserInfo.Instance.AddExperience(10);
+			AppUserInfo.Instance.SocialPoint = 14;
+			Assert.Equal(new[] { "515", "15", "4", "14/50" }, new[] { Text("HUDRootView/Cash"), Text("HUDRootView/Gems"), Text("HUDRootView/Level"), Text("HUDRootView/SocialPoints") });
+
+			HUDViewController.Hide();
+			Assert.False(IsOpen("HUDRootView"));
+			HUDViewController.Unhide();
+			Assert.True(IsOpen("HUDRootView"));
+		}
+
+		[Fact]
+		public void TheHUDsButtonsOpenTheirScreensAndTheBackKeyAsksToQuit()
+		{
+			StartGame();
+			RunFrames(1);
+			CloseTheStartsDialogs();
+			Tap("Buttons/QuestButton");
+			Assert.True(IsOpen("QuestDialog"));
+			Tap("QuestDialog/CloseButton");
+			Tap("Buttons/SocialButton");
+			Assert.True(IsOpen("FBLoginDialog"));
+			Tap("FBLoginDialog/CloseButton");
+			Tap("Buttons/SettingsButton");
+			Tap("SettingsDialog/HelpButton");
+			Tap("MessageDialog/ContinueButton");
+			Assert.Contains("OpenURL", Log.ToString());
+			Tap("SettingsDialog/CloseButton");
+			Tap("Buttons/NeighborsButton");
+			Assert.True(IsOpen("SocialComingSoonDialog"));
+			Tap("SocialComingSoonDialog/CloseButton");
+			Tap("Buttons/ValuePackButton");
+			Assert.True(IsOpen("ValuePackDialog"));
+			Tap("ValuePackDialog/CloseButton");
+
+			UserInfo.Instance.Load(new UserInfoMessage { level = 1, cash = 500 });
+			Tap("HUDRootView/Cash");
+			Assert.Equal("Coin Store unlocks at level 2.", Text("MessageDialog/Message"));
+			Tap("MessageDialog/ContinueButton");
+
+			Tap("Buttons/ShopButton");
+			Assert.True(IsOpen("ShopSlider"));
+			Assert.False(Find("HUDRootView/Buttons").GetComponent<CanvasGroup>().interactable);
+			Tap("ShopSlider/CloseButton");
+			Assert.True(Find("HUDRootView/Buttons").GetComponent<CanvasGroup>().interactable);
+
+			Input.PressKey(KeyCode.Escape);
+			RunFrames(1);
+			Assert.Equal("Leave the bakery?", Text("MessageDialog/Title"));
+			Tap("MessageDialog/ContinueButton");
+			Assert.Contains("Application.Quit", Log.ToString());
+		}
+	}
+}
