@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace Belsavel.UI
@@ -7,8 +8,8 @@ namespace Belsavel.UI
 	/// <summary>
 	/// Decides when each view shows. A view is pushed as the action that shows it; once shown, it
 	/// counts as showing until its controller removes the action, which it does when the view is
-	/// dismissed. Background views show one at a time, in the order they came, while nothing else
-	/// shows.
+	/// dismissed. Background views show one at a time while nothing else shows: first by their
+	/// priority (ViewTypePriority), then in the order they came.
 	/// </summary>
 	public class ViewPresentationManager : Singleton<ViewPresentationManager>
 	{
@@ -81,7 +82,16 @@ namespace Belsavel.UI
 		{
 			var due = _waiting.FindAll(entry => entry.showTime <= Time.time);
 			return due.Find(entry => entry.type == ViewPresentation.Immediate)
-				?? (_showing.Count == 0 ? due.Find(entry => entry.type == ViewPresentation.Background) : null);
+				?? (_showing.Count == 0 ? due.Where(entry => entry.type == ViewPresentation.Background).OrderBy(Priority).FirstOrDefault() : null);
+		}
+
+		/// <summary>
+		/// A Background view waits behind those of higher priority, by its controller's type.
+		/// </summary>
+		private static int Priority(Entry entry)
+		{
+			var controller = entry.action.show.Target;
+			return controller == null ? int.MaxValue : ViewTypePriority.GetPriority(controller.GetType());
 		}
 	}
 }

@@ -218,7 +218,6 @@ namespace Game.Tests
 			Tap("QuestIntroDialog/CloseButton");
 			Tap("QuestDialog/CloseButton");
 			Tap("MandatoryNoticeDialog/Button");
-			Tap("FBLoginDialog/CloseButton");
 			Tap("ValuePackDialog/CloseButton");
 			Tap("DynamicItemNoticeDialog/Button");
 			Assert.Equal(new[] { "4", "Grocer" }, new[] { Text("LevelUpDialog/Level"), Text("LevelUpDialog/Unlocked") });

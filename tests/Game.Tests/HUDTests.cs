@@ -24,9 +24,9 @@ namespace Game.Tests
 			Tap("QuestIntroDialog/CloseButton");
 			Tap("QuestDialog/CloseButton");
 			Tap("MandatoryNoticeDialog/Button");
-			Tap("FBLoginDialog/CloseButton");
 			Tap("ValuePackDialog/CloseButton");
 			Tap("DynamicItemNoticeDialog/Button");
+			Tap("FBLoginDialog/CloseButton");
 		}
 
 		[Fact]

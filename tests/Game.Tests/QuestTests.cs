@@ -41,12 +41,12 @@ namespace Game.Tests
 			Assert.Contains(Server.ChangeEvents, e => e is QuestCompleteChangeEventMessage complete && complete.questId == 1);
 			Assert.Contains(VisibleQuestList.Instance.QuestList, quest => quest.Id == 2);
 			Tap("MandatoryNoticeDialog/Button");
-			Tap("FBLoginDialog/CloseButton");
 			Tap("ValuePackDialog/CloseButton");
 			Tap("DynamicItemNoticeDialog/Button");
 			Assert.Equal("Grand Opening", Text("QuestCompleteDialog/Title"));
 			Assert.Equal("2 Brick", Text("QuestCompleteDialog/Message"));
 			Tap("QuestCompleteDialog/CloseButton");
+			Assert.True(IsOpen("FBLoginDialog"));
 			Assert.False(IsOpen("QuestIntroDialog"));
 		}
 

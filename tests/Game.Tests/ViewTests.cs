@@ -27,13 +27,13 @@ namespace Game.Tests
 
 			Tap("MandatoryNoticeDialog/Button");
 			Assert.False(IsOpen("MandatoryNoticeDialog"));
-			Assert.Equal("Log in to get 10 gems!", Find("FBLoginDialog/Reward/Info").GetComponent<FontController>().text);
-			Tap("FBLoginDialog/CloseButton");
 			Assert.Equal("50%", Find("ValuePackDialog/Discount").GetComponent<FontController>().text);
 			Tap("ValuePackDialog/CloseButton");
 			Assert.Equal("Great!", Find("DynamicItemNoticeDialog/Button/Label").GetComponent<FontController>().text);
 			Tap("DynamicItemNoticeDialog/Button");
 			Assert.False(IsOpen("DynamicItemNoticeDialog"));
+			Assert.Equal("Log in to get 10 gems!", Find("FBLoginDialog/Reward/Info").GetComponent<FontController>().text);
+			Tap("FBLoginDialog/CloseButton");
 		}
 
 		/// <summary>
