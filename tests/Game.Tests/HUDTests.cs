@@ -10,7 +10,8 @@ namespace Game.Tests
 {
 	/// <summary>
 	/// The user is at level 3 with 120 of the 125 experience of level 4 (100 reached level 3), 500
-	/// coins, 20 gems and 12 of 50 social points; the currency shops open at level 2.
+	/// coins, 20 gems and 12 of 50 social points; the currency shops open at level 2. The Winter Fair
+	/// quest is featured for a limited time.
 	/// </summary>
 	public class HUDTests : Scene
 	{
@@ -53,7 +54,13 @@ namespace Game.Tests
 			StartGame();
 			RunFrames(1);
 			CloseTheStartsDialogs();
+			Assert.False(IsOpen("Arrow"));
+			Belsavel.CellBoard.BoardManager.Instance.AddCell(new AppCellInfoMessage { baseCell = new Belsavel.CellBoard.CellMessage { cellId = 30, itemId = 4002001, x = 5, y = 4 } });
+			Assert.True(IsOpen("Arrow"));
 			Tap("Buttons/QuestButton");
+			Assert.True(IsOpen("QuestDialog"));
+			Tap("QuestDialog/CloseButton");
+			Tap("Buttons/FeaturedButton");
 			Assert.True(IsOpen("QuestDialog"));
 			Tap("QuestDialog/CloseButton");
 			Tap("Buttons/SocialButton");
