@@ -80,6 +80,16 @@ namespace Belsavel.Social
 		}
 
 		/// <summary>
+		/// Sends each requesting friend the gift they asked for; their requests are done with.
+		/// </summary>
+		public void SendGifts(List<GiftMessage> requests, string title, string message)
+		{
+			SoomlaProfile.SendRequest(Provider.FACEBOOK, requests.Select(request => request.senderFbuid).Distinct().ToList(), title, message);
+			UserGiftList.Instance.Data.requests.RemoveAll(requests.Contains);
+			SocialChanged();
+		}
+
+		/// <summary>
 		/// The friends' requests for gifts that wait for the user.
 		/// </summary>
 		public List<GiftMessage> RequestEntries()

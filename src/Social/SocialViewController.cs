@@ -5,14 +5,15 @@ using UnityEngine;
 namespace Belsavel.Social
 {
 	/// <summary>
-	/// The social screen: the gifts friends sent, all selected at first, accepted with its button;
-	/// it closes when the button's rows are done with.
+	/// The social screen: what waits first, all selected at first — the gifts friends sent, to
+	/// accept; else their requests, to send them gifts; else the friends who play, to ask for
+	/// social points. Its button acts on the selected rows; it closes when the list says so.
 	/// </summary>
 	public class SocialViewController : ISocialViewDataSource, IViewEventSubscriber, IViewDismissSubscriber
 	{
 		private const string kPrefabName = "SocialDialog";
 
-		private SocialGiftsCollectionDataSource _gifts = new SocialGiftsCollectionDataSource();
+		private ISocialCollectionDataSource _list = WaitingList();
 		private SocialItemCollectionViewController _collectionViewController;
 		private Dialog _dialog;
 
@@ -33,15 +34,26 @@ namespace Belsavel.Social
 			});
 		}
 
+		private static ISocialCollectionDataSource WaitingList()
+		{
+			var gifts = new SocialGiftsCollectionDataSource();
+			if (gifts.GetElementsCount() > 0)
+			{
+				return gifts;
+			}
+			var requests = new SocialRequestsCollectionDataSource();
+			return requests.GetElementsCount() > 0 ? (ISocialCollectionDataSource)requests : new SocialFriendsCollectionDataSource();
+		}
+
 		public string ExecuteButtonText
 		{
-			get { return _gifts.ExecuteButtonText; }
+			get { return _list.ExecuteButtonText; }
 		}
 
 		public void PresentCollectionViewController(SocialItemCollectionView collectionView)
 		{
 			_collectionViewController = new SocialItemCollectionViewController(collectionView, this);
-			_collectionViewController.UpdateCollectionDelegate(_gifts);
+			_collectionViewController.UpdateCollectionDelegate(_list);
 			SocialItemCollectionViewController.Present(_collectionViewController);
 		}
 
@@ -74,7 +86,8 @@ namespace Belsavel.Social
 			}
 			else if (flow == SocialViewFlow.SocialViewContinue)
 			{
-				_gifts = new SocialGiftsCollectionDataSource();
+				_list = WaitingList();
+				_dialog.GetComponent<SocialView>().Configure(this);
 				PresentCollectionViewController(_dialog.GetComponent<SocialView>().GetComponentInChildren<SocialItemCollectionView>());
 			}
 		}

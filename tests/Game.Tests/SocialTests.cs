@@ -127,5 +127,22 @@ namespace Game.Tests
 			Assert.Equal("Quick serve", Text("MessageDialog/Message"));
 			Assert.Equal(50, AppUserInfo.Instance.SocialPoint);
 		}
+
+		[Fact]
+		public void WithTheGiftsTakenTheScreenSendsTheRequestedGiftsThenAsksTheFriendsWhoPlay()
+		{
+			StartGame();
+			SocialViewController.Present(new SocialViewController(), ViewPresentation.Immediate);
+			RunFrames(1);
+			Tap("SocialDialog/ExecuteButton");
+			Assert.Equal(new[] { "Requests", "Kim Fields" }, new[] { Text("SocialDialog/ExecuteButton/Label"), Text("SocialCurrencyRequestCell 0/Name") });
+			Tap("SocialDialog/ExecuteButton");
+			Assert.Equal(new[] { "Friends", "Alex Miller", "Robin Cook" }, new[] { Text("SocialDialog/ExecuteButton/Label"), Text("SocialFriendCell 0/Name"), Text("SocialFriendCell 1/Name") });
+			Tap("SocialDialog/ExecuteButton");
+			RunFrames(1);
+			Assert.False(IsOpen("SocialDialog"));
+			Assert.Equal(new[] { "100004" }, SoomlaProfile.SentRequests[1].to);
+			Assert.Equal(new[] { "100002", "100003" }, SoomlaProfile.SentRequests[2].to.OrderBy(id => id));
+		}
 	}
 }
