@@ -21,7 +21,7 @@ namespace Game.Tests
 			Assert.Equal(3, UserInfo.Instance.Level);
 			Assert.Equal(20, AppConstants.Instance.EatingTimeSchedule.GetCurrentValue(UserInfo.Instance.Level));
 			Assert.Equal(15, AppConstants.Instance.EatingTimeSchedule.GetCurrentValue(7));
-			Assert.Equal(50, AppConstants.Instance.FacebookMaximumRequests);
+			Assert.Equal(2, AppConstants.Instance.FacebookMaximumRequests);
 			Assert.Equal(4, DisplayNotices.Instance.Notices.OfType<INoticeMessage>().Count());
 		}
 

@@ -81,32 +81,37 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void FoundFriendsAreAskedAndNotAgainUntilTheTimeOut()
+		public void FriendsAreFoundSelectedUpToTheCapAskedAndNotAgainUntilTheTimeOut()
 		{
 			StartGame();
 			LogIn();
 			Tap("FBLoginRewardDialog/CloseButton");
-			NeighborAddFriendsViewController.Present(new NeighborAddFriendsViewController(false), ViewPresentation.Immediate);
+			var addFriends = new NeighborAddFriendsViewController(false);
+			NeighborAddFriendsViewController.Present(addFriends, ViewPresentation.Immediate);
 			RunFrames(30);
 			Assert.Equal("Invite friends", Text("NeighborAddDialog/Header"));
-			Assert.Equal(3, PlayerLoop.ActiveComponents<NeighborAddFacebookFriendItemView>().Count);
+			Assert.Equal(new[] { "Alex Miller", "Robin Cook" }, new[] { Text("NeighborAddFacebookFriendCell 0/Name"), Text("NeighborAddFacebookFriendCell 1/Name") });
+			Assert.False(addFriends.AddSelectedFriend("100004"));
+			Assert.Equal("You selected too many friends.", Text("MessageDialog/Message"));
+			Tap("MessageDialog/ContinueButton");
 
 			Find("NeighborAddDialog/Search").GetComponent<UnityEngine.UI.InputField>().text = "rob";
 			RunFrames(1);
-			Assert.Equal("Robin Cook", Text("NeighborAddFacebookFriendCell 0/Name"));
+			Assert.Single(PlayerLoop.ActiveComponents<NeighborAddFacebookFriendItemView>());
 			Find("NeighborAddDialog/Search").GetComponent<UnityEngine.UI.InputField>().text = "";
 			RunFrames(1);
-			Tap("NeighborAddFacebookFriendCell 1/Toggle");
+			Tap("NeighborAddDialog/SelectAll");
+			Tap("NeighborAddFacebookFriendCell 0/Toggle");
 			Tap("NeighborAddDialog/ActionButton");
-			Assert.Equal(new[] { "100002", "100004" }, SoomlaProfile.SentRequests.Single().to.OrderBy(id => id));
+			Assert.Equal(new[] { "100002" }, SoomlaProfile.SentRequests.Single().to);
 			Tap("NeighborAddDialog/CloseButton");
 
 			NeighborAddFriendsViewController.Present(new NeighborAddFriendsViewController(false), ViewPresentation.Immediate);
 			RunFrames(30);
-			Assert.Equal("Robin Cook", Text("NeighborAddFacebookFriendCell 0/Name"));
-			Assert.Single(PlayerLoop.ActiveComponents<NeighborAddFacebookFriendItemView>());
+			Assert.Equal(new[] { "Kim Fields", "Robin Cook" }, new[] { Text("NeighborAddFacebookFriendCell 0/Name"), Text("NeighborAddFacebookFriendCell 1/Name") }.OrderBy(name => name));
 			Tap("NeighborAddDialog/CloseButton");
 		}
+
 
 		[Fact]
 		public void AcceptedGiftsGiveSocialPointsUpToTheCapAndGoBackToTheirSenders()
