@@ -47,6 +47,14 @@ namespace Belsavel.Game
 
 		public CraftMessage BaseCraft { get { return baseCraft; } }
 
+		/// <summary>
+		/// A copy whose selection can change apart from the craft list's message.
+		/// </summary>
+		public AppCraftMessage Clone()
+		{
+			return (AppCraftMessage)MemberwiseClone();
+		}
+
 		public int ProductItemId { get { return baseCraft.product.itemId; } }
 
 		/// <summary>

@@ -67,6 +67,7 @@ namespace Belsavel.Game
 				gameObject.AddComponent<OrderTicketList>(),
 				gameObject.AddComponent<QuestManager>(),
 				gameObject.AddComponent<SharedBoard>(),
+				gameObject.AddComponent<Belsavel.Tutorials.TutorialManager>(),
 				gameObject.AddComponent<UserGrocerItemDictionary>(),
 				gameObject.AddComponent<ValuePack>(),
 				gameObject.AddComponent<AppCategorySlotList>(),

@@ -43,6 +43,10 @@ namespace Game.Tests
 			SetStatic(typeof(Belsavel.Actions.GameActionZoomToPosition), "_zoomedOutPosition", null);
 			SetStatic(typeof(Belsavel.Game.OrderBoard.OrderBoardManager).GetNestedType("OrderBoardApiRequestObserver", System.Reflection.BindingFlags.NonPublic), "_lastRequest", 0L);
 			SetStatic(typeof(Belsavel.CameraTools.CameraController), "_layerMask", (LayerMask)~0);
+			// What a tutorial that an earlier test left running holds back.
+			SetStatic(typeof(NPCSpawnPoint), "_spawningStopped", false);
+			FastSimulationManager.disabled = false;
+			HUDViewController.Unhide();
 			// The game modes' listeners, the messages' listeners and what was seen in the shop.
 			foreach (var mode in typeof(Belsavel.GameModes.GameMode).Assembly.GetTypes().Where(type => type.BaseType != null && type.BaseType.IsGenericType && type.BaseType.GetGenericTypeDefinition() == typeof(Belsavel.GameModes.GameMode<>)))
 			{
