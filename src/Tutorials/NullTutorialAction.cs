@@ -3,27 +3,13 @@ namespace Belsavel.Tutorials
 	/// <summary>
 	/// An action that does nothing and is done at once.
 	/// </summary>
-	public class NullTutorialAction : ITutorialAction
+	public class NullTutorialAction : TutorialAction
 	{
-		public void OnActionStarted()
+		public override void OnActionStarted()
 		{
 		}
 
-		public void OnActionEnded()
-		{
-		}
-
-		public bool IsExitConditionMet()
-		{
-			return true;
-		}
-
-		public bool IsFinishedLoading()
-		{
-			return true;
-		}
-
-		public void LoadFromMessage(TutorialActionMessage message)
+		public override void OnActionEnded()
 		{
 		}
 	}
