@@ -6,7 +6,8 @@ namespace Belsavel.Game
 {
 	/// <summary>
 	/// The HUD: the player's values, the badges and timers, the quest arrow and the buttons that
-	/// open the other screens. Away from its idle state its buttons fade and stop taking taps.
+	/// open the other screens. Away from its idle state its buttons fade and stop taking taps;
+	/// hidden, none of it takes taps.
 	/// </summary>
 	public class HUDView : MonoBehaviour
 	{
@@ -42,8 +43,11 @@ namespace Belsavel.Game
 		private FontController _valuePackTimer;
 		[SerializeField]
 		private GameObject[] _idleViews = new GameObject[0];
+		[SerializeField]
+		private CanvasGroup _group;
 
 		private HUDViewController _controller;
+		private bool _hidden;
 
 		/// <summary>
 		/// Where bought gems fly to.
@@ -82,6 +86,12 @@ namespace Belsavel.Game
 		{
 			_questArrow.SetActive(_controller.ShouldShowQuestArrow());
 			_controller.UpdateHUDViewManager(_idleViews);
+			bool hidden = _controller.CurrentState == HUDStack.State.Hidden.ToString();
+			if (hidden != _hidden)
+			{
+				_hidden = hidden;
+				_group.interactable = !hidden;
+			}
 		}
 
 		public void OnShopPressed()

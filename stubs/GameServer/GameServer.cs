@@ -1,6 +1,7 @@
 // Stand-in for the game's server: answers the game's API requests over HTTP from the content files, and records and prints the change events it receives.
 // It keeps the user's order ticket queue for the run: a change event that names a ticket takes it from the queue, and a
-// refill request adds a new round of the content's tickets, each id followed by the round's number.
+// refill request adds a new round of the content's tickets, each id followed by the round's number. Its clock is the
+// host's: the wall clock at its start, advanced by the seconds that the host's clock has run since.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -22,16 +23,20 @@ namespace GameServer {
 		readonly HttpListener _listener = new HttpListener();
 		readonly Content _content;
 		readonly TextWriter _log;
+		readonly Func<float> _clock;
+		readonly long _startTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 		readonly List<ProtobufMessage> _changeEvents = new List<ProtobufMessage>();
 		OrderTicketListMessage _tickets;
 		int _ticketRounds;
 
 		/// <summary>
-		/// Listens at the url, such as http://127.0.0.1:8131/, and serves the content of the folder.
+		/// Listens at the url, such as http://127.0.0.1:8131/, and serves the content of the folder; the clock gives the
+		/// host's seconds since its start.
 		/// </summary>
-		public Server(string url, string contentDirectory, TextWriter log) {
+		public Server(string url, string contentDirectory, TextWriter log, Func<float> clock) {
 			_content = new Content(contentDirectory);
 			_log = log;
+			_clock = clock;
 			_listener.Prefixes.Add(url);
 			_listener.Start();
 			new Thread(Listen) { IsBackground = true }.Start();
@@ -68,7 +73,7 @@ namespace GameServer {
 					response.errorMessage = e.Message;
 					_log.WriteLine("server: " + e.Message);
 				}
-				response.serverTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+				response.serverTime = _startTime + (long)_clock();
 				byte[] body = response.Serialize();
 				context.Response.ContentType = "application/octet-stream";
 				context.Response.OutputStream.Write(body, 0, body.Length);

@@ -23,7 +23,7 @@ namespace Player {
 		/// Starts the server stand-in at the address of the game's settings, then plays.
 		/// </summary>
 		public static int Run(TextReader input, TextWriter output) {
-			using (new GameServer.Server(AppConfig.Instance.serverUrl, Path.Combine(Resources.Root, "Content"), output)) {
+			using (new GameServer.Server(AppConfig.Instance.serverUrl, Path.Combine(Resources.Root, "Content"), output, () => Time.realtimeSinceStartup)) {
 				return Play(input, output);
 			}
 		}

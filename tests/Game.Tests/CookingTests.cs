@@ -82,6 +82,19 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ADishIsReadyOnTimeThoughTheServerAnswersWhileItCooks()
+		{
+			StartGame();
+			Assert.True(Find("Stove 2").GetComponent<CookingCellBehaviour>().StartCraft(107));
+			RunFrames(30 * 20);
+			// Its change event is answered with the server's time.
+			Assert.True(Find("Oven 1").GetComponent<CookingCellBehaviour>().StartCraft(101));
+			RunFrames(30 * 26);
+
+			Assert.True(InState("Stove 2", "ReadyToHarvest"));
+		}
+
+		[Fact]
 		public void ASelectedCookingApplianceOffersToFinishForGemsOrSocialPoints()
 		{
 			StartGame();

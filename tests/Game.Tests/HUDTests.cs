@@ -49,6 +49,25 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheHUDHiddenBehindADialogTakesNoTaps()
+		{
+			StartGame();
+			RunFrames(1);
+			Tap("QuestIntroDialog/CloseButton");
+			Tap("QuestDialog/CloseButton");
+			Tap("MandatoryNoticeDialog/Button");
+			Tap("ValuePackDialog/CloseButton");
+			Tap("DynamicItemNoticeDialog/Button");
+
+			Tap("Buttons/QuestButton");
+			Tap("HUDRootView/Gems");
+			Assert.False(IsOpen("QuestDialog") || IsOpen("CurrencyShopDialog"));
+			Tap("FBLoginDialog/CloseButton");
+			Tap("HUDRootView/Gems");
+			Assert.True(IsOpen("CurrencyShopDialog"));
+		}
+
+		[Fact]
 		public void TheHUDsButtonsOpenTheirScreensAndTheBackKeyAsksToQuit()
 		{
 			StartGame();
@@ -69,7 +88,7 @@ namespace Game.Tests
 			Tap("Buttons/SettingsButton");
 			Tap("SettingsDialog/HelpButton");
 			Tap("MessageDialog/ContinueButton");
-			Assert.Contains("OpenURL", Log.ToString());
+			Assert.Contains("OpenURL http://www.studio.example/help", Log.ToString());
 			Tap("SettingsDialog/CloseButton");
 			Tap("Buttons/NeighborsButton");
 			Assert.True(IsOpen("SocialComingSoonDialog"));

@@ -68,7 +68,7 @@ namespace Game.Tests
 
 		protected void StartGame()
 		{
-			Server = new GameServer.Server(AppConfig.Instance.serverUrl, Path.Combine(Resources.Root, "Content"), TextWriter.Null);
+			Server = new GameServer.Server(AppConfig.Instance.serverUrl, Path.Combine(Resources.Root, "Content"), TextWriter.Null, () => Time.realtimeSinceStartup);
 			new GameObject("Game").AddComponent<GameStart>();
 			// The login's answer comes at the next frame.
 			RunFrames(1);

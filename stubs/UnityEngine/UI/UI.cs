@@ -12,6 +12,19 @@ namespace UnityEngine.UI {
 
 	public class Selectable : UIBehaviour {
 		public bool interactable { get; set; } = true;
+
+		/// <summary>
+		/// False too under a CanvasGroup that is not interactable, as in Unity.
+		/// </summary>
+		public bool IsInteractable() {
+			for (var current = transform; current != null; current = current.parent) {
+				var group = current.gameObject.GetComponent<CanvasGroup>();
+				if (group != null && !group.interactable) {
+					return false;
+				}
+			}
+			return interactable;
+		}
 	}
 
 	/// <summary>
@@ -35,7 +48,7 @@ namespace UnityEngine.UI {
 		public UnityEvent onClick { get; set; } = new UnityEvent();
 
 		public void OnPointerClick(PointerEventData eventData) {
-			if (interactable) {
+			if (IsInteractable()) {
 				onClick.Invoke();
 			}
 		}
@@ -60,7 +73,7 @@ namespace UnityEngine.UI {
 		}
 
 		public void OnPointerClick(PointerEventData eventData) {
-			if (interactable) {
+			if (IsInteractable()) {
 				isOn = !isOn;
 			}
 		}
