@@ -28,9 +28,21 @@ namespace Belsavel.Crafting
 			_nameLabel.text = controller.CraftName;
 			_timeLabel.SetupCountdown(controller.CraftTimeRemaining, null, null, null);
 			_timeLabel.RestartCountdown();
-			_speedUpCostLabel.text = controller.SpeedUpCost.ToString();
-			_socialSpeedUpCostLabel.text = controller.SocialSpeedUpCost.ToString();
-			_socialSpeedUpButton.interactable = controller.CanAffordSocialSpeedUp;
+			Update();
+		}
+
+		/// <summary>
+		/// The speed-up costs follow the time left, as the countdown does.
+		/// </summary>
+		private void Update()
+		{
+			if (_controller == null)
+			{
+				return;
+			}
+			_speedUpCostLabel.text = _controller.SpeedUpCost.ToString();
+			_socialSpeedUpCostLabel.text = _controller.SocialSpeedUpCost.ToString();
+			_socialSpeedUpButton.interactable = _controller.CanAffordSocialSpeedUp;
 		}
 
 		public void OnSpeedUpPressed()

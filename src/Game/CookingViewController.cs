@@ -300,8 +300,8 @@ namespace Belsavel.Game
 		}
 
 		/// <summary>
-		/// Buys the missing ingredients with gems and cooks at once; without the gems, the gem offer
-		/// shows what is missing.
+		/// Buys the missing ingredients with gems and cooks at once, or learns a recipe not yet known
+		/// as LearnTapped does; without the gems, the gem offer shows what is missing.
 		/// </summary>
 		public void PurchasePartsForCraft()
 		{
@@ -317,7 +317,14 @@ namespace Belsavel.Game
 			{
 				BoardStorageManager.Instance.StoreBoardItem(part.itemId, part.quantity - BoardStorageManager.Instance.GetNumberInStorage(part.itemId), false);
 			}
-			PerformCraft();
+			if (IsKnownRecipe())
+			{
+				PerformCraft();
+			}
+			else
+			{
+				LearnTapped();
+			}
 		}
 
 		/// <summary>
@@ -351,8 +358,15 @@ namespace Belsavel.Game
 				MessageViewController.Present(new MessageViewController(AppSharedStrings.FailMessageTitle, AppSharedStrings.FailMessageBodySourceNotFoundForIngredients), ViewPresentation.Immediate);
 				return;
 			}
+			// The appliance is centred once the camera has glided back from the dialog's zoom.
+			Action centerOnAppliance = null;
+			centerOnAppliance = () =>
+			{
+				GameActionZoomToPosition.CameraUndoZoomedToPositionFinished -= centerOnAppliance;
+				new GameActionCenterAndHighlightAssociatedAppliance(ingredient.ItemId, kHighlightSeconds).Execute();
+			};
+			GameActionZoomToPosition.CameraUndoZoomedToPositionFinished += centerOnAppliance;
 			Dismiss();
-			new GameActionCenterAndHighlightAssociatedAppliance(ingredient.ItemId, kHighlightSeconds).Execute();
 		}
 
 		#endregion

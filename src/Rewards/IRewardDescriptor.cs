@@ -9,6 +9,11 @@ namespace Belsavel.Rewards
 
 		int Experience { get; }
 
+		/// <summary>
+		/// Gems.
+		/// </summary>
+		int FavorPoints { get; }
+
 		int ItemId { get; }
 
 		int ItemQuantity { get; }
@@ -17,5 +22,10 @@ namespace Belsavel.Rewards
 		/// False where the item is already stored and the reward only shows it.
 		/// </summary>
 		bool ApplyItemReward { get; }
+
+		/// <summary>
+		/// The discovery craft whose recipe the reward teaches; 0 for none.
+		/// </summary>
+		int UnlockCraftId { get; }
 	}
 }

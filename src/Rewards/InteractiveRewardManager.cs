@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Belsavel.Audio;
+using Belsavel.Core;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
@@ -49,6 +50,7 @@ namespace Belsavel.Rewards
 			{
 				var pickup = Instantiate(Resources.Load<GameObject>(kPrefabName), transform);
 				pickup.name = kPrefabName + " " + rewards[i].DisplayText();
+				pickup.GetComponent<UnityEngine.UI.Image>().AsyncLoadSprite(rewards[i].DisplaySpriteName());
 				pickup.transform.position = PositionFinder == null ? position : PositionFinder.PositionForReward(rewards[i], new Rect(position.x, position.z, kSpreadSize, kSpreadSize));
 				var reward = pickup.GetComponent<InteractiveReward>();
 				reward.Reward = rewards[i];

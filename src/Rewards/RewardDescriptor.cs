@@ -19,11 +19,17 @@ namespace Belsavel.Rewards
 		public int itemId;
 		[ProtoMember(4)]
 		public int itemQuantity;
+		[ProtoMember(5)]
+		public int favorPoints;
+		[ProtoMember(6)]
+		public int unlockCraftId;
 
 		public int Cash { get { return cash; } set { cash = value; } }
 		public int Experience { get { return experience; } set { experience = value; } }
 		public int ItemId { get { return itemId; } set { itemId = value; } }
 		public int ItemQuantity { get { return itemQuantity; } set { itemQuantity = value; } }
 		public bool ApplyItemReward { get; set; } = true;
+		public int FavorPoints { get { return favorPoints; } }
+		public int UnlockCraftId { get { return unlockCraftId; } }
 	}
 }

@@ -4,7 +4,8 @@ namespace Belsavel.Rewards
 {
 	/// <summary>
 	/// The reward factory that the game uses: the one set at start, or else the default, which
-	/// makes a cash, an experience and an item reward from what the descriptor gives.
+	/// makes a cash, an experience, a gem, an item and an unlock-craft reward from what the
+	/// descriptor gives.
 	/// </summary>
 	public static class RewardFactoryManager
 	{
@@ -21,9 +22,17 @@ namespace Belsavel.Rewards
 				{
 					rewards.Add(new ExperienceReward(descriptor.Experience));
 				}
+				if (descriptor.FavorPoints > 0)
+				{
+					rewards.Add(new FavorPointsReward(descriptor.FavorPoints));
+				}
 				if (descriptor.ItemId != 0 && descriptor.ItemQuantity > 0)
 				{
 					rewards.Add(new ItemReward(descriptor.ItemId, descriptor.ItemQuantity, descriptor.ApplyItemReward));
+				}
+				if (descriptor.UnlockCraftId != 0)
+				{
+					rewards.Add(new UnlockCraftReward(descriptor.UnlockCraftId));
 				}
 				return rewards;
 			}

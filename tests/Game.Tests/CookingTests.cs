@@ -107,19 +107,21 @@ namespace Game.Tests
 			Assert.Matches("^(2:00|1:59)$", Text("CraftingProgressView/Time"));
 			Assert.Equal("3", Text("CraftingProgressView/SpeedUpButton/Cost"));
 			Assert.Equal("6", Text("CraftingProgressView/SocialSpeedUpButton/Cost"));
+			RunFrames(30 * 60);
+			Assert.Equal("2", Text("CraftingProgressView/SpeedUpButton/Cost"));
 			Tap("CraftingProgressView/SpeedUpButton");
 			RunFrames(1);
 
 			Assert.Equal(3, Server.ChangeEvents.OfType<CellChangeEvent>().Count());
-			Assert.Equal(17, UserInfo.Instance.FavorAmount);
+			Assert.Equal(18, UserInfo.Instance.FavorAmount);
 			Assert.True(InState("Oven 1", "ReadyToHarvest"));
 			Assert.False(IsOpen("CraftingProgressView"));
 
 			Tap("Stove 2");
-			Assert.Equal("4", Text("CraftingProgressView/SocialSpeedUpButton/Cost"));
+			Assert.Equal("2", Text("CraftingProgressView/SocialSpeedUpButton/Cost"));
 			Tap("CraftingProgressView/SocialSpeedUpButton");
 			RunFrames(1);
-			Assert.Equal(8, AppUserInfo.Instance.SocialPoint);
+			Assert.Equal(10, AppUserInfo.Instance.SocialPoint);
 			Assert.True(InState("Stove 2", "ReadyToHarvest"));
 		}
 
@@ -165,6 +167,22 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ASelectedRecipeThatExpiresIsPutOffAndCannotBeCooked()
+		{
+			OpenCookingDialog("Oven 1");
+			Tap("CookingDialog/CloseButton");
+			AppCraftList.Instance.GetCrafts().Find(craft => craft.BaseCraft.craftId == 102).expirationTime = TimeUtils.Now + 25;
+			Tap("Oven 1");
+			Tap("CookingRow 1");
+			Assert.True(IsOpen("CookButton"));
+			RunFrames(30 * 30);
+
+			Assert.True(IsOpen("Expired"));
+			Assert.False(Find("CookingRow 1").GetComponent<UnityEngine.UI.Toggle>().isOn);
+			Assert.False(IsOpen("CookButton"));
+		}
+
+		[Fact]
 		public void MissingIngredientsAreBoughtWithGemsAndAnUnknownRecipeIsLearnedForCoins()
 		{
 			OpenCookingDialog("Oven 1");
@@ -184,6 +202,34 @@ namespace Game.Tests
 			CookingViewController.Present(cookies, ViewPresentation.Immediate);
 			Tap("CookingDialog/Recipe/Need/InstantCookButton");
 			Assert.Equal("You need 1 more gems.", Text("NotEnoughCurrencyDialog/Message"));
+		}
+
+		[Fact]
+		public void AnUnknownRecipeCookedAtOnceBuysItsIngredientsThenIsLearnedForCoins()
+		{
+			OpenCookingDialog("Oven 1");
+			BoardStorageManager.Instance.UnstoreItem(1001002, 3);
+			Tap("CookingRow 2");
+			Tap("CookingDialog/Recipe/Need/InstantCookButton");
+			RunFrames(2);
+
+			Assert.Equal(450, UserInfo.Instance.Cash);
+			Assert.Equal(19, UserInfo.Instance.FavorAmount);
+			Assert.True(DiscoveryManager.Instance.IsInProgress(201));
+		}
+
+		[Fact]
+		public void AMissingIngredientThatTheStoveCooksCentresTheCameraOnTheStove()
+		{
+			OpenCookingDialog("Oven 1");
+			Tap("CookingRow 6");
+			Tap("CookingDialog/Recipe/Need/GetIngredientButton");
+			RunFrames(30);
+
+			var centre = Camera.main.GetComponent<Belsavel.CameraTools.CameraBoundaryChecker>().GroundPositionFromScreenPoint(new Vector2(Screen.width * 0.5f, Screen.height * 0.5f));
+			var stove = Find("Stove 2").transform.position;
+			Assert.Equal(stove.x, centre.x, 3);
+			Assert.Equal(stove.z, centre.z, 3);
 		}
 
 		[Fact]

@@ -42,9 +42,12 @@ namespace Game.Tests
 			CookAndHarvest(101);
 			Assert.Equal(4, ItemMasteryManager.Instance.GetMasteryInfoForItem(1101001).MasteryProgress);
 			Assert.False(IsOpen("CookingMasteredDialog"));
+			int gems = UserInfo.Instance.FavorAmount;
 			CookAndHarvest(101);
 
 			Assert.Equal(2, ItemMasteryManager.Instance.GetMasteryInfoForItem(1101001).MasteryLevel);
+			// The level's 5 gems, less the 3 that finished the tart.
+			Assert.Equal(gems + 2, UserInfo.Instance.FavorAmount);
 			Assert.Equal("Strawberry Tart mastered!", Find("CookingMasteredDialog/Title").GetComponent<FontController>().text);
 			Assert.Equal(5, tart.Yield);
 			Assert.Equal(31, tart.Income);
@@ -74,6 +77,7 @@ namespace Game.Tests
 				Assert.InRange(pickup.transform.position.z, 5f, 7f);
 				Assert.Equal(0f, pickup.transform.position.y);
 			});
+			Assert.Equal("icon_xp", Find("InteractiveReward Experience").GetComponent<UnityEngine.UI.Image>().sprite.name);
 			Tap("InteractiveReward Coins");
 			Assert.Contains("sound: sfx_collect_coin.ogg", Log.ToString());
 

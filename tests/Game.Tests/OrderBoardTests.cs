@@ -13,8 +13,8 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The user is at level 3: two slots, the first holding a full order of bread, and the third
-	/// slot unlocks at level 6.
+	/// The user is at level 3: two slots, the first holding a full order of bread whose reward
+	/// teaches the cream puff, and the third slot unlocks at level 6.
 	/// </summary>
 	public class OrderBoardTests : Scene
 	{
@@ -93,10 +93,12 @@ namespace Game.Tests
 			Assert.Equal(0, complete.slotId);
 			int lootCash = complete.lootDropCounter.ContainsKey(11) ? 25 : 0;
 			Assert.Equal(cash + lootCash, UserInfo.Instance.Cash);
+			Assert.False(DiscoveryManager.Instance.IsKnownRecipe(104));
 			Tap("OrderBoardRewardDialog/ClaimButton");
 
 			Assert.Equal(cash + 40 + lootCash, UserInfo.Instance.Cash);
 			Assert.Equal(experience + 5, UserInfo.Instance.DisplayExperience);
+			Assert.True(DiscoveryManager.Instance.IsKnownRecipe(104));
 			Assert.Single(Server.ChangeEvents.OfType<OrderBoardCompleteOrderChangeEventMessage>());
 			Assert.True(Find("OrderBoardCell 0/Refreshing").activeSelf);
 			Assert.InRange(OrderBoardManager.Instance.GetOrderSlotForIndex(0).Cooldown, AppConstants.Instance.OrderBoardSubmitSlotCooldown - 1, AppConstants.Instance.OrderBoardSubmitSlotCooldown);

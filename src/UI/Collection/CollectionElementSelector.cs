@@ -30,6 +30,7 @@ namespace Belsavel.UI
 					if (isOn)
 					{
 						SelectedIndex = index;
+						selected.Selected = true;
 						if (!AllowMultiselection)
 						{
 							foreach (var other in elements)
