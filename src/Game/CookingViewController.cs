@@ -95,7 +95,15 @@ namespace Belsavel.Game
 				_dialog = dialog;
 				_view = dialog.GetComponent<CookingView>();
 				_view.Configure(this);
-				dialog.GetOrAddComponent<AndroidBackDefaultHideBehavior>();
+				// While the close button is hidden, back does nothing.
+				if (ShouldShowCloseButton)
+				{
+					dialog.GetOrAddComponent<AndroidBackDefaultHideBehavior>();
+				}
+				else
+				{
+					dialog.GetOrAddComponent<AndroidBackNoOpBehavior>();
+				}
 				dialog.SubscribeToViewEvents(this);
 				dialog.Show();
 				IsViewShown = true;

@@ -113,7 +113,15 @@ namespace Belsavel.Game
 			ViewManagerRegistry.MainViewManager.Create<Dialog>(kPrefabName, dialog => {
 				_dialog = dialog;
 				dialog.GetComponent<GrocerView>().Configure(this);
-				dialog.GetOrAddComponent<AndroidBackDefaultHideBehavior>();
+				// While the close button is hidden, back does nothing.
+				if (DataSource.ShouldShowCloseButton)
+				{
+					dialog.GetOrAddComponent<AndroidBackDefaultHideBehavior>();
+				}
+				else
+				{
+					dialog.GetOrAddComponent<AndroidBackNoOpBehavior>();
+				}
 				dialog.SubscribeToViewEvents(this);
 				dialog.Show();
 				IsViewShown = true;

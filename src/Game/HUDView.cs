@@ -78,8 +78,19 @@ namespace Belsavel.Game
 				_featuredButtonImage.AsyncLoadSprite(controller.CurrentFeaturedHUDButtonImage);
 			}
 			_valuePackButton.SetActive(controller.HasValuePack);
-			_valuePackTimer.text = TimeUtils.FormatShortTimeString((int)controller.ValuePackRemainingTime);
+			Update();
 			RefreshAnimationState();
+		}
+
+		/// <summary>
+		/// The value pack's time left counts down while the HUD shows.
+		/// </summary>
+		private void Update()
+		{
+			if (_controller != null)
+			{
+				_valuePackTimer.text = TimeUtils.FormatShortTimeString((int)_controller.ValuePackRemainingTime);
+			}
 		}
 
 		public void RefreshAnimationState()

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Belsavel.Core;
+using Belsavel.Game;
 using Belsavel.Levels;
 using Belsavel.UI;
 using Soomla.Profile;
@@ -10,7 +11,7 @@ namespace Belsavel.Social
 {
 	/// <summary>
 	/// The user's Facebook friends: those who play, with their levels, as the server lists them, and
-	/// the friends a request can be sent to, from the sign-in, once a request to them has timed out.
+	/// the others, to invite, from the sign-in, once a request to them has timed out.
 	/// </summary>
 	public class FBGiftingModel : GameContextModel<LevelsLeaderboardMessage, FBGiftingModel>
 	{
@@ -34,7 +35,7 @@ namespace Belsavel.Social
 		}
 
 		/// <summary>
-		/// Each request hears one answer of the sign-in.
+		/// The friends who do not play yet. Each request hears one answer of the sign-in.
 		/// </summary>
 		public void RequestSendableInvitableFriends(Action<List<IFBUserProfile>> success, Action<string> failure)
 		{
@@ -46,8 +47,8 @@ namespace Belsavel.Social
 			};
 			finished = (provider, contacts, payload) => {
 				stopListening();
-				success(contacts.Where(contact => IsRequestable(contact.ProfileId))
-					.Select(contact => (IFBUserProfile)new FacebookFriendProfile(contact.ProfileId, contact.FirstName + " " + contact.LastName, LevelOf(contact.ProfileId)))
+				success(contacts.Where(contact => IsRequestable(contact.ProfileId) && !Players.Exists(friend => friend.fbuid == contact.ProfileId))
+					.Select(contact => (IFBUserProfile)new FacebookFriendProfile(contact.ProfileId, contact.FirstName + " " + contact.LastName, 0))
 					.ToList());
 			};
 			failed = (provider, message, payload) => {
@@ -63,12 +64,6 @@ namespace Belsavel.Social
 		{
 			long requestableAt;
 			return !_requestableAt.TryGetValue(fbuid, out requestableAt) || requestableAt <= TimeUtils.Now;
-		}
-
-		private int LevelOf(string fbuid)
-		{
-			var player = Players.FirstOrDefault(friend => friend.fbuid == fbuid);
-			return player == null ? 0 : player.level;
 		}
 
 		/// <summary>
@@ -99,16 +94,31 @@ namespace Belsavel.Social
 
 		/// <summary>
 		/// Accepts the gifts, each granted, and sends one back to each sender; tells how many came.
+		/// A gift of social points past their cap stays, and the limit is told.
 		/// </summary>
 		public void AcceptAndResendGifts(HashSet<string> giftIds, Action<int, int> grant, string title, string message, Action<string> failure, Action<int> received, Action limitReached)
 		{
 			var gifts = UserGiftList.Instance.Data.gifts;
-			var accepted = gifts.Where(gift => giftIds.Contains(gift.giftId)).ToList();
-			accepted.ForEach(gift => grant(gift.itemId, gift.itemQuantity));
+			var accepted = new List<GiftMessage>();
+			var limited = false;
+			foreach (var gift in gifts.Where(gift => giftIds.Contains(gift.giftId)))
+			{
+				if (gift.itemId == AppConstants.Instance.SocialPointsItemId && AppUserInfo.Instance.SocialPoint + gift.itemQuantity > AppConstants.Instance.SocialPointsCap)
+				{
+					limited = true;
+					continue;
+				}
+				grant(gift.itemId, gift.itemQuantity);
+				accepted.Add(gift);
+			}
 			SoomlaProfile.SendRequest(Provider.FACEBOOK, accepted.Select(gift => gift.senderFbuid).Distinct().ToList(), title, message);
 			gifts.RemoveAll(accepted.Contains);
 			Core.ChangeEvents.ChangeEventController.Instance.AddChangeEvent(new Game.ChangeEvents.AcceptGiftsChangeEventMessage(accepted.Select(gift => gift.giftId)));
 			received(accepted.Count);
+			if (limited)
+			{
+				limitReached();
+			}
 			SocialChanged();
 		}
 

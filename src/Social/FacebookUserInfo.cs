@@ -5,6 +5,9 @@ namespace Belsavel.Social
 	/// </summary>
 	public class FacebookUserInfo : Singleton<FacebookUserInfo>
 	{
-		public long FBHUDDismissTime { get; set; }
+		public long FBHUDDismissTime
+		{
+			get { return Game.AppUserInfo.Instance.UserInfo.fbHUDDismissTime; }
+		}
 	}
 }

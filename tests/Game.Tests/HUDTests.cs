@@ -11,7 +11,7 @@ namespace Game.Tests
 	/// <summary>
 	/// The user is at level 3 with 120 of the 125 experience of level 4 (100 reached level 3), 500
 	/// coins, 20 gems and 12 of 50 social points; the currency shops open at level 2. The Winter Fair
-	/// quest is featured for a limited time.
+	/// quest is featured for a limited time, and the Facebook login offers its bonus on the HUD.
 	/// </summary>
 	public class HUDTests : Scene
 	{
@@ -41,6 +41,10 @@ namespace Game.Tests
 			UserInfo.Instance.AddExperience(10);
 			AppUserInfo.Instance.SocialPoint = 14;
 			Assert.Equal(new[] { "515", "15", "4", "14/50" }, new[] { Text("HUDRootView/Cash"), Text("HUDRootView/Gems"), Text("HUDRootView/Level"), Text("HUDRootView/SocialPoints") });
+			Assert.True(IsOpen("ConnectReward"));
+			var timer = Text("ValuePackButton/Timer");
+			RunFrames(30 * 61);
+			Assert.NotEqual(timer, Text("ValuePackButton/Timer"));
 
 			HUDViewController.Hide();
 			Assert.False(IsOpen("HUDRootView"));

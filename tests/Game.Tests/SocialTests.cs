@@ -90,12 +90,12 @@ namespace Game.Tests
 			NeighborAddFriendsViewController.Present(addFriends, ViewPresentation.Immediate);
 			RunFrames(30);
 			Assert.Equal("Invite friends", Text("NeighborAddDialog/Header"));
-			Assert.Equal(new[] { "Alex Miller", "Robin Cook" }, new[] { Text("NeighborAddFacebookFriendCell 0/Name"), Text("NeighborAddFacebookFriendCell 1/Name") });
-			Assert.False(addFriends.AddSelectedFriend("100004"));
+			Assert.Equal(new[] { "Kim Fields", "Lee Crumb" }, new[] { Text("NeighborAddFacebookFriendCell 0/Name"), Text("NeighborAddFacebookFriendCell 1/Name") });
+			Assert.False(addFriends.AddSelectedFriend("100006"));
 			Assert.Equal("You selected too many friends.", Text("MessageDialog/Message"));
 			Tap("MessageDialog/ContinueButton");
 
-			Find("NeighborAddDialog/Search").GetComponent<UnityEngine.UI.InputField>().text = "rob";
+			Find("NeighborAddDialog/Search").GetComponent<UnityEngine.UI.InputField>().text = "lee";
 			RunFrames(1);
 			Assert.Single(PlayerLoop.ActiveComponents<NeighborAddFacebookFriendItemView>());
 			Find("NeighborAddDialog/Search").GetComponent<UnityEngine.UI.InputField>().text = "";
@@ -103,15 +103,21 @@ namespace Game.Tests
 			Tap("NeighborAddDialog/SelectAll");
 			Tap("NeighborAddFacebookFriendCell 0/Toggle");
 			Tap("NeighborAddDialog/ActionButton");
-			Assert.Equal(new[] { "100002" }, SoomlaProfile.SentRequests.Single().to);
+			Assert.Equal(new[] { "100004" }, SoomlaProfile.SentRequests.Single().to);
 			Tap("NeighborAddDialog/CloseButton");
 
 			NeighborAddFriendsViewController.Present(new NeighborAddFriendsViewController(false), ViewPresentation.Immediate);
 			RunFrames(30);
-			Assert.Equal(new[] { "Kim Fields", "Robin Cook" }, new[] { Text("NeighborAddFacebookFriendCell 0/Name"), Text("NeighborAddFacebookFriendCell 1/Name") }.OrderBy(name => name));
+			Assert.Equal(new[] { "Lee Crumb", "Pat Dough" }, new[] { Text("NeighborAddFacebookFriendCell 0/Name"), Text("NeighborAddFacebookFriendCell 1/Name") }.OrderBy(name => name));
 			Tap("NeighborAddDialog/CloseButton");
-		}
 
+			// Asking friends for gifts lists those who play, then the others, each once.
+			NeighborAddFriendsViewController.Present(new NeighborAddFriendsViewController(true), ViewPresentation.Immediate);
+			RunFrames(30);
+			Find("NeighborAddDialog/Search").GetComponent<UnityEngine.UI.InputField>().text = "o";
+			RunFrames(1);
+			Assert.Equal(new[] { "Robin Cook", "Pat Dough" }, PlayerLoop.ActiveComponents<NeighborAddFacebookFriendItemView>().Select(cell => Text(cell.name + "/Name")));
+		}
 
 		[Fact]
 		public void AcceptedGiftsGiveSocialPointsUpToTheCapAndGoBackToTheirSenders()
@@ -122,10 +128,18 @@ namespace Game.Tests
 			Assert.Equal(new[] { "Alex Miller", "1 social points" }, new[] { Text("SocialCurrencyGiftCell 0/Name"), Text("SocialCurrencyGiftCell 0/GiftText") });
 			Tap("SocialCurrencyGiftCell 1/Toggle");
 			Tap("SocialDialog/ExecuteButton");
-			Assert.Equal(13, AppUserInfo.Instance.SocialPoint);
-			Assert.Equal(new[] { "100002" }, SoomlaProfile.SentRequests.Single().to);
+			Assert.Equal(14, AppUserInfo.Instance.SocialPoint);
+			Assert.Equal(new[] { "100002", "100004" }, SoomlaProfile.SentRequests.Single().to);
 			Assert.True(IsOpen("MessageSlider"));
 			Assert.Single(PlayerLoop.ActiveComponents<SocialCurrencyGiftItemView>());
+
+			UserGiftList.Instance.Data.gifts.Single().itemQuantity = 5;
+			AppUserInfo.Instance.SocialPoint = 48;
+			Tap("SocialDialog/ExecuteButton");
+			Assert.Equal("You can't hold more social points.", Text("MessageDialog/Message"));
+			Assert.Equal(48, AppUserInfo.Instance.SocialPoint);
+			Assert.Single(PlayerLoop.ActiveComponents<SocialCurrencyGiftItemView>());
+			Tap("MessageDialog/ContinueButton");
 
 			AppUserInfo.Instance.SocialPoint = 50;
 			Tap("SocialDialog/ExecuteButton");
@@ -140,13 +154,13 @@ namespace Game.Tests
 			SocialViewController.Present(new SocialViewController(), ViewPresentation.Immediate);
 			RunFrames(1);
 			Tap("SocialDialog/ExecuteButton");
-			Assert.Equal(new[] { "Requests", "Kim Fields" }, new[] { Text("SocialDialog/ExecuteButton/Label"), Text("SocialCurrencyRequestCell 0/Name") });
+			Assert.Equal(new[] { "Requests", "Kim Fields", "Lee Crumb" }, new[] { Text("SocialDialog/ExecuteButton/Label"), Text("SocialCurrencyRequestCell 0/Name"), Text("SocialCurrencyRequestCell 1/Name") });
 			Tap("SocialDialog/ExecuteButton");
 			Assert.Equal(new[] { "Friends", "Alex Miller", "Robin Cook" }, new[] { Text("SocialDialog/ExecuteButton/Label"), Text("SocialFriendCell 0/Name"), Text("SocialFriendCell 1/Name") });
 			Tap("SocialDialog/ExecuteButton");
 			RunFrames(1);
 			Assert.False(IsOpen("SocialDialog"));
-			Assert.Equal(new[] { "100004" }, SoomlaProfile.SentRequests[1].to);
+			Assert.Equal(new[] { "100004", "100005" }, SoomlaProfile.SentRequests[1].to);
 			Assert.Equal(new[] { "100002", "100003" }, SoomlaProfile.SentRequests[2].to.OrderBy(id => id));
 		}
 	}

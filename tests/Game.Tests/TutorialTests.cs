@@ -65,6 +65,9 @@ namespace Game.Tests
 			Assert.Empty(Server.ChangeEvents.OfType<FastSimulationChangeEventMessage>());
 			Assert.Equal(0, ServedCustomers(Server));
 
+			Input.PressKey(KeyCode.Escape);
+			RunFrames(1);
+			Assert.True(IsOpen("GrocerDialog"));
 			Tap("GrocerItem 1/BuyButton");
 			Tap("GrocerItem 0/BuyButton");
 			Assert.False(Find("GrocerDialog").transform.FindChild("CloseButton").gameObject.activeSelf);

@@ -5,7 +5,8 @@ using Belsavel.Core.Protobuf;
 namespace Belsavel.Core.GameContext
 {
 	/// <summary>
-	/// The user's standing: level, experience, the two currencies and happiness.
+	/// The user's standing: level, experience, the two currencies and happiness, and until when the
+	/// HUD offers the Facebook login bonus.
 	/// </summary>
 	[Serializable]
 	[ProtoContract]
@@ -21,5 +22,7 @@ namespace Belsavel.Core.GameContext
 		public int favorPoints;
 		[ProtoMember(5)]
 		public float happiness;
+		[ProtoMember(6)]
+		public long fbHUDDismissTime;
 	}
 }

@@ -7,7 +7,7 @@ namespace Belsavel.UI
 	/// Shows one element per index of its data provider, each an instance of the prefab that the
 	/// provider names, under this object and named with its index. Reloading keeps the elements it
 	/// already has where the provider still names their prefab, and gives them their new index; one
-	/// of another prefab is replaced.
+	/// of another prefab is replaced where it stands.
 	/// </summary>
 	public class CollectionView : MonoBehaviour, ICollectionView
 	{
@@ -45,16 +45,17 @@ namespace Belsavel.UI
 			}
 			for (var index = 0; index < count; index++)
 			{
-				if (index < _elements.Count && !((Component)_elements[index]).name.StartsWith(DataProvider.GetElementName(index) + " "))
+				var replaced = index < _elements.Count && !((Component)_elements[index]).name.StartsWith(DataProvider.GetElementName(index) + " ");
+				if (replaced)
 				{
 					Destroy(((Component)_elements[index]).gameObject);
 					_elements.RemoveAt(index);
 				}
-				if (index == _elements.Count)
+				if (replaced || index == _elements.Count)
 				{
 					var elementObject = Instantiate(Resources.Load<GameObject>(DataProvider.GetElementName(index)), transform);
 					elementObject.name = DataProvider.GetElementName(index) + " " + index;
-					_elements.Add(elementObject.GetComponent<ICollectionViewElement>());
+					_elements.Insert(index, elementObject.GetComponent<ICollectionViewElement>());
 				}
 				_elements[index].Index = index;
 				ElementCallbackSubscriber.OnSetupElement(_elements[index]);
