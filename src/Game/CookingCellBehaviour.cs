@@ -9,6 +9,8 @@ namespace Belsavel.Game
 	/// </summary>
 	public class CookingCellBehaviour : CraftCellBehaviour
 	{
+		private ApplianceNPCWaypoint _waypoint;
+
 		private CookingCraftModel CookingCraftModel
 		{
 			get { return (CookingCraftModel)CraftModel; }
@@ -34,13 +36,22 @@ namespace Belsavel.Game
 
 		protected override void Awake()
 		{
+			_waypoint = ApplianceNPCWaypoint.MakeWaypoint(this);
 			base.Awake();
-			ApplianceNPCWaypoint.MakeWaypoint(this);
 			var config = GetComponent<CookingStateMachineConfig>();
 			if (config != null)
 			{
 				config.Apply(GetComponent<Animator>());
 			}
+		}
+
+		/// <summary>
+		/// Its waypoint closes while a cell stands on it, as a counter's does.
+		/// </summary>
+		protected override void UpdateState()
+		{
+			base.UpdateState();
+			_waypoint.UpdateState();
 		}
 
 		/// <summary>

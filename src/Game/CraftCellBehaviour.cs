@@ -103,7 +103,7 @@ namespace Belsavel.Game
 			UpdateState();
 		}
 
-		private void UpdateState()
+		protected virtual void UpdateState()
 		{
 			_animator.SetInteger(kCraftStateParameter, IsIdle() ? 0 : (IsCrafting() ? 1 : 2));
 		}
@@ -130,6 +130,7 @@ namespace Belsavel.Game
 
 			MostRecentCraftId = craftId;
 			UpdateState();
+			Events.EventManager.BroadcastEvent(new Events.StartCraftEvent(craftId));
 			return true;
 		}
 

@@ -69,6 +69,7 @@ namespace Belsavel.Game
 			if (craft != null && craft.IsDiscoveryCraft())
 			{
 				UnlockCraft(craft.learnedCraftId);
+				Events.EventManager.BroadcastEvent(new Events.DiscoveryEvent(craftId));
 			}
 		}
 	}

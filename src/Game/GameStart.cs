@@ -35,6 +35,9 @@ namespace Belsavel.Game
 			Instantiate(Resources.Load<GameObject>("MainCamera"));
 			QuestTaskRegistry.Instance.Register(QuestTaskType.QuestTaskPopulationHave, (message, quest) => new PopulationHaveQuestTask(message, quest));
 			QuestTaskRegistry.Instance.Register(QuestTaskType.QuestTaskHarvestCraft, (message, quest) => new HarvestCraftQuestTask(message, quest));
+			QuestTaskRegistry.Instance.Register(QuestTaskType.QuestTaskStartCraft, (message, quest) => new StartCraftQuestTask(message, quest));
+			QuestTaskRegistry.Instance.Register(AppQuestTaskType.QuestTaskDiscovery, (message, quest) => new DiscoveryQuestTask(message, quest));
+			QuestTaskRegistry.Instance.Register(AppQuestTaskType.QuestTaskHaveDiscovery, (message, quest) => new HaveDiscoveryQuestTask(message, quest));
 			QuestActions.QuestActionRegistry.Instance.Register(new AppHighLightUpgradeStorageQuestAction());
 			QuestActions.QuestActionRegistry.Instance.Register(new AppHighlightGrocerUpgradeQuestAction());
 			AppHooks.RegisterHooks();

@@ -37,7 +37,7 @@ namespace Belsavel.Game
 			get
 			{
 				var constants = AppConstants.Instance;
-				var happinessRange = Mathf.Max(1f, constants.MaxNPCHappinessRating - constants.BaseNPCHappinessRating);
+				var happinessRange = constants.MaxNPCHappinessRating > constants.BaseNPCHappinessRating ? constants.MaxNPCHappinessRating - constants.BaseNPCHappinessRating : 1f;
 				var happiness = Mathf.Clamp((UserInfo.Instance.Happiness - constants.BaseNPCHappinessRating) / happinessRange, 0f, 1f);
 				return constants.BaseNPCSpawnFrequency - (constants.BaseNPCSpawnFrequency - constants.MaxNPCSpawnFrequency) * happiness;
 			}

@@ -188,9 +188,19 @@ namespace Belsavel.Quests
 				}
 			}
 			VisibleQuestList.Instance.UpdateQuestList();
+			// A task that counts what the board holds, its population, reads it as its quest starts.
+			if (started.Count > 0)
+			{
+				Events.EventManager.BroadcastEvent(Events.ChangePopulationEvent.GetSharedEvent());
+			}
 			foreach (var quest in started)
 			{
 				OnQuestStarted(quest);
+			}
+			// One whose tasks were done as it started, such as having a recipe already known, completes.
+			foreach (var quest in started.Where(quest => quest.CanComplete() && !quest.IsCompleted))
+			{
+				OnTaskProgress(quest.Tasks.First());
 			}
 		}
 	}

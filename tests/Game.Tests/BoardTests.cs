@@ -107,6 +107,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AnAppliancesWaypointIsClosedWhileACellStandsOnIt()
+		{
+			StartGame();
+			RunFrames(1);
+			var waypoint = Find("Oven 1/ApplianceWaypoint").GetComponent<NPCWaypoint>();
+			var slot = BoardManager.Instance.SlotAt(waypoint.transform.position);
+			BoardManager.Instance.AddCell(new AppCellInfoMessage { baseCell = new CellMessage { cellId = 30, itemId = 4501001, x = slot.x, y = slot.y } });
+			RunFrames(1);
+
+			Assert.DoesNotContain(waypoint, NPCWaypointManager.GetWaypointsOfType(NPCWaypointType.Appliance));
+			Assert.Contains(Find("Stove 2/ApplianceWaypoint").GetComponent<NPCWaypoint>(), NPCWaypointManager.GetWaypointsOfType(NPCWaypointType.Appliance));
+		}
+
+		[Fact]
 		public void TheBakerStartsBesideAnApplianceWorksAtTheCookingOneAndMovesOffAPlacedCell()
 		{
 			StartGame();
@@ -130,6 +144,14 @@ namespace Game.Tests
 			var slot = BoardManager.Instance.SlotAt(baker.transform.position);
 			BoardManager.Instance.AddCell(new AppCellInfoMessage { baseCell = new CellMessage { cellId = 30, itemId = 4001001, x = slot.x, y = slot.y } });
 			Assert.NotEqual(slot, BoardManager.Instance.SlotAt(baker.transform.position));
+
+			// A baker taken off the board hears no more of it.
+			var position = baker.transform.position;
+			Object.Destroy(baker.gameObject);
+			RunFrames(1);
+			slot = BoardManager.Instance.SlotAt(position);
+			BoardManager.Instance.AddCell(new AppCellInfoMessage { baseCell = new CellMessage { cellId = 31, itemId = 4001001, x = slot.x, y = slot.y } });
+			Assert.Equal(position, baker.transform.position);
 		}
 	}
 }

@@ -133,7 +133,7 @@ namespace Game.Tests
 			Assert.Equal("Strawberry Tart", Text("CookingRow 0/Name"));
 			Assert.Equal("25", Text("CookingRow 0/Currency/Cost"));
 			Assert.Equal("icon_mastery_1.png", Find("CookingRow 0/Mastery").GetComponent<UnityEngine.UI.Image>().sprite.name);
-			Assert.True(Find("CookingRow 2/Learn").activeSelf);
+			Assert.True(Find("CookingRow 2/Learn").activeSelf && Find("CookingRow 2/QuestTask").activeSelf);
 			Assert.Equal("Unlocks at level 5", Text("CookingRow 3/Locked/Label"));
 			Assert.False(Find("CookingRow 3").GetComponent<UnityEngine.UI.Toggle>().interactable);
 			Assert.Equal("Unlocked by a quest", Text("CookingRow 5/TaskLocked/Label"));

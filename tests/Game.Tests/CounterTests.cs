@@ -110,6 +110,21 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AtFullHappinessACustomerComesEveryFiveSeconds()
+		{
+			StartGame();
+			PutBread();
+			UserInfo.Instance.Load(new Belsavel.Core.GameContext.UserInfoMessage { level = 3, cash = 500, happiness = 1f });
+			while (!Object.FindObjectOfType<Customer>())
+			{
+				RunFrames(1);
+			}
+			RunFrames(30 * 5 + 2);
+
+			Assert.Equal(2, Object.FindObjectsOfType<Customer>().Length);
+		}
+
+		[Fact]
 		public void CustomersComeInTakeTheCountersServingsEatPayAndLeave()
 		{
 			StartGame();

@@ -40,6 +40,7 @@ namespace Game.Tests
 			Assert.Equal(2, BoardStorageManager.Instance.GetNumberInStorage(9100001));
 			Assert.Contains(Server.ChangeEvents, e => e is QuestCompleteChangeEventMessage complete && complete.questId == 1);
 			Assert.Contains(VisibleQuestList.Instance.QuestList, quest => quest.Id == 2);
+			Assert.Equal(8, ((Quest)QuestManager.Instance.LoadQuestById(2)).Tasks.Single().GetProgress());
 			Tap("MandatoryNoticeDialog/Button");
 			Tap("ValuePackDialog/CloseButton");
 			Tap("DynamicItemNoticeDialog/Button");
@@ -94,6 +95,23 @@ namespace Game.Tests
 
 			Assert.Equal(4, started.Id);
 			Assert.False(IsOpen("QuestIntroDialog") && Text("QuestIntroDialog/Title") == "Big Bakery");
+		}
+
+		[Fact]
+		public void TheCreamPuffQuestAdvancesAsItsRecipeIsLearnedThenStarted()
+		{
+			StartGame();
+			var oven = UnityEngine.Object.FindObjectsOfType<CookingCellBehaviour>().Single(cell => cell.Cell.CellId == 1);
+			var creamPuffs = (Quest)QuestManager.Instance.LoadQuestById(8);
+			oven.StartCraft(201);
+			oven.Fertilize();
+			RunFrames(2);
+			oven.Harvest();
+			RunFrames(1);
+			Assert.Equal(new[] { 1, 1, 0 }, creamPuffs.Tasks.Select(task => task.GetProgress()));
+
+			oven.StartCraft(104);
+			Assert.True(creamPuffs.IsCompleted);
 		}
 
 		[Fact]

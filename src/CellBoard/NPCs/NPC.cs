@@ -129,7 +129,11 @@ namespace Belsavel.CellBoard.NPCs
 			}
 		}
 
-		protected virtual void OnDestroy()
+		/// <summary>
+		/// The cleanup runs as the NPC is destroyed, on OnDisable, which the baker's own OnDestroy
+		/// does not hide.
+		/// </summary>
+		void OnDisable()
 		{
 			BoardManager.OnCellAddedToBoard -= HandleCellAddedToBoard;
 			GameObjectDestroyedEvent(this);
