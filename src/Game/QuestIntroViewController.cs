@@ -2,6 +2,7 @@ using System;
 using Belsavel.Core;
 using Belsavel.Game;
 using Belsavel.Quests;
+using Belsavel.Rewards;
 using Belsavel.UI;
 
 namespace Belsavel.Game

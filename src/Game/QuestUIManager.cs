@@ -3,6 +3,7 @@ using Belsavel.Core;
 using Belsavel.Currency;
 using Belsavel.Game;
 using Belsavel.Quests;
+using Belsavel.Rewards;
 using Belsavel.UI;
 
 

@@ -1,6 +1,7 @@
 using Belsavel.Core;
 using Belsavel.UI;
 using UnityEngine;
+using UnityEngine.Assertions;
 using UnityEngine.UI;
 
 namespace Belsavel.Game {

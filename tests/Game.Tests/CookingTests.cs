@@ -16,11 +16,6 @@ namespace Game.Tests
 	/// </summary>
 	public class CookingTests : Scene
 	{
-		private static string Text(string path)
-		{
-			return Find(path).GetComponent<FontController>().text;
-		}
-
 		/// <summary>
 		/// The cooking dialog waits for the start's quest and notice dialogs to close.
 		/// </summary>

@@ -16,11 +16,6 @@ namespace Game.Tests
 	/// </summary>
 	public class CounterTests : Scene
 	{
-		private static string Text(string path)
-		{
-			return Find(path).GetComponent<FontController>().text;
-		}
-
 		private static CounterCellBehaviour PutBread()
 		{
 			var counter = Find("Counter 3").GetComponent<CounterCellBehaviour>();

@@ -19,11 +19,6 @@ namespace Game.Tests
 	/// </summary>
 	public class GrocerTests : Scene
 	{
-		private static string Text(string path)
-		{
-			return Find(path).GetComponent<FontController>().text;
-		}
-
 		private static bool InState(string state)
 		{
 			return Find("Grocer 10").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName(state);

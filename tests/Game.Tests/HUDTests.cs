@@ -15,11 +15,6 @@ namespace Game.Tests
 	/// </summary>
 	public class HUDTests : Scene
 	{
-		private static string Text(string path)
-		{
-			return Find(path).GetComponent<FontController>().text;
-		}
-
 		private void CloseTheStartsDialogs()
 		{
 			Tap("QuestIntroDialog/CloseButton");
@@ -57,11 +52,9 @@ namespace Game.Tests
 		{
 			StartGame();
 			RunFrames(1);
-			Tap("QuestIntroDialog/CloseButton");
-			Tap("QuestDialog/CloseButton");
-			Tap("MandatoryNoticeDialog/Button");
-			Tap("ValuePackDialog/CloseButton");
-			Tap("DynamicItemNoticeDialog/Button");
+			CloseTheStartsDialogs();
+			FBLoginViewController.Present(new FBLoginViewController(), ViewPresentation.Immediate);
+			RunFrames(1);
 
 			Tap("Buttons/QuestButton");
 			Tap("HUDRootView/Gems");

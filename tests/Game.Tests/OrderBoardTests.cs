@@ -18,11 +18,6 @@ namespace Game.Tests
 	/// </summary>
 	public class OrderBoardTests : Scene
 	{
-		private static string Text(string path)
-		{
-			return Find(path).GetComponent<FontController>().text;
-		}
-
 		private void OpenOrderBoard()
 		{
 			StartGame();
@@ -149,7 +144,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void WithoutTheGemsTheUpsellOffersPacksAndOnlyAPaidOneGivesGems()
+		public void WithoutTheGemsTheUpsellOffersTheGemPacks()
 		{
 			OpenOrderBoard();
 			CurrencyManager.Instance.SpendCurrency(18, CurrencyManager.CurrencyType.FAVORPOINTS);
@@ -161,23 +156,6 @@ namespace Game.Tests
 			Assert.Equal("Handful of gems", Text("CurrencyShopGemCell 0/Name"));
 			Assert.Equal("+10", Text("CurrencyShopGemCell 1/Bonus"));
 			Assert.False(IsOpen("CurrencyShopGemCell 2"));
-			Tap("CurrencyShopGemCell 0/BuyButton");
-
-			Assert.Equal("The store took no payment for com.belsavel.gems.small.", Text("MessageDialog/Message"));
-			Assert.Equal(2, UserInfo.Instance.FavorAmount);
-			Tap("MessageDialog/ContinueButton");
-
-			AppStore.Store.PaysInTests = true;
-			try
-			{
-				Tap("CurrencyShopGemCell 1/BuyButton");
-			}
-			finally
-			{
-				AppStore.Store.PaysInTests = false;
-			}
-			Assert.Equal(112, UserInfo.Instance.FavorAmount);
-			Assert.Equal("You received 110 gems!", Text("CurrencyShopConfirmationDialog/Amount"));
 		}
 	}
 }

@@ -11,11 +11,6 @@ namespace Game.Tests
 {
 	public class QuestTests : Scene
 	{
-		private static string Text(string path)
-		{
-			return Find(path).GetComponent<FontController>().text;
-		}
-
 		private void AddTable(ulong cellId, int x, int y)
 		{
 			BoardManager.Instance.AddCell(new AppCellInfoMessage { baseCell = new CellMessage { cellId = cellId, itemId = 4001001, x = x, y = y } });

@@ -100,6 +100,14 @@ namespace Game.Tests
 			return (gameObject.transform.parent == null ? "" : PathOf(gameObject.transform.parent.gameObject)) + "/" + gameObject.name;
 		}
 
+		/// <summary>
+		/// The text of the active object's label.
+		/// </summary>
+		protected static string Text(string path)
+		{
+			return Find(path).GetComponent<Belsavel.UI.FontController>().text;
+		}
+
 		protected static void Tap(string path)
 		{
 			UnityEngine.EventSystems.Pointer.Tap(Find(path));

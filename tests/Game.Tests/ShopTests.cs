@@ -20,11 +20,6 @@ namespace Game.Tests
 	/// </summary>
 	public class ShopTests : Scene
 	{
-		private static string Text(string path)
-		{
-			return Find(path).GetComponent<FontController>().text;
-		}
-
 		private static string[] ItemNames()
 		{
 			return PlayerLoop.ActiveComponents<FontController>().Where(label => label.name == "Name" && label.transform.parent.GetComponent<ShopItemCell>() != null).Select(label => label.text).ToArray();

@@ -15,11 +15,6 @@ namespace Game.Tests
 	/// </summary>
 	public class SocialTests : Scene
 	{
-		private static string Text(string path)
-		{
-			return Find(path).GetComponent<FontController>().text;
-		}
-
 		private void LogIn()
 		{
 			FBLoginViewController.Present(new FBLoginViewController(), ViewPresentation.Immediate);

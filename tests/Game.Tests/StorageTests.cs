@@ -16,11 +16,6 @@ namespace Game.Tests
 	/// </summary>
 	public class StorageTests : Scene
 	{
-		private static string Text(string path)
-		{
-			return Find(path).GetComponent<FontController>().text;
-		}
-
 		[Fact]
 		public void StorageShowsWhatItHoldsAndThrowsAnItemAway()
 		{
