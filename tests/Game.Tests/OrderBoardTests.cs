@@ -6,7 +6,6 @@ using Belsavel.Game;
 using Belsavel.Game.OrderBoard;
 using Belsavel.OrderBoard;
 using Belsavel.OrderBoard.ChangeEvents;
-using Belsavel.UI;
 using UnityEngine;
 using Xunit;
 

@@ -4,7 +4,6 @@ using Belsavel.Core;
 using Belsavel.Core.GameContext;
 using Belsavel.Game;
 using Belsavel.Quests;
-using Belsavel.UI;
 using Xunit;
 
 namespace Game.Tests

@@ -4,7 +4,6 @@ using Belsavel.Core;
 using Belsavel.Currency;
 using Belsavel.Game;
 using Belsavel.Game.ChangeEvents;
-using Belsavel.UI;
 using UnityEngine;
 using Xunit;
 
