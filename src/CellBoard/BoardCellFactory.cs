@@ -42,14 +42,16 @@ namespace Belsavel.CellBoard
 
 		/// <summary>
 		/// A new cell of the item, not yet on the board: it stands on the free slots nearest the
-		/// board's centre where it fits, under the next cell id.
+		/// board's centre where it fits, a wall decoration on the free wall tile nearest that centre,
+		/// under the next cell id.
 		/// </summary>
 		public void CreateOffBoardCell(int itemId, System.Action<Cell> callback)
 		{
 			var board = BoardManager.Instance;
-			var size = AppItemList.Instance.LoadById(itemId).CellBoardItem;
-			var place = board.FreeSlotPositions().OrderBy(position => Vector3.Distance(position, board.Center)).Select(board.SlotAt)
-				.FirstOrDefault(slot => Enumerable.Range(0, size.sizeX).All(dx => Enumerable.Range(0, size.sizeY).All(dy => board.IsFree(slot.x + dx, slot.y + dy))));
+			var item = AppItemList.Instance.LoadById(itemId);
+			var size = item.CellBoardItem;
+			var place = (item.IsWallDeco ? board.FreeWallSlotPositions() : board.FreeSlotPositions()).OrderBy(position => Vector3.Distance(position, board.Center)).Select(board.SlotAt)
+				.FirstOrDefault(slot => item.IsWallDeco || Enumerable.Range(0, size.sizeX).All(dx => Enumerable.Range(0, size.sizeY).All(dy => board.IsFree(slot.x + dx, slot.y + dy))));
 			var cellId = CellRegistry.Instance.Cells.Max(cell => cell.CellId) + 1;
 			callback(CreateCell(new AppCellInfoMessage { baseCell = new CellMessage { cellId = cellId, itemId = itemId, x = place.x, y = place.y } }));
 		}

@@ -45,15 +45,25 @@ namespace Belsavel.CellBoard
 		public void AttachToEvents()
 		{
 			EventManager.AttachListenerToEvent(new EnterWallEditModeEvent(0), this);
+			EventManager.AttachListenerToEvent(new InstantiateWallDecoItemEvent(0, null), this);
 		}
 
 		public void DetachFromEvents()
 		{
 			EventManager.DetachListenerForEvent(new EnterWallEditModeEvent(0), this);
+			EventManager.DetachListenerForEvent(new InstantiateWallDecoItemEvent(0, null), this);
 		}
 
+		/// <summary>
+		/// A wall decoration picked in the shop is made off the board, on a wall tile.
+		/// </summary>
 		public void OnEventReceived(IEvent eventReceived)
 		{
+			if (eventReceived is InstantiateWallDecoItemEvent wallDeco)
+			{
+				BoardCellFactory.Instance.CreateOffBoardCell(wallDeco.ItemId, cell => wallDeco.Callback(cell.GetComponent<WallDecoBlock>()));
+				return;
+			}
 			WallEditMode.ItemId = ((EnterWallEditModeEvent)eventReceived).ItemId;
 			GameModeManager.Instance.EnableGameMode<WallEditMode>(_walls.GetComponents<WallEditModeHandler>());
 		}
@@ -138,6 +148,10 @@ namespace Belsavel.CellBoard
 			_cells.Add(cell);
 			Board.cells.Add((AppCellInfoMessage)cell.CellInfo);
 			OnCellAddedToBoard(cell);
+			if (cell.GetComponent<WallDecoBlock>() != null)
+			{
+				BoardWallFeature.AddWallDeco(cell);
+			}
 			EventManager.BroadcastEvent(ChangePopulationEvent.GetSharedEvent());
 		}
 
@@ -170,6 +184,14 @@ namespace Belsavel.CellBoard
 		public bool IsFree(int x, int y, Cell except)
 		{
 			return IsOnBoard(x, y) && !_cells.Any(cell => cell != except && cell.Footprint.Contains((x, y)));
+		}
+
+		/// <summary>
+		/// A tile of the wall, behind the back row, on which no decoration hangs but the one given.
+		/// </summary>
+		public bool IsFreeWall(int x, int y, Cell except)
+		{
+			return x >= 0 && x < Board.width && y == Board.height && !_cells.Any(cell => cell != except && cell.Footprint.Contains((x, y)));
 		}
 
 		public Vector3 SlotPosition(int x, int y)
@@ -208,6 +230,11 @@ namespace Belsavel.CellBoard
 				}
 			}
 			return free;
+		}
+
+		public List<Vector3> FreeWallSlotPositions()
+		{
+			return Enumerable.Range(0, Board.width).Where(x => IsFreeWall(x, Board.height, null)).Select(x => SlotPosition(x, Board.height)).ToList();
 		}
 	}
 }

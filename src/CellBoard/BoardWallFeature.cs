@@ -9,5 +9,10 @@ namespace Belsavel.CellBoard
 	{
 		public static event Action<IEditableItem> OnWallDecoAddedToBoard = delegate {};
 		public static event Action<IEditableItem> OnWallDecoRemovedFromBoard = delegate {};
+
+		public static void AddWallDeco(IEditableItem item)
+		{
+			OnWallDecoAddedToBoard(item);
+		}
 	}
 }

@@ -178,14 +178,14 @@ namespace Belsavel.CellBoard
 		}
 
 		/// <summary>
-		/// Dragged, the cell stands on the slots under it.
+		/// Dragged, the cell stands on the slots under it; a wall decoration slides along the wall.
 		/// </summary>
 		void DidDragAlongPlane()
 		{
 			var slots = Footprint.ToList();
 			var corner = transform.position - new Vector3((slots.Max(slot => slot.x) - slots.Min(slot => slot.x)) * 0.5f, 0f, (slots.Max(slot => slot.y) - slots.Min(slot => slot.y)) * 0.5f);
 			var slot = BoardManager.Instance.SlotAt(corner);
-			Place = (slot.x, slot.y, Place.rotation);
+			Place = (slot.x, GetComponent<WallDecoBlock>() != null ? Place.y : slot.y, Place.rotation);
 			UpdateMovePanel();
 		}
 
@@ -206,11 +206,13 @@ namespace Belsavel.CellBoard
 		}
 
 		/// <summary>
-		/// Every slot under the cell is on the board and free of the others.
+		/// Every slot under the cell is on the board and free of the others; a wall decoration's are
+		/// free tiles of the wall.
 		/// </summary>
 		public bool IsItemPlacementValid()
 		{
-			return Footprint.All(slot => BoardManager.Instance.IsFree(slot.x, slot.y, this));
+			var onWall = GetComponent<WallDecoBlock>() != null;
+			return Footprint.All(slot => onWall ? BoardManager.Instance.IsFreeWall(slot.x, slot.y, this) : BoardManager.Instance.IsFree(slot.x, slot.y, this));
 		}
 
 		public bool IsPlacedInWorld()

@@ -15,7 +15,7 @@ namespace Game.Tests
 	/// The shop's categories: Featured (potted plant for 40 coins, flower box for 5 gems, table),
 	/// Furniture, Decor (plant, flower box, and the fountain, locked until level 6, one of which the
 	/// user keeps in storage), Walls & Floors
-	/// (brick wall for 10 coins a tile, checker floor for a gem a tile). The user has 500 coins and
+	/// (brick wall for 10 coins a tile, checker floor for a gem a tile, wall clock for 30 coins). The user has 500 coins and
 	/// 20 gems; the board's cells are numbered up to 14, its wall stands behind row 7.
 	/// </summary>
 	public class ShopTests : Scene
@@ -179,6 +179,47 @@ namespace Game.Tests
 			Tap("ShopSlider/CloseButton");
 			Assert.True(GameMode.IsActive<LocalBoardMode>());
 			Assert.True(Belsavel.CameraTools.CameraController.TakesTapsOnLayer(0));
+		}
+
+		[Fact]
+		public void AWallDecorationFromTheShopHangsOnAFreeWallTileAndIsBought()
+		{
+			OpenShop();
+			IEditableItem hung = null;
+			System.Action<IEditableItem> added = item => hung = item;
+			BoardWallFeature.OnWallDecoAddedToBoard += added;
+			try
+			{
+				Tap("ShopCategoryCell 3");
+				Tap("ShopItemCell 2");
+				Assert.True(GameMode.IsActive<EditableItemEditMode>());
+				var clock = Cell.GetCellWithCellId(15);
+				UnityEngine.EventSystems.Pointer.Drag(clock.gameObject, new Vector2(Screen.width / 2f, Screen.height / 2f));
+				Assert.Equal(8, clock.CellInfo.BaseCell.y);
+				Tap("ItemMoveView/BuyButton");
+				RunFrames(1);
+				Assert.Equal(470, UserInfo.Instance.Cash);
+				Assert.Same(clock, hung);
+				var placed = new PlaceCellChangeEventMessage();
+				placed.Deserialize(Server.ChangeEvents.OfType<CellChangeEvent>().Last().changeEvent.data);
+				Assert.Equal((5201001, clock.CellInfo.BaseCell.x, 8), (placed.itemId, placed.x, placed.y));
+
+				Tap("ShopItemCell 2");
+				var second = Cell.GetCellWithCellId(16);
+				Assert.True(second.IsItemPlacementValid());
+				Assert.NotEqual(clock.CellInfo.BaseCell.x, second.CellInfo.BaseCell.x);
+				CurrencyManager.Instance.SpendCurrency(450, CurrencyManager.CurrencyType.CASH);
+				Tap("ItemMoveView/BuyButton");
+				Assert.Equal("Need coins?", Text("NotEnoughCurrencyDialog/Header"));
+				Assert.False(second.IsPlacedInWorld());
+				Tap("NotEnoughCurrencyDialog/CloseButton");
+				Tap("ItemMoveView/CancelButton");
+				Tap("ShopSlider/CloseButton");
+			}
+			finally
+			{
+				BoardWallFeature.OnWallDecoAddedToBoard -= added;
+			}
 		}
 	}
 }
