@@ -35,7 +35,7 @@ namespace Belsavel.Game
 
 		public void VerifyEnabled()
 		{
-			_rotateButton.SetActive(_controller.IsRotateEnabled());
+			_rotateButton.SetActive(_controller.IsRotateEnabled() && !_controller.IsWallItem());
 		}
 
 		public void OnBuyPressed()

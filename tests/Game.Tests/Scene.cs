@@ -114,6 +114,21 @@ namespace Game.Tests
 			RunFrames(1);
 		}
 
+		/// <summary>
+		/// Holds the object for a second and a half of frames, paced in real time.
+		/// </summary>
+		protected static void Hold(GameObject target)
+		{
+			UnityEngine.EventSystems.Pointer.Down(target);
+			for (int frame = 0; frame < 45; frame++)
+			{
+				RunFrames(1);
+				System.Threading.Thread.Sleep(34);
+			}
+			UnityEngine.EventSystems.Pointer.Up(target);
+			RunFrames(1);
+		}
+
 		protected static bool IsOpen(string viewName)
 		{
 			return PlayerLoop.ActiveComponents<Transform>().Any(transform => transform.gameObject.name == viewName);

@@ -129,14 +129,7 @@ namespace Game.Tests
 			StartGame();
 			RunFrames(1);
 			var table = Find("Table 5");
-			UnityEngine.EventSystems.Pointer.Down(table);
-			for (int frame = 0; frame < 45; frame++)
-			{
-				RunFrames(1);
-				System.Threading.Thread.Sleep(34);
-			}
-			UnityEngine.EventSystems.Pointer.Up(table);
-			RunFrames(1);
+			Hold(table);
 			Assert.True(GameMode.IsActive<EditableItemEditMode>());
 			Assert.True(Find("ShopSlider").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Edit"));
 
@@ -193,6 +186,7 @@ namespace Game.Tests
 				Tap("ShopCategoryCell 3");
 				Tap("ShopItemCell 2");
 				Assert.True(GameMode.IsActive<EditableItemEditMode>());
+				Assert.False(IsOpen("RotateButton"));
 				var clock = Cell.GetCellWithCellId(15);
 				UnityEngine.EventSystems.Pointer.Drag(clock.gameObject, new Vector2(Screen.width / 2f, Screen.height / 2f));
 				Assert.Equal(8, clock.CellInfo.BaseCell.y);
@@ -213,6 +207,17 @@ namespace Game.Tests
 				Assert.Equal("Need coins?", Text("NotEnoughCurrencyDialog/Header"));
 				Assert.False(second.IsPlacedInWorld());
 				Tap("NotEnoughCurrencyDialog/CloseButton");
+				Tap("ItemMoveView/CancelButton");
+				Tap("ShopSlider/CloseButton");
+
+				Hold(clock.gameObject);
+				Assert.True(IsOpen("ItemMoveView"));
+				Assert.False(IsOpen("RotateButton"));
+				UnityEngine.EventSystems.Pointer.Drag(clock.gameObject, new Vector2(Screen.width * 0.6f, Screen.height / 2f));
+				RunFrames(1);
+				var moved = new MoveCellChangeEventMessage();
+				moved.Deserialize(Server.ChangeEvents.OfType<CellChangeEvent>().Last().changeEvent.data);
+				Assert.Equal((8, 8), (moved.x, moved.y));
 				Tap("ItemMoveView/CancelButton");
 				Tap("ShopSlider/CloseButton");
 			}
