@@ -81,7 +81,8 @@ public class FastSimulationManager : Singleton<FastSimulationManager>
 
     private void PerformFastSimulation()
     {
-        if (!_setup)
+        // A user whose time was never stored, as a new one, has no time away to simulate.
+        if (!_setup || AppUserInfo.Instance.LastFastSimulationTime <= 0)
             return;
 
         var now = TimeUtils.Now;

@@ -19,10 +19,12 @@ namespace Belsavel.DecorationNodes {
 			// below off a zero divisor.
 			if(Data.data.TryGetValue(nodeType, out msg) && msg.TotalWeight > 0) 
 			{
-				// Reseeding the shared Unity generator makes the pick repeat for the same seed,
-				// and it changes the state every other caller of UnityEngine.Random sees.
+				// Reseeding the shared Unity generator makes the pick repeat for the same seed; its
+				// state is put back after the roll, so other callers of UnityEngine.Random see no change.
+				var randomState = UnityEngine.Random.state;
 				UnityEngine.Random.seed = (int)randSeed;
 				float rollAmount = UnityEngine.Random.Range(0f, 1f);
+				UnityEngine.Random.state = randomState;
 				uint weightCount = 0;
 				
 				for(int i=0;i<msg.DecorationNodeTypeEntries.Count;i++) 

@@ -62,7 +62,7 @@ namespace Belsavel.UI {
 			_desiredScore += val;
 		}
 		public void SetScore(float val) {
-			_textCache.text = _curScore.ToString("#,0");
+			_textCache.text = val.ToString("#,0");
 		}
 		/// <summary>
 		/// Skips the count-up by moving both values together.

@@ -86,6 +86,18 @@ namespace UnityEngine {
 		}
 
 		/// <summary>
+		/// The generator as it stands, to put back after draws from a seed.
+		/// </summary>
+		public struct State {
+			internal System.Random generator;
+		}
+
+		public static State state {
+			get { return new State { generator = _generator }; }
+			set { _generator = value.generator; }
+		}
+
+		/// <summary>
 		/// A float from 0 to 1, both included.
 		/// </summary>
 		public static float value {

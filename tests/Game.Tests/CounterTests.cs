@@ -83,6 +83,9 @@ namespace Game.Tests
 		{
 			StartGame();
 			var counter = PutBread();
+			// A user whose time was never stored, as the content's new one, has been away for no time.
+			AppUserInfo.Instance.LastFastSimulationTime = 0;
+			FastSimulationManager.Instance.Initialize();
 
 			PlayerLoop.Pause();
 			RunFrames(30 * 30);
