@@ -86,7 +86,7 @@ namespace Belsavel.Game
 		public Dictionary<int, int> ServingsPerGemSchedule { get { return Data.servingsPerGemSchedule == null ? new Dictionary<int, int>() : Data.servingsPerGemSchedule.data;} }
 		public int[] NotificationSpecialCustomersIds { get { return Data.notificationSpecialCustomersIds == null ? new int[]{} : Data.notificationSpecialCustomersIds; } }
 		public AppReminderNotificationScheduleMessage[] ReminderNotificationSchedule { get { return Data.appReminderNotificationSchedule == null ? new AppReminderNotificationScheduleMessage[0] : Data.appReminderNotificationSchedule; } }
-		public AppNotificationScheduleMessage[] NotificationSchedules { get { return Data.notificationsSchedules; } }
+		public AppNotificationScheduleMessage[] NotificationSchedules { get { return Data.notificationsSchedules == null ? new AppNotificationScheduleMessage[0] : Data.notificationsSchedules; } }
 		public int NotificationReminderLapsed { get { return Data.notificationReminderLapsed; } }
 
 		public long PreAuthNotificationSurfaceElapsed { get { return Data.preAuthNotificationSurfaceElapsed; } }

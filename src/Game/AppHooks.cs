@@ -131,6 +131,10 @@ namespace Belsavel.Game
 			if (isDiscoveryCraft)
 			{
 				learnedMessage = DiscoveryManager.Instance.CraftLearnedByDiscovery(cookedCraftId);
+				if (learnedMessage == null)
+				{
+					return baseValue;
+				}
 				prefabState = kCtaLearnedPrefabState;
 			}
 			

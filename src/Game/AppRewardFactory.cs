@@ -78,15 +78,15 @@ namespace Belsavel.Game
         }
         
         /// <summary>
-        /// Puts experience before cash; every other pair counts as equal.
+        /// Puts experience before cash and every other reward; every other pair counts as equal.
         /// </summary>
         public static int CompareRewards(IReward x, IReward y)
         {
-            if (x is ExperienceReward && y is CashReward)
+            if (x is ExperienceReward && !(y is ExperienceReward))
             {
                 return -1;
             }
-            if (x is CashReward && y is ExperienceReward)
+            if (!(x is ExperienceReward) && y is ExperienceReward)
             {
                 return 1;
             }

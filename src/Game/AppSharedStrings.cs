@@ -89,11 +89,7 @@ namespace Belsavel.Game {
 		public static string FBSelectFriends														{get{return Singleton<AppStrings>.Instance.StringForKey("FB:GIFTING:SELECT_FRIENDS");}}
 		public static string FBRequestFromFriends													{get{return Singleton<AppStrings>.Instance.StringForKey("FB:GIFTING:REQUEST_FROM_FRIENDS");}}
 		public static string FBLoginReward										        			{get{return Singleton<AppStrings>.Instance.StringForKey("FB:GIFTING:LOGIN_REWARD");}}
-		/// <summary>
-		/// This header reads the same key as FBMaxQuickServe below, not a coming-soon key, so both
-		/// properties always return the same text.
-		/// </summary>
-		public static string FBComingSoonHeader														{get{return Singleton<AppStrings>.Instance.StringForKey("FB:GIFTING:MAX_QUICK_SERVE");}}
+		public static string FBComingSoonHeader														{get{return Singleton<AppStrings>.Instance.StringForKey("FB:COMINGSOON:COMING_SOON_HEADER");}}
 		
 		//FBComingSoon
 		public static string FBComingSoon														    {get{return Singleton<AppStrings>.Instance.StringForKey("FB:COMINGSOON:COMING_SOON_HEADER");}}

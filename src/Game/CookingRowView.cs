@@ -405,7 +405,7 @@ namespace Belsavel.Game
             if (VisibleQuestList.Instance.IsQuestIdOrParentVisible(_lockedQuestId, out _visibleQuestId))
             {
                 var visibleQuest = QuestManager.Instance.LoadQuestById(_visibleQuestId);
-                if (AppConstants.Instance.ReplaceTooltipWithVisibleQuestTitle)
+                if (AppConstants.Instance.ReplaceTooltipWithVisibleQuestTitle && visibleQuest.GetData() != null)
                 {
                     questTitle = visibleQuest.GetData().title;
                     questImage = visibleQuest.GetData().icon;

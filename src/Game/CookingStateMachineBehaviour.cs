@@ -136,6 +136,12 @@ namespace Belsavel.Game
 			GameObject itemGameObjectParent = CellCenter.gameObject;
 			PrefabLoader.InstantiateOnObject(itemGameObjectParent, StateData.effectPrefab, delegate(GameObject obj)
 			{
+				// The state may have been left before the effect came.
+				if (!_isInitialized)
+				{
+					Destroy(obj);
+					return;
+				}
 				_particlesInstance = obj;
 				// Effect sits half a unit above the cell centre.
 				_particlesInstance.transform.localPosition = Vector3.up*0.5f;

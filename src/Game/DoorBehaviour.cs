@@ -122,7 +122,7 @@ namespace Belsavel.Game
             _animator = GetComponentInChildren<Animator>();
             if(_animator == null)
             {
-                _animator.GetOrAddComponent<Animator>();
+                _animator = this.GetOrAddComponent<Animator>();
             }
         }
 

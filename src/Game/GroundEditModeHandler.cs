@@ -26,9 +26,9 @@ namespace Belsavel.Game
 
 		void OnDestroy()
 		{
-			// The camera mask is set back to the saved value only when it already equals that
-			// value.
-			if(CameraController.GetLayerMask() == _prevMasks)
+			// The camera mask is set back to the saved value only while it still holds this mode's
+			// mask.
+			if(CameraController.GetLayerMask() == _masks.Value)
 			{
 				CameraController.SetLayerMask(_prevMasks);
 			}

@@ -259,18 +259,18 @@ namespace Belsavel.Game
 		
 		/// <summary>
 		/// Level changes can unlock shop items, so the new-item count is marked stale before
-		/// Configure reads it. Updates are skipped while the HUD is hidden.
+		/// Configure reads it, hidden or not. Updates of the view are skipped while the HUD is hidden.
 		/// </summary>
 		private void OnUserInfoChanged(UserInfo.UserInfoKeyType keyUpdated)
 		{
-			if (!this._hudView.gameObject.activeSelf)
-			{
-				return;
-			}
 			if ( keyUpdated == UserInfo.UserInfoKeyType.Level)
 			{
 				SetDirty();
 			} 
+			if (!this._hudView.gameObject.activeSelf)
+			{
+				return;
+			}
 			_hudView.Configure(this);
 		}
 		

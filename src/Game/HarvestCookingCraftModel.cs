@@ -129,8 +129,8 @@ namespace Belsavel.Game
 				OrderBoardFoodFlyingStart(productItemId, fromPosition);	
 			}
 
-			// The counter gets the quantity taken by the order board, e.g. yield 3 with 2 taken
-			// sends 2 to the counter.
+			// AddOrderItems gives back what the order board did not take, and the counter gets it,
+			// e.g. yield 3 with 2 taken sends 1 to the counter.
 			if (recentlyAvailableCounter != null && numberConsumedFromOrderBoard > 0)
 			{
 				recentlyAvailableCounter.CollectFood(productItemId, numberConsumedFromOrderBoard, 0, fromPosition);

@@ -20,6 +20,7 @@ namespace Belsavel.Game
 
 		const string kLiftArrowPrefab = "ItemHoldEditModeView";
 		GameObject _arrowUIObject;
+		bool _liftPending;
 		
 		/// <summary>
 		/// Only acts while LocalBoardMode is active. When the hold completes it enables item edit
@@ -59,10 +60,18 @@ namespace Belsavel.Game
 
 		public void ShowLiftArrow(System.Action callback)
 		{
-			// The arrow is assigned in a callback, so RemoveLiftArrow may run before it exists and
-			// leave it in place.
+			// The arrow comes in a callback: one that comes after RemoveLiftArrow, or while an
+			// arrow stands, is destroyed at once.
+			_liftPending = true;
 			PrefabLoader.InstantiateOnObject(this.gameObject, kLiftArrowPrefab, (newObj) => {
-				_arrowUIObject = newObj;
+				if (_liftPending && _arrowUIObject == null)
+				{
+					_arrowUIObject = newObj;
+				}
+				else
+				{
+					Destroy(newObj);
+				}
 			});
 			StartCoroutine(CheckForSuccessfulLift(callback));
 		}
@@ -84,6 +93,7 @@ namespace Belsavel.Game
 		
 		void RemoveLiftArrow()
 		{
+			_liftPending = false;
 			if(_arrowUIObject != null)
 			{
 				Destroy(_arrowUIObject);

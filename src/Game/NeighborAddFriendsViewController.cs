@@ -49,7 +49,8 @@ namespace Belsavel.Game
             _friendLevelContainer.SetActive(config.showFriendLevel);
             _friendLevel.text = config.friendLevel.ToString();
             // The placeholder image name is used when the download of the profile picture does not
-            // give an image.
+            // give an image. A reused row's earlier download is stopped first.
+            StopAllCoroutines();
             StartCoroutine(Singleton<FacebookHelper>.Instance.DownloadProfileImage(config.imagePath, _friendImage, "guide_sam_thumb.png"));
         }
 

@@ -32,8 +32,7 @@ namespace Belsavel.Game
 		public int Index { get; set; }
 
 		/// <summary>
-		/// Config is applied only once, in Start, so a later Configure on a live cell does not
-		/// update its display.
+		/// Config is applied in Start, and again by each later Configure of the reused cell.
 		/// </summary>
 		void Start () {
 			if (_config != null) {
@@ -48,7 +47,13 @@ namespace Belsavel.Game
 
 		public void Configure (NeighborItemViewConfig config) {
 			_controller = config.controller;
+			var reused = _config != null;
 			_config = config;
+			if (reused) {
+				// A download for the earlier config must not overwrite this one's picture.
+				StopAllCoroutines();
+				Start();
+			}
 		}
 		
 		public void CleanUp () { }

@@ -179,7 +179,9 @@ namespace Belsavel.Game
 		}
 
 		public void OnCleanupElement (ICollectionViewElement element) {
-			if (!Singleton<FacebookHelper>.Instance.IsConnected && element.Index == 0) {
+			// The cell is judged by its own type: a login or logout may have changed the layout
+			// since it was set up.
+			if (element is NeighborFBConnectView) {
 				NeighborFBConnectView fbconnectView = element as NeighborFBConnectView;
 				fbconnectView.CleanUp();
 			} else {

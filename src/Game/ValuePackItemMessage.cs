@@ -37,7 +37,7 @@ namespace Belsavel.Game
         {
             get
             {
-                return this.Item.CellBoardItem.thumbnail;
+                return (this.Item != null ? this.Item.CellBoardItem.thumbnail : null);
             }
         }
 

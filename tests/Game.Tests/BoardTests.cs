@@ -104,6 +104,8 @@ namespace Game.Tests
 			Assert.False(BoardManager.Instance.IsOnBoard(10, 4));
 			Assert.Equal(entry.transform.position, Find("CustomerSpawnPoint").transform.position);
 			Assert.Null(Cell.GetCellWithCellId(9).GetComponent<PrefabLoader>());
+			// A door whose prefab brings no animator gets one.
+			Assert.NotNull(new GameObject("Plain Door").AddComponent<Door>().GetComponent<Animator>());
 		}
 
 		[Fact]

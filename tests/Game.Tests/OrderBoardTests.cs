@@ -70,6 +70,14 @@ namespace Game.Tests
 
 			Assert.False(IsOpen("ProcessingViewDialog"));
 			Assert.Equal(new[] { "t4", "t1.1", "t2.1", "t3.1", "t4.1" }, OrderTicketList.Instance.GetTickets().Select(ticket => ticket.id));
+
+			// Below a higher minimum, a queue of more than one ticket asks for more without blocking.
+			OrderTicketList.Instance.Data.minTickets = 6;
+			RunFrames(30 * 6);
+			Assert.True(OrderBoardManager.Instance.DiscardSlot(1));
+			Assert.False(IsOpen("ProcessingViewDialog"));
+			RunFrames(2);
+			Assert.Equal(8, OrderTicketList.Instance.GetTickets().Count);
 		}
 
 		[Fact]
@@ -117,6 +125,10 @@ namespace Game.Tests
 		public void GemsDeliverAnOrderAndSpeedUpASlotAndADiscardWaitsForTheConfirm()
 		{
 			OpenOrderBoard();
+			// The four tarts missing take two crafts where one makes two batches: 3 + 3 × 4 / 8.
+			AppCraftList.Instance.LoadById(101).BaseCraft.product.quantity = 2;
+			Assert.Equal(4, OrderBoardManager.Instance.GetPartialCompleteFavorCost(1));
+			AppCraftList.Instance.LoadById(101).BaseCraft.product.quantity = 1;
 
 			Tap("OrderBoardCell 1/Normal/DeliverGemButton");
 			Assert.Equal(6, LastChangeEvent<OrderBoardCompletePartialOrderChangeEventMessage>().favorCost);

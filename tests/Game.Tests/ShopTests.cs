@@ -129,6 +129,16 @@ namespace Game.Tests
 			StartGame();
 			RunFrames(1);
 			var table = Find("Table 5");
+			// A press let go in the frame that its hold starts leaves no lift arrow behind.
+			UnityEngine.EventSystems.Pointer.Down(table);
+			while (!table.GetComponent<Belsavel.InputHandling.TappableObject>().IsHolding)
+			{
+				RunFrames(1);
+			}
+			UnityEngine.EventSystems.Pointer.Up(table);
+			RunFrames(2);
+			Assert.False(IsOpen("ItemHoldEditModeView"));
+
 			Hold(table);
 			Assert.True(GameMode.IsActive<EditableItemEditMode>());
 			Assert.True(Find("ShopSlider").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Edit"));
@@ -168,6 +178,11 @@ namespace Game.Tests
 			Tap("Ground 4,4");
 			Assert.Equal("You don't have enough gems.", Text("MessageDialog/Message"));
 			Assert.Equal(5301001, Find("Ground 4,4").GetComponent<GroundBlock>().ItemId);
+			// A new login builds the board again: the floor that was being edited goes, and its
+			// camera mask with it.
+			GameContextController.Instance.Login();
+			RunFrames(1);
+			Assert.True(Belsavel.CameraTools.CameraController.TakesTapsOnLayer(0));
 
 			Tap("ShopSlider/CloseButton");
 			Assert.True(GameMode.IsActive<LocalBoardMode>());

@@ -70,9 +70,22 @@ namespace Game.Tests
 			NeighborViewController.Present(new NeighborViewController(), ViewPresentation.Immediate);
 			RunFrames(1);
 			Assert.Equal("10", Text("NeighborFBConnectCell 0/Reward/Amount"));
+			// With no friend who plays yet, the login empties the slider.
+			var friends = FBGiftingModel.Instance.Data.friends.ToList();
+			FBGiftingModel.Instance.Data.friends.Clear();
 			Tap("NeighborFBConnectCell 0");
 			RunFrames(30);
+			Assert.False(IsOpen("NeighborFBConnectCell 0"));
+
+			// Each later login lists the friends who play then, a kept cell showing its new friend.
+			FBGiftingModel.Instance.Data.friends.AddRange(friends);
+			FacebookHelper.Instance.Login(null, null);
+			RunFrames(30);
 			Assert.Equal(new[] { "Alex Miller", "5", "Robin Cook", "3" }, new[] { Text("NeighborCell 0/Name"), Text("NeighborCell 0/Level/Text"), Text("NeighborCell 1/Name"), Text("NeighborCell 1/Level/Text") });
+			FBGiftingModel.Instance.Data.friends.Reverse();
+			FacebookHelper.Instance.Login(null, null);
+			RunFrames(30);
+			Assert.Equal(new[] { "Robin Cook", "3" }, new[] { Text("NeighborCell 0/Name"), Text("NeighborCell 0/Level/Text") });
 		}
 
 		[Fact]

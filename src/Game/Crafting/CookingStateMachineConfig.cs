@@ -7,10 +7,10 @@ namespace Belsavel.Game.Crafting
     public class CookingStateMachineConfig : MonoBehaviour
     {
         /// <summary>
-        /// Each component starts with its own default data asset unless one is assigned in the
-        /// inspector.
+        /// Each component makes its own default data asset when it is first applied, unless one is
+        /// assigned in the inspector.
         /// </summary>
-        public CookingStateMachineData data = ScriptableObject.CreateInstance<CookingStateMachineData>();
+        public CookingStateMachineData data;
 
         public CookingStateMachineConfig() { }
 
@@ -20,6 +20,10 @@ namespace Belsavel.Game.Crafting
         /// </summary>
         public void Apply(Animator animator)
         {
+            if (data == null)
+            {
+                data = ScriptableObject.CreateInstance<CookingStateMachineData>();
+            }
             foreach (IConfigurable<CookingStateMachineData> behaviour in animator.GetBehaviours<CookingStateMachineBehaviour>())
             {
                 behaviour.Configure(data);

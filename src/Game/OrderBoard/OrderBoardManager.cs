@@ -65,8 +65,6 @@ namespace Belsavel.Game.OrderBoard
                 var now = TimeUtils.UnixTime;
                 if (now - _lastRequest > _timeout)
                 {
-                    if (!blocking) return false;
-
                     StormAPI.Instance.PerformRequest(new OrderBoardUpdateTicketsMessage(blocking),
                         new OrderBoardApiRequestObserver(blocking));
                     if (blocking)
@@ -562,7 +560,7 @@ namespace Belsavel.Game.OrderBoard
             // smart check: on contain key, on state change
             if (gameContextData.ContainsKey("OrderBoardSlotList")) return true;
 
-            return Singleton<OrderSlotList>.Instance.Slots.Length != _slotList.Count;
+            return Singleton<OrderSlotList>.Instance.Slots != null && Singleton<OrderSlotList>.Instance.Slots.Length != _slotList.Count;
         }
 
         /// <summary>
@@ -779,7 +777,7 @@ namespace Belsavel.Game.OrderBoard
                 // recipe's fertilizeCost, which is added only once. The product is truncated to
                 // int.
                 var missingRatio = (float) (itemRequired.RequiredCount - itemRequired.FulfilledCount)/
-                                   (float) craftResultItemMessage.BaseItem.GetQuantity();
+                                   (float) recipes.Yield;
                 totalFavorPoints += recipes.BaseCraft.fertilizeCost + (int) (missingRatio*favorPointsToMake);
             }
 
