@@ -143,7 +143,7 @@ namespace Belsavel.Game
 			if (_cachedSchedules.ContainsKey(scheduleKey)) {
 				return _cachedSchedules[scheduleKey];
 			}
-			IntToIntSchedule schedule = null;
+			IntToIntSchedule schedule;
 			if (scheduleConstant == null) {
 				schedule = new IntToIntSchedule(null);
 			} else {

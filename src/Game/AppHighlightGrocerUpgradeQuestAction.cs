@@ -16,7 +16,7 @@ namespace Belsavel.Game
 		/// </summary>
 		public bool Perform (string[] commandComponents)
 		{
-			if (commandComponents.Length <= 1)
+			if (commandComponents.Length <= INDEX_OF_ITEM_ID)
 			{
 				return false;
 			}

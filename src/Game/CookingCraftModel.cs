@@ -50,9 +50,7 @@ namespace Belsavel.Game
 				// Stock is always 1, so this equals the base cost.
 				int baseFertilizeCost = base.FertilizeCost*Stock;
 				
-				int prorated = CurrencyConverterFactory.GetFactory().ProratedFertilizeCost(CraftMaturity, baseFertilizeCost, (int)CraftTimeRemaining, 1);
-				
-				return prorated;
+				return CurrencyConverterFactory.GetFactory().ProratedFertilizeCost(CraftMaturity, baseFertilizeCost, CraftTimeRemaining, 1);
 			}
 		}
 

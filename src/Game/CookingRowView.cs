@@ -157,7 +157,7 @@ namespace Belsavel.Game
             // for the task-locked one, so the limited-time check below sees it as not locked.
             if (_lockedContainer.activeSelf)
             {
-                if (!known && discoveryInProgress != false)
+                if (!known && discoveryInProgress)
                 {
                     _lockedLabel.text = AppSharedStrings.DiscoveryInProgressString;
                 }
@@ -197,7 +197,7 @@ namespace Belsavel.Game
             }
 
             var limitedTimeCraft = IsCraftOrDiscoveryLimitedTime(_craftMessage);
-            if (!_lockedContainer.activeSelf && limitedTimeCraft != false)
+            if (!_lockedContainer.activeSelf && limitedTimeCraft)
             {
                 _limitedTimeContainer.SetActive(true);
             }

@@ -24,8 +24,8 @@ namespace Belsavel.Game
 			}
 
 			// Picks the stage by elapsed fraction of total time.
-			int timeRemaining = (int)CraftCellBehaviour.CraftTimeRemaining;
-			int timeElapsed = (int)(CraftCellBehaviour.CraftTimeElapsed);
+			int timeRemaining = CraftCellBehaviour.CraftTimeRemaining;
+			int timeElapsed = CraftCellBehaviour.CraftTimeElapsed;
 			int i = 0;
 			if (timeRemaining + timeElapsed > 0)
 			{

@@ -45,7 +45,7 @@ namespace Belsavel.Game
             _animator = gameObject.GetOrAddComponent<Animator>();
             // The controller is instantiated so each counter gets its own animator controller
             // rather than sharing the loaded asset.
-            _animator.runtimeAnimatorController = (RuntimeAnimatorController)Instantiate(Resources.Load<RuntimeAnimatorController>(ANIMATOR_STATE_MACHINE_NAME));
+            _animator.runtimeAnimatorController = Instantiate(Resources.Load<RuntimeAnimatorController>(ANIMATOR_STATE_MACHINE_NAME));
             // ServingCount drives the animator; every change to the queue must go through
             // UpdateState so it stays current.
             _animator.SetInteger("ServingCount", TotalOrderQuantity);

@@ -34,7 +34,7 @@ namespace Belsavel.Game
 				_dialog = dialog;
 				var view = dialog.GetComponent<CounterConfirmView>();
 				view.discardController = this;
-				view.Configure((ICounterConfirmDiscardViewDataSource)this);
+				view.Configure(this);
 				dialog.GetOrAddComponent<AndroidBackDefaultHideBehavior>();
 				dialog.SubscribeToViewEvents(this);
 				dialog.Show();

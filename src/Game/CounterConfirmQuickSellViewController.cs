@@ -41,7 +41,7 @@ namespace Belsavel.Game
 				_dialog = dialog;
 				var view = dialog.GetComponent<CounterConfirmView>();
 				view.quickSellController = this;
-				view.Configure((ICounterConfirmQuickSellViewDataSource)this);
+				view.Configure(this);
 				dialog.GetOrAddComponent<AndroidBackDefaultHideBehavior>();
 				dialog.SubscribeToViewEvents(this);
 				dialog.Show();

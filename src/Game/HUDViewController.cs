@@ -50,8 +50,7 @@ namespace Belsavel.Game
 		{
 			get
 			{
-				QuestArrowModel model = QuestArrowModel;
-				return model.CurrentQuestStatus;
+				return QuestArrowModel.CurrentQuestStatus;
 			}
 		}
 		
