@@ -140,14 +140,14 @@ namespace Belsavel.Game
 			
 			// Check for order boards
 			
-			int numOrderBoards = OrderBoardManager.Instance.GetCountConsumedByOrderBoard(learnedMessage.ProductItemId);
+			int numConsumedByOrderBoard = OrderBoardManager.Instance.GetCountConsumedByOrderBoard(learnedMessage.ProductItemId);
 			
-			if (numOrderBoards > 0)
+			if (numConsumedByOrderBoard > 0)
 			{
 				// When order boards use fewer items than the yield, the rest can go to the cell as
 				// well. Example: a yield of 3 with 2 consumed gives the "both" state, while 3
 				// consumed gives the order-board-only state.
-				if (numOrderBoards < learnedMessage.Yield)
+				if (numConsumedByOrderBoard < learnedMessage.Yield)
 				{	// Order board and cell available
 					prefabState = isDiscoveryCraft ? kCtaForBothPrefabLearnedState : kCtaForBothPrefabState;
 				}

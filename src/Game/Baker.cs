@@ -103,10 +103,10 @@ namespace Belsavel.Game
             var spawnPosition = default(Vector3?);
             
             var cellsWithCategory = Cell.GetCellsWithCategory(category, CategoryType.AllTypes);
-            var cellsSortedByDistanceToBaker = new List<Cell>(cellsWithCategory);
-            cellsSortedByDistanceToBaker.Sort(comparator);
+            var sortedCells = new List<Cell>(cellsWithCategory);
+            sortedCells.Sort(comparator);
             
-            foreach (var cell in cellsSortedByDistanceToBaker)
+            foreach (var cell in sortedCells)
             {
                 var freeNeighborSpots = cell.GetFreeAdjacentPositions();
                 

@@ -301,13 +301,13 @@ namespace Belsavel.Game
 
         private bool ShouldShowQuestTaskBadgeForCraft(AppCraftMessage craftMessage)
         {
-            var startTask = new[]
+            var craftTasks = new[]
                 {
                     QuestTaskType.QuestTaskStartCraft,
                     QuestTaskType.QuestTaskHarvestCraft
                 };
 
-            var activeTasks = QuestTaskRegistry.Instance.GetActiveCraftTasksRequiringCraftId(startTask, craftMessage.BaseCraft.craftId);
+            var activeTasks = QuestTaskRegistry.Instance.GetActiveCraftTasksRequiringCraftId(craftTasks, craftMessage.BaseCraft.craftId);
             if (activeTasks.Count > 0)
             {
                 return true;

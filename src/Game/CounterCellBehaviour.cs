@@ -60,12 +60,12 @@ namespace Belsavel.Game
 
         void OnCellItemLoaded(Cell cell)
         {
-            var oldFoodAnchor = TransformHolder.GetTransformReference(_cell.item.gameObject);
-            if(oldFoodAnchor != null)
+            var foodAnchor = TransformHolder.GetTransformReference(_cell.item.gameObject);
+            if(foodAnchor != null)
             {
                 // The food anchor is taken from the loaded item model if it has one, else the cell
                 // pivot.
-                _flyingFood._foodAnchor = oldFoodAnchor;
+                _flyingFood._foodAnchor = foodAnchor;
             }
             else
             {

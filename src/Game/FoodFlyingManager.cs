@@ -24,10 +24,10 @@ namespace Belsavel.Game
         public float _foodAnimationTime = 1f;
         bool _orderBoardManager;
 
-        public FoodFlyingManager(AppCell cell, ItemInstantiator ii, bool orderBoardManager)
+        public FoodFlyingManager(AppCell cell, ItemInstantiator instantiator, bool orderBoardManager)
         {
             _cell = cell;
-            _instantiator = ii;
+            _instantiator = instantiator;
             _orderBoardManager = orderBoardManager;
         }
 

@@ -20,8 +20,8 @@ namespace Belsavel.Game
 		public HarvestCookingCraftModel(ulong cellId) : base(cellId){}
 
 		/// <summary>
-		/// Raised with the product item id and cell position when some of the yield is not taken by
-		/// the order board.
+		/// Raised with the product item id and cell position when the order board takes some of the
+		/// yield.
 		/// </summary>
 		public static event Action<int, Vector3> OrderBoardFoodFlyingStart = delegate { };
 
@@ -103,7 +103,7 @@ namespace Belsavel.Game
 			// With no counter, harvest still succeeds if the order board can take the serving;
 			// then the event carries cell id 0.
 			var recentlyAvailableCounter = CookingProductManager.Instance.BestAvailableCounter(productItemId);
-			ulong orderBoardCellId = 0;
+			ulong counterCellId = 0;
 			if(recentlyAvailableCounter==null)
 			{
 				if(!OrderBoardManager.Instance.CanOrderBoardConsumeServing(productItemId))
@@ -114,26 +114,26 @@ namespace Belsavel.Game
 			} 
 			else
 			{
-				orderBoardCellId = recentlyAvailableCounter.CellId;
+				counterCellId = recentlyAvailableCounter.CellId;
 			}
 
-			ChangeEvents.HarvestCookingCraftWithOrderBoardChangeEventMessage cookingEvent = new ChangeEvents.HarvestCookingCraftWithOrderBoardChangeEventMessage(CellId, productItemId, orderBoardCellId);
+			ChangeEvents.HarvestCookingCraftWithOrderBoardChangeEventMessage cookingEvent = new ChangeEvents.HarvestCookingCraftWithOrderBoardChangeEventMessage(CellId, productItemId, counterCellId);
 			Singleton<Core.ChangeEvents.ChangeEventController>.Instance.AddChangeEvent(cookingEvent);
 
 			var cell = CellRegistry.Instance.GetCellById(CellId);
 			var fromPosition = cell.transform.position;
-			var numberConsumedFromOrderBoard = OrderBoardManager.Instance.AddOrderItems(productItemId, quantity);
+			var numberNotTakenByOrderBoard = OrderBoardManager.Instance.AddOrderItems(productItemId, quantity);
 
-			if (numberConsumedFromOrderBoard < quantity)
+			if (numberNotTakenByOrderBoard < quantity)
 			{
 				OrderBoardFoodFlyingStart(productItemId, fromPosition);	
 			}
 
 			// AddOrderItems gives back what the order board did not take, and the counter gets it,
 			// e.g. yield 3 with 2 taken sends 1 to the counter.
-			if (recentlyAvailableCounter != null && numberConsumedFromOrderBoard > 0)
+			if (recentlyAvailableCounter != null && numberNotTakenByOrderBoard > 0)
 			{
-				recentlyAvailableCounter.CollectFood(productItemId, numberConsumedFromOrderBoard, 0, fromPosition);
+				recentlyAvailableCounter.CollectFood(productItemId, numberNotTakenByOrderBoard, 0, fromPosition);
 			}
 			return true;
 		}

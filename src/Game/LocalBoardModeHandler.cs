@@ -78,11 +78,11 @@ namespace Belsavel.Game
 		
 		IEnumerator CheckForSuccessfulLift(System.Action callback)
 		{
-			Stopwatch _arrowWatch = new Stopwatch();
-			_arrowWatch.Start();
+			Stopwatch arrowWatch = new Stopwatch();
+			arrowWatch.Start();
 			
 			// Measured with a stopwatch in real time, not game time.
-			while(_arrowWatch.ElapsedMilliseconds < kTapAndHoldLiftDelayMs)
+			while(arrowWatch.ElapsedMilliseconds < kTapAndHoldLiftDelayMs)
 			{
 				yield return new WaitForSeconds(kLiftProgressInterval);
 			}
