@@ -53,7 +53,7 @@ namespace Belsavel.Game
 
         public static void Present(NotEnoughGemsViewController controller, ViewPresentation type)
         {
-            Singleton<ViewPresentationManager>.Instance.Push(new Action(controller.ShowView), type, 0f);
+            Singleton<ViewPresentationManager>.Instance.Push(controller.ShowView, type, 0f);
         }
 
         /// <summary>
@@ -86,7 +86,7 @@ namespace Belsavel.Game
                 Singleton<HUDStack>.Instance.Push(HUDStack.State.Currency);
                 // This is paired with the removal in OnViewDismiss. Without it, a dismissed dialog
                 // would keep receiving animation callbacks.
-                CurrencyShopAnimatedCoinViewController.OnAnimationComplete += new Action(this.HandleOnAnimationComplete);
+                CurrencyShopAnimatedCoinViewController.OnAnimationComplete += this.HandleOnAnimationComplete;
                 this._notEnoughCurrencyView = this._dialog.GetComponent<NotEnoughCurrencyView>();
                 this._notEnoughCurrencyView.Configure(this);
                 this._dialog.GetOrAddComponent<AndroidBackDefaultHideBehavior>();
@@ -102,8 +102,8 @@ namespace Belsavel.Game
         public void OnViewDismiss(GameObject view)
         {
             Singleton<HUDStack>.Instance.Remove(HUDStack.State.Currency);
-            Singleton<ViewPresentationManager>.Instance.Remove(new Action(this.ShowView));
-            CurrencyShopAnimatedCoinViewController.OnAnimationComplete -= new Action(this.HandleOnAnimationComplete);
+            Singleton<ViewPresentationManager>.Instance.Remove(this.ShowView);
+            CurrencyShopAnimatedCoinViewController.OnAnimationComplete -= this.HandleOnAnimationComplete;
             // A dismissal is logged only when nothing was bought, so a completed purchase does not
             // also count as a drop-off.
             if (!(this._purchasedPack))
@@ -133,8 +133,7 @@ namespace Belsavel.Game
 
         public CurrencyShopItemViewController MakePoolableViewController(int index)
         {
-            CurrencyShopItemViewController controller = new CurrencyShopItemViewController(this._shopItemViewsContainer.gameObject, this, this, this._favorPurchasables[index], "CurrencyShopGemCell", true, index);
-            return controller;
+            return new CurrencyShopItemViewController(this._shopItemViewsContainer.gameObject, this, this, this._favorPurchasables[index], "CurrencyShopGemCell", true, index);
         }
 
         /// <summary>
@@ -152,7 +151,7 @@ namespace Belsavel.Game
             ICurrencyShopItem firstPack = this._favorPurchasables.GetFirst<ICurrencyShopItem>();
             ICurrencyShopItem pack = this._favorPurchasables[itemIndex];
             // A first pack with Price 0 makes this division produce infinity or NaN.
-            return (int) Mathf.Round((float)(pack.RewardAmount - (pack.Price * (((float) firstPack.RewardAmount) / firstPack.Price))));
+            return (int) Mathf.Round(pack.RewardAmount - (pack.Price * (((float) firstPack.RewardAmount) / firstPack.Price)));
         }
 
         public void RefreshPoolableViewController(CurrencyShopItemViewController viewController, int index)
@@ -210,8 +209,7 @@ namespace Belsavel.Game
         {
             this._favorPurchasables = items;
             this._favorPurchasables.Sort(delegate (ICurrencyShopItem itemA, ICurrencyShopItem itemB) {
-                int num = itemA.Price;
-                return num.CompareTo(itemB.Price);
+                return itemA.Price.CompareTo(itemB.Price);
             });
             // The "Viewed" event that starts the funnel is sent once. Clearing _trackingData stops
             // later refreshes from sending it again.
@@ -243,7 +241,7 @@ namespace Belsavel.Game
         public void InitializeItemViews(RectTransform partsContainer)
         {
             this._shopItemViewsContainer = partsContainer;
-            Singleton<CurrencyPackageFactory>.Instance.GetFavorPackages(this._currencyCount, new Action<List<ICurrencyShopItem>>(this.GetGemPackages));
+            Singleton<CurrencyPackageFactory>.Instance.GetFavorPackages(this._currencyCount, this.GetGemPackages);
         }
 
         public void OnClosePressed()
@@ -271,7 +269,7 @@ namespace Belsavel.Game
                 trackDataWithCategory.CurrencyCost = this._currencyCount;
                 trackDataWithCategory.Send();
             }
-            item.Purchase(new Action<string>(this.PurchaseSuccessCallback), new Action<string>(this.PurchaseErrorCallback), new Action(this.CancelPurchaseCallback));
+            item.Purchase(this.PurchaseSuccessCallback, this.PurchaseErrorCallback, this.CancelPurchaseCallback);
         }
 
         /// <summary>
@@ -281,7 +279,7 @@ namespace Belsavel.Game
         {
             S8LogIAPTrackData trackDataWithCategory;
             CurrencyShopItemViewController controller;
-            CurrencyShopConfirmationViewController controller2;
+            CurrencyShopConfirmationViewController confirmationController;
             ProcessingViewController.Dismiss();
             trackDataWithCategory = Singleton<S8Logger>.Instance.GetTrackDataWithCategory<S8LogIAPTrackData>("com.belsavel.prod.iapv2");
             if (trackDataWithCategory != null)
@@ -299,8 +297,8 @@ namespace Belsavel.Game
             // Pool cells match _favorPurchasables positions, so the stored index picks the
             // purchased cell.
             controller = this._currencyShopItemViewControllerPool[this._lastPurchaseAttemptedIndex];
-            controller2 = new CurrencyShopConfirmationViewController(controller.ImagePath, controller.RewardAmount, true, new Action(this.OnPurchaseConfirmationComplete));
-            CurrencyShopConfirmationViewController.Present(controller2, ViewPresentation.Immediate);
+            confirmationController = new CurrencyShopConfirmationViewController(controller.ImagePath, controller.RewardAmount, true, this.OnPurchaseConfirmationComplete);
+            CurrencyShopConfirmationViewController.Present(confirmationController, ViewPresentation.Immediate);
             this.HandlePurchaseComplete();
         }
 
@@ -314,8 +312,8 @@ namespace Belsavel.Game
             {
                 Vector3 gemPosition = this._hudView.GemPosition;
                 CurrencyShopItemViewController controller = this._currencyShopItemViewControllerPool[this._lastPurchaseAttemptedIndex];
-                CurrencyShopAnimatedCoinViewController controller2 = new CurrencyShopAnimatedCoinViewController(ViewManagerRegistry.MainViewManager.gameObject, true, this._notEnoughCurrencyView.purchaseAnimationDuration, this._notEnoughCurrencyView.purchaseAnimationMultiplier, controller.ItemViewCenterPosition, gemPosition, this._lastPurchaseAttemptedIndex);
-                CurrencyShopAnimatedCoinViewController.Present(controller2);
+                CurrencyShopAnimatedCoinViewController coinAnimationController = new CurrencyShopAnimatedCoinViewController(ViewManagerRegistry.MainViewManager.gameObject, true, this._notEnoughCurrencyView.purchaseAnimationDuration, this._notEnoughCurrencyView.purchaseAnimationMultiplier, controller.ItemViewCenterPosition, gemPosition, this._lastPurchaseAttemptedIndex);
+                CurrencyShopAnimatedCoinViewController.Present(coinAnimationController);
                 this._hudView.GetComponent<CanvasGroup>().interactable = false;
                 this._notEnoughCurrencyView.GetComponent<CanvasGroup>().interactable = false;
             }

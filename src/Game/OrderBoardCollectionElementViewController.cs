@@ -56,8 +56,7 @@ namespace Belsavel.Game
         /// </summary>
         RewardViewController IViewControllerPoolDelegate<RewardViewController>.MakePoolableViewController(int index)
         {
-            var rewardViewController = new RewardViewController(_rewardContainer.gameObject, "OrderBoardRewardView", OrderSlot.Rewards[index]);
-            return rewardViewController;
+            return new RewardViewController(_rewardContainer.gameObject, "OrderBoardRewardView", OrderSlot.Rewards[index]);
         }
 
         void IViewControllerPoolDelegate<RewardViewController>.RefreshPoolableViewController(RewardViewController controller, int index)

@@ -12,8 +12,7 @@ namespace Belsavel.Game {
 		/// when the manager runs ShowView.
 		/// </summary>
 		public static void Present(PartsInfoViewController controller, ViewPresentation type) {
-			var vpManager = Singleton<ViewPresentationManager>.Instance;
-			vpManager.Push(controller.ShowView, type, 0f);
+			Singleton<ViewPresentationManager>.Instance.Push(controller.ShowView, type, 0f);
 		}
 		#endregion
 
@@ -51,9 +50,8 @@ namespace Belsavel.Game {
 		/// currently always empty, so every slot is hidden.
 		/// </summary>
 		public Dictionary<string, string> GetPartImageViews() {
-			Dictionary<string, string> partImageDictionary = new Dictionary<string, string>();
 			//better to return an empty dictionary than a null value
-			return partImageDictionary;
+			return new Dictionary<string, string>();
 		}
 		
 		#endregion

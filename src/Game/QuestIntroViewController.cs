@@ -96,7 +96,7 @@ namespace Belsavel.Game
 		
 		public void OnViewHideBegin(UnityEngine.GameObject view)
 		{
-			if(_openQuestViewOnHide == true)
+			if(_openQuestViewOnHide)
 			{
 				QuestUIManager.Instance.PresentQuestViewController(_questId);
 			}

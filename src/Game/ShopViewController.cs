@@ -52,9 +52,7 @@ namespace Belsavel.Game
             {              
                 if (_selectedCategoryIndex >= 0)
                 {
-                    
-                    var result = AppCategorySlotList.Instance.GetShopItemsForCategorySlot(_selectedCategoryIndex);
-                    return result;
+                    return AppCategorySlotList.Instance.GetShopItemsForCategorySlot(_selectedCategoryIndex);
                 }
                 return new List<AppItemMessage>();
             }

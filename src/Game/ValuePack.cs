@@ -28,12 +28,12 @@ namespace Belsavel.Game
 
         private void Awake()
         {
-            GameContextController.OnGameContextUpdated += new GameContextController.GameContextUpdatedCallback(this.HandleOnGameContextUpdated);
+            GameContextController.OnGameContextUpdated += this.HandleOnGameContextUpdated;
         }
 
         protected override void OnDestroy()
         {
-            GameContextController.OnGameContextUpdated -= new GameContextController.GameContextUpdatedCallback(this.HandleOnGameContextUpdated);
+            GameContextController.OnGameContextUpdated -= this.HandleOnGameContextUpdated;
         }
 
         /// <summary>
@@ -55,7 +55,7 @@ namespace Belsavel.Game
                 // This holds the previous product id; it is compared after the refresh to detect a
                 // change.
                 string newProductId = this._cachedProduct == null ? null : this._cachedProduct.ProductId;
-                this._cachedList = Enumerable.Cast<IValuePackItem>(this.Data.valuePackItems).ToList<IValuePackItem>();
+                this._cachedList = this.Data.valuePackItems.Cast<IValuePackItem>().ToList();
                 this._cachedProduct = Singleton<StoreProductManager>.Instance.ProductForProductId(this.Data.productId);
                 if (!string.IsNullOrEmpty(this.Data.oldProductId))
                 {

@@ -113,8 +113,7 @@ namespace Belsavel.Game
         {
             // The index runs from zero up to PoolCount minus one, which never goes past the end of
             // the list.
-            ValuePackItemViewController packViewController = new ValuePackItemViewController(_itemViewsContainer.gameObject, _valuePackItems[index], index < PoolCount - 1);
-            return packViewController;
+            return new ValuePackItemViewController(_itemViewsContainer.gameObject, _valuePackItems[index], index < PoolCount - 1);
         }
 
         public void RefreshPoolableViewController(ValuePackItemViewController viewController, int index)

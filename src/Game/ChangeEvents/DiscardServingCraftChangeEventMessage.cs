@@ -23,7 +23,7 @@ namespace Belsavel.Game.ChangeEvents
         {
             // The cell id is wrapped in the cell change message, which also carries the common
             // change event data.
-            this.cellChangeEventMessage = new CellChangeEventMessage(cellId); ;
+            this.cellChangeEventMessage = new CellChangeEventMessage(cellId);
         }
 
         public CellChangeEventMessage CellChangeEventMessage

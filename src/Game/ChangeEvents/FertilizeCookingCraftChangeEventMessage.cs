@@ -29,7 +29,7 @@ namespace Belsavel.Game.ChangeEvents
         public FertilizeCookingCraftChangeEventMessage(ulong cellId, int favorCost) : this()
         {
             this.favorCost = favorCost;
-            this.cellChangeEventMessage = new CellChangeEventMessage(cellId); ;
+            this.cellChangeEventMessage = new CellChangeEventMessage(cellId);
         }
 
         public CellChangeEventMessage CellChangeEventMessage

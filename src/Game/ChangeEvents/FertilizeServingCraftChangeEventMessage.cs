@@ -32,7 +32,7 @@ namespace Belsavel.Game.ChangeEvents
         /// </summary>
         public FertilizeServingCraftChangeEventMessage(int cost, ulong cellId) : this()
         {
-            this.cellChangeEventMessage = new CellChangeEventMessage(cellId); ;
+            this.cellChangeEventMessage = new CellChangeEventMessage(cellId);
             this.cost = cost;
         }
 

@@ -31,7 +31,7 @@ namespace Belsavel.Game.ChangeEvents
         public FertilizeSocialCookingCraftChangeEventMessage(int cost, ulong cellId) : this()
         {
             this.cost = cost;
-            this.cellChangeEventMessage = new CellChangeEventMessage(cellId); ;
+            this.cellChangeEventMessage = new CellChangeEventMessage(cellId);
         }
 
         public CellChangeEventMessage CellChangeEventMessage

@@ -30,7 +30,7 @@ namespace Belsavel.Game.ChangeEvents
         /// </summary>
         public FertilizeSocialServingCraftChangeEventMessage(int cost, ulong cellId) : this()
         {
-            this.cellChangeEventMessage = new CellChangeEventMessage(cellId); ;
+            this.cellChangeEventMessage = new CellChangeEventMessage(cellId);
             this.cost = cost;
         }
 

@@ -622,13 +622,11 @@ namespace Belsavel.Game.OrderBoard
             // slot that gets no ticket. Slots above the target are never removed.
             var level = UserInfo.Instance.Level;
             var slots = Singleton<OrderSlotSchedule>.Instance.GetDataForLevel(level);
-            var success = true;
             // Add enough tickets into empty board slots
             for (var i = _slotList.Count; i < slots; i++)
             {
                 string tid = PopTicketIntoSlot(i);
-                success = tid != null;
-                if (success)
+                if (tid != null)
                 {
                     IChangeEvent ce = new OrderBoardAddSlotChangeEventMessage(i, tid);
                     ChangeEventController.Instance.AddChangeEvent(ce);
@@ -777,7 +775,7 @@ namespace Belsavel.Game.OrderBoard
                 // recipe's fertilizeCost, which is added only once. The product is truncated to
                 // int.
                 var missingRatio = (float) (itemRequired.RequiredCount - itemRequired.FulfilledCount)/
-                                   (float) recipes.Yield;
+                                   recipes.Yield;
                 totalFavorPoints += recipes.BaseCraft.fertilizeCost + (int) (missingRatio*favorPointsToMake);
             }
 

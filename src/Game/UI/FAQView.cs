@@ -15,9 +15,9 @@ namespace  Belsavel.Game.UI {
         public void OpenTOSURL(){
             string continueString = AppStrings.Instance.StringForKey("GENERIC_WORD:CONTINUE");
             // The page opens only when the player picks Continue; no other action is given.
-            System.Action continueClosure = (System.Action)(() => {                
+            System.Action continueClosure = () => {                
                 Application.OpenURL("http://www.studio.example/terms");
-            });
+            };
             MessageViewController controller = new MessageViewController(AppStrings.Instance.StringForKey("GENERIC_WORD:ATTENTION"),
                 AppStrings.Instance.StringForKey("BROWSER:CONFIRMATION_MESSAGE"),
                 "MessageDialog",
@@ -30,9 +30,9 @@ namespace  Belsavel.Game.UI {
         }
         public void OpenPrivacyURL(){
             string continueString = AppStrings.Instance.StringForKey("GENERIC_WORD:CONTINUE");
-            System.Action continueClosure = (System.Action)(() => {                
+            System.Action continueClosure = () => {                
                 Application.OpenURL("http://www.studio.example/privacy");
-            });
+            };
             MessageViewController controller = new MessageViewController(AppStrings.Instance.StringForKey("GENERIC_WORD:ATTENTION"),
                 AppStrings.Instance.StringForKey("BROWSER:CONFIRMATION_MESSAGE"),
                 "MessageDialog",
@@ -45,10 +45,10 @@ namespace  Belsavel.Game.UI {
         }
         public void OpenHelpURL() {
             string continueString = AppStrings.Instance.StringForKey("GENERIC_WORD:CONTINUE");
-            System.Action continueClosure = (System.Action)(() => {                
+            System.Action continueClosure = () => {                
                 // The help address comes from shared constants, not a fixed string.
                 Application.OpenURL(Singleton<SharedConstants>.Instance.HelpUrl);
-            });
+            };
             MessageViewController controller = new MessageViewController(AppStrings.Instance.StringForKey("GENERIC_WORD:ATTENTION"),
                 AppStrings.Instance.StringForKey("BROWSER:CONFIRMATION_MESSAGE"),
                 "MessageDialog",

@@ -88,12 +88,7 @@ namespace Belsavel.Game.Tutorials.Actions
 			}
 			
             // lets grab the first chair that's avaialble
-            ChairNPCWaypoint chairWaypoint 		= NPCWaypointManager.GetAnyWaypointOfType(NPCWaypointType.Chair) as ChairNPCWaypoint;
-			if (chairWaypoint == null)
-			{
-				return null;
-			}
-			return chairWaypoint;
+            return NPCWaypointManager.GetAnyWaypointOfType(NPCWaypointType.Chair) as ChairNPCWaypoint;
 		}
 	}
 }
