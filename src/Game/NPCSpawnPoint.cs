@@ -18,7 +18,7 @@ namespace Belsavel.Game
 
 		private float _nextSpawnTime;
 
-		public static void StopPawning()
+		public static void StopSpawning()
 		{
 			_spawningStopped = true;
 		}

@@ -301,7 +301,7 @@ namespace Belsavel.Game
 		public void FilterWithInput (string inputString) {
 			// Matching is a case-insensitive substring test, and an empty input matches everyone
 			// up to the cap.
-			string localizedString = inputString.ToLower();
+			string lowerCaseInput = inputString.ToLower();
 			_filteredFriendList.Clear();
 			_filteredFriendIdList.Clear();
 			// Filtering also replaces the selection with exactly the matches, so earlier manual
@@ -309,12 +309,12 @@ namespace Belsavel.Game
 			_selectedFriendIds.Clear();
 
 			foreach (IFBUserProfile profile in _friendList) {
-				string fullNameLocalized = profile.Fullname.ToLower();
+				string lowerCaseFullName = profile.Fullname.ToLower();
 
 				// Stops scanning once the cap is reached, so later matches are never shown.
 				if(_filteredFriendIdList.Count < Singleton<AppConstants>.Instance.FacebookMaximumRequests)
 				{
-					if(fullNameLocalized.Contains(localizedString))
+					if(lowerCaseFullName.Contains(lowerCaseInput))
 					{
 						_filteredFriendList.Add(profile);
 						_filteredFriendIdList.Add(profile.Fbuid);

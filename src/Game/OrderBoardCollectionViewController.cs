@@ -39,10 +39,10 @@ namespace Belsavel.Game
         public int GetElementsCount()
         {
 			// Unlock tile for next level
-			var lastSlotUnlockLevel = Singleton<OrderSlotSchedule>.Instance.GetNextUnlockLevel(Singleton<UserInfo>.Instance.Level);
+			var nextUnlockLevel = Singleton<OrderSlotSchedule>.Instance.GetNextUnlockLevel(Singleton<UserInfo>.Instance.Level);
 			// With 3 slots and a future unlock, 4 cells are shown. The last one has no slot and is
 			// drawn as locked.
-			var lockedTile = (lastSlotUnlockLevel == 0) ? 0 : 1;
+			var lockedTile = (nextUnlockLevel == 0) ? 0 : 1;
 
             return Singleton<OrderBoardManager>.Instance.GetSlotCount() + lockedTile;
         }

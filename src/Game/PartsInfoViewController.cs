@@ -22,8 +22,8 @@ namespace Belsavel.Game {
 			// stay paired, or the HUD stays hidden.
 			ViewManagerRegistry.MainViewManager.Create<Dialog>("PartsInfoDialog", dialog => {
 				Singleton<HUDStack>.Instance.Push(HUDStack.State.Hidden);
-				_levelUpView = dialog.GetComponent<PartsInfoView>();
-				_levelUpView.Configure(this);
+				_partsInfoView = dialog.GetComponent<PartsInfoView>();
+				_partsInfoView.Configure(this);
 				
 				dialog.GetOrAddComponent<AndroidBackDefaultHideBehavior>();
 				dialog.SubscribeToViewEvents(this);
@@ -61,12 +61,12 @@ namespace Belsavel.Game {
 		/// Only valid after ShowView has run; before that the view field is null.
 		/// </summary>
 		public void CloseDialog() {
-			_levelUpView.GetComponent<Dialog>().Hide();
+			_partsInfoView.GetComponent<Dialog>().Hide();
 		}
 		#endregion
 
 		#region Private Fields
-		private PartsInfoView _levelUpView;
+		private PartsInfoView _partsInfoView;
 		#endregion
 	}
 }

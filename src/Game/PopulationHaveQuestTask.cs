@@ -20,8 +20,8 @@ namespace Belsavel.Game
 
         protected override bool HandleReceivedEvent (IEvent eventReceived)
         {
-            ChangePopulationEvent spawnEvent = eventReceived as ChangePopulationEvent;
-            if (spawnEvent != null)
+            ChangePopulationEvent populationEvent = eventReceived as ChangePopulationEvent;
+            if (populationEvent != null)
             {
                 // The event only triggers a re-read; progress is the board's absolute count, so it
                 // can fall as well as rise.

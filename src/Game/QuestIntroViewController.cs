@@ -42,9 +42,9 @@ namespace Belsavel.Game
 
 		public static void Present(QuestIntroViewController controller, ViewPresentation type)
 		{
-			IQuest completedQuest = QuestManager.Instance.LoadQuestById(controller._questId);
+			IQuest quest = QuestManager.Instance.LoadQuestById(controller._questId);
 			float delay = controller._questIntroMessage.delay;
-			QuestIntroPresentViewAction action = new QuestIntroPresentViewAction(controller.ShowView, delay, completedQuest);
+			QuestIntroPresentViewAction action = new QuestIntroPresentViewAction(controller.ShowView, delay, quest);
 			// Removing before pushing keeps one queued intro for this action when Present runs
 			// again.
 			ViewPresentationManager.Instance.Remove(action);

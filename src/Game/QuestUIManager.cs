@@ -109,15 +109,15 @@ namespace Belsavel.Game
         public bool CanAffordCompleteExpiredQuest(int questId)
         {
             IQuest quest = QuestManager.Instance.LoadQuestById(questId);
-            int smashReward = QuestManager.Instance.GetFinalChainExpirationRewardFavorCost(quest);
-            return CurrencyManager.Instance.CheckIfUserCanAfford(smashReward, CurrencyManager.CurrencyType.FAVORPOINTS);
+            int rewardFavorCost = QuestManager.Instance.GetFinalChainExpirationRewardFavorCost(quest);
+            return CurrencyManager.Instance.CheckIfUserCanAfford(rewardFavorCost, CurrencyManager.CurrencyType.FAVORPOINTS);
         }
 
         public int GetFinalChainExpirationCostMissing(int questId)
         {
             IQuest quest = QuestManager.Instance.LoadQuestById(questId);
-            int smashReward = QuestManager.Instance.GetFinalChainExpirationRewardFavorCost(quest);
-            return CurrencyManager.Instance.CurrencyMissing(smashReward, CurrencyManager.CurrencyType.FAVORPOINTS);
+            int rewardFavorCost = QuestManager.Instance.GetFinalChainExpirationRewardFavorCost(quest);
+            return CurrencyManager.Instance.CurrencyMissing(rewardFavorCost, CurrencyManager.CurrencyType.FAVORPOINTS);
         }
         /// <summary>
         /// The visible list is refreshed only when the expired quest was actually completed.

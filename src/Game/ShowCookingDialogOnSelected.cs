@@ -31,13 +31,13 @@ namespace Belsavel.Game
             {
                 if (_cachedHorizontalDistance == null)
                 {
-                    var screenScreenCenter = _camController.AttachedCamera.ScreenPointToRay(new Vector3(Screen.width / 2, Screen.height / 2));
-                    var screenScreenQuarter = _camController.AttachedCamera.ScreenPointToRay(new Vector3(Screen.width / 3, Screen.height / 2));
+                    var screenCenterRay = _camController.AttachedCamera.ScreenPointToRay(new Vector3(Screen.width / 2, Screen.height / 2));
+                    var screenThirdRay = _camController.AttachedCamera.ScreenPointToRay(new Vector3(Screen.width / 3, Screen.height / 2));
 
-                    var screenCenterWorldPos = screenScreenCenter.GetPoint(kDistanceFromTargetForward);
-                    var screenQuarterWorldPos = screenScreenQuarter.GetPoint(kDistanceFromTargetForward);
+                    var screenCenterWorldPos = screenCenterRay.GetPoint(kDistanceFromTargetForward);
+                    var screenThirdWorldPos = screenThirdRay.GetPoint(kDistanceFromTargetForward);
 
-                    _cachedHorizontalDistance = Vector3.Distance(screenCenterWorldPos, screenQuarterWorldPos);
+                    _cachedHorizontalDistance = Vector3.Distance(screenCenterWorldPos, screenThirdWorldPos);
                 }
 
                 return _cachedHorizontalDistance.Value;
@@ -108,17 +108,17 @@ namespace Belsavel.Game
             var appliance = _cookingCellBehaviour.GetApplianceType();
             //- appliance type
             var appCraftList = ApplianceCraftList.Instance.GetCraftListForApplianceType(appliance);
-            //- first unlocked craft
-            var firstUnlockedCraft = appCraftList.FindIndex(craftMsg => craftMsg.BaseCraft.craftId == _cookingCellBehaviour.MostRecentCraftId);
+            //- most recent craft
+            var selectedCraftIndex = appCraftList.FindIndex(craftMsg => craftMsg.BaseCraft.craftId == _cookingCellBehaviour.MostRecentCraftId);
             // With no recent craft, the first entry is preselected only when exactly one recipe is
             // unlocked; otherwise the index stays -1.
-            if (firstUnlockedCraft == -1 && HasOneUnlockedRecipe(appCraftList))
+            if (selectedCraftIndex == -1 && HasOneUnlockedRecipe(appCraftList))
             {
-                firstUnlockedCraft = 0;
+                selectedCraftIndex = 0;
             }
 
             //- present view
-            var vc = new CookingViewController(appCraftList, _cookingCellBehaviour.Cell.CellId, _cookingCellBehaviour.CookingApplianceItemMessage, firstUnlockedCraft, true);
+            var vc = new CookingViewController(appCraftList, _cookingCellBehaviour.Cell.CellId, _cookingCellBehaviour.CookingApplianceItemMessage, selectedCraftIndex, true);
             CookingViewController.Present(vc, ViewPresentation.Background);
         }
 

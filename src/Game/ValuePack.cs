@@ -54,7 +54,7 @@ namespace Belsavel.Game
             {
                 // This holds the previous product id; it is compared after the refresh to detect a
                 // change.
-                string newProductId = this._cachedProduct == null ? null : this._cachedProduct.ProductId;
+                string previousProductId = this._cachedProduct == null ? null : this._cachedProduct.ProductId;
                 this._cachedList = this.Data.valuePackItems.Cast<IValuePackItem>().ToList();
                 this._cachedProduct = Singleton<StoreProductManager>.Instance.ProductForProductId(this.Data.productId);
                 if (!string.IsNullOrEmpty(this.Data.oldProductId))
@@ -66,7 +66,7 @@ namespace Belsavel.Game
                     this._cachedOldProduct = null;
                 }
                 // Listeners are told only when the product id changes, not on every update.
-                if (newProductId != this.Data.productId)
+                if (previousProductId != this.Data.productId)
                 {
                     OnValuePackInfoChanged();
                 }
@@ -153,8 +153,8 @@ namespace Belsavel.Game
                 {
                     return string.Empty;
                 }
-                int num = (int) (this._cachedOldProduct.NumericPrice - this._cachedProduct.NumericPrice);
-                return (this._cachedProduct.CurrencyCode + num);
+                int savingAmount = (int) (this._cachedOldProduct.NumericPrice - this._cachedProduct.NumericPrice);
+                return (this._cachedProduct.CurrencyCode + savingAmount);
             }
         }
     }

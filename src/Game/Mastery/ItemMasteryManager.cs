@@ -172,9 +172,9 @@ namespace Belsavel.Game.Mastery
 				itemMastery.MasteryProgress += masteryPoints;
 					
 				// A threshold of 0, as from NullItemMastery, levels up on any gain.
-				bool isReevelGained = itemMastery.MasteryProgress >= masteryThreshold;
+				bool isLevelGained = itemMastery.MasteryProgress >= masteryThreshold;
 				
-				if (isReevelGained) {
+				if (isLevelGained) {
 					itemMastery.MasteryLevel += 1;
 					itemMastery.MasteryProgress = 0;
 				}
@@ -190,7 +190,7 @@ namespace Belsavel.Game.Mastery
 					itemMastery.MasteryProgress
 				);
 
-				if (isReevelGained) {
+				if (isLevelGained) {
 					this.UserItemMasteryLevelGained (
 						itemId, 
 						masteryPoints, 

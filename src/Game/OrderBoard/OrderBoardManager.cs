@@ -47,7 +47,7 @@ namespace Belsavel.Game.OrderBoard
             /// Compared against differences of TimeUtils.UnixTime. _lastRequest is static, so this
             /// throttle applies across all observer instances.
             /// </summary>
-            private const long _timeout = 5L; // requests should not happen more frequently than this
+            private const long kTimeout = 5L; // requests should not happen more frequently than this
             private bool _blocking; // if blocking, show processing screen
             private static long _lastRequest;
 
@@ -57,13 +57,13 @@ namespace Belsavel.Game.OrderBoard
             }
 
             /// <summary>
-            /// Returns true only when a request was actually sent. A call made within _timeout of
+            /// Returns true only when a request was actually sent. A call made within kTimeout of
             /// the last sent request is dropped and does not queue.
             /// </summary>
             public static bool MakeRequest(bool blocking)
             {
                 var now = TimeUtils.UnixTime;
-                if (now - _lastRequest > _timeout)
+                if (now - _lastRequest > kTimeout)
                 {
                     StormAPI.Instance.PerformRequest(new OrderBoardUpdateTicketsMessage(blocking),
                         new OrderBoardApiRequestObserver(blocking));
@@ -524,13 +524,13 @@ namespace Belsavel.Game.OrderBoard
         {
             if (ShouldUpdateOrderBoardSlotList(gameContextData))
             {
-                var tmpSlotList = Singleton<OrderSlotList>.Instance.Slots;
-                if (tmpSlotList == null) return;
+                var slotMessages = Singleton<OrderSlotList>.Instance.Slots;
+                if (slotMessages == null) return;
                 
                 // Rebuilds every slot from the shared list. Stored loot rewards are kept by slot
                 // id.
                 _slotList = new List<AppOrderSlot>();
-                foreach (var slotMessage in tmpSlotList)
+                foreach (var slotMessage in slotMessages)
                 {
                     var slot = new AppOrderSlot(slotMessage, this);
                     _slotList.Add(slot);
@@ -754,20 +754,20 @@ namespace Belsavel.Game.OrderBoard
                 if (itemRequired.FulfilledCount >= itemRequired.RequiredCount) continue;
 
                 var recipeOutputList = Singleton<AppCraftList>.Instance.GetCraftsWithResult(itemRequired.ItemId);
-                recipeOutputList.RemoveAll(field => field.isHidden); // if hidden, do not take into account
+                recipeOutputList.RemoveAll(craft => craft.isHidden); // if hidden, do not take into account
                 if (recipeOutputList.Count == 0) continue;
 
-                var recipes = recipeOutputList[0];
+                var recipe = recipeOutputList[0];
 
                 var favorPointsToMake = 0;
-                foreach (var part in recipes.BaseCraft.parts)
+                foreach (var part in recipe.BaseCraft.parts)
                 {
                     var craftPart = ConstructablePartFactory.GetFactory().MakeConstructablePart(part.itemId, part.quantity);
-                    var cellBoardItem = AppItemList.Instance.LoadById(craftPart.PartId);
-                    favorPointsToMake += cellBoardItem.CellBoardItem.favorCost*craftPart.QuantityNeeded;
+                    var partItem = AppItemList.Instance.LoadById(craftPart.PartId);
+                    favorPointsToMake += partItem.CellBoardItem.favorCost*craftPart.QuantityNeeded;
                 }
 
-                var craftResultItemMessage = AppItemList.Instance.LoadById(recipes.BaseCraft.product.itemId);
+                var craftResultItemMessage = AppItemList.Instance.LoadById(recipe.BaseCraft.product.itemId);
                 if (craftResultItemMessage == null) continue;
 
                 // The ratio measures how many crafts the missing count needs. For example, 5
@@ -775,8 +775,8 @@ namespace Belsavel.Game.OrderBoard
                 // recipe's fertilizeCost, which is added only once. The product is truncated to
                 // int.
                 var missingRatio = (float) (itemRequired.RequiredCount - itemRequired.FulfilledCount)/
-                                   recipes.Yield;
-                totalFavorPoints += recipes.BaseCraft.fertilizeCost + (int) (missingRatio*favorPointsToMake);
+                                   recipe.Yield;
+                totalFavorPoints += recipe.BaseCraft.fertilizeCost + (int) (missingRatio*favorPointsToMake);
             }
 
             return totalFavorPoints;

@@ -112,9 +112,9 @@ namespace Belsavel.Game.Tutorials.Actions
 		/// Keeps only unlocked crafts and clones each one, so turning off selection for the other
 		/// crafts leaves the shared list untouched.
 		/// </summary>
-		private List<AppCraftMessage> MakeTutorialCraftList(CookingCellBehaviour _cookingBehaviour)
+		private List<AppCraftMessage> MakeTutorialCraftList(CookingCellBehaviour cookingBehaviour)
 		{
-			var appCraftList	= Singleton<ApplianceCraftList>.Instance.GetCraftListForApplianceType(_cookingBehaviour.GetApplianceType());
+			var appCraftList	= Singleton<ApplianceCraftList>.Instance.GetCraftListForApplianceType(cookingBehaviour.GetApplianceType());
 			var tutorialCraftList = new List<AppCraftMessage>();
 			
 			foreach (AppCraftMessage craft in appCraftList)

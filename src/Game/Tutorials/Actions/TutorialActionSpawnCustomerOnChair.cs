@@ -26,8 +26,8 @@ namespace Belsavel.Game.Tutorials.Actions
 
             // The loader fills this empty host object, and the callback below runs once the prefab
             // is ready.
-            var g = new GameObject("TutorialCustomer");
-            PrefabLoader.InstantiateOnObject(g, "tutorial_customer", (GameObject customerObject) => {
+            var customerHost = new GameObject("TutorialCustomer");
+            PrefabLoader.InstantiateOnObject(customerHost, "tutorial_customer", (GameObject customerObject) => {
 
                 var customer = customerObject.GetOrAddComponent<Customer>();
 

@@ -18,7 +18,7 @@ namespace Belsavel.Game.Tutorials.Actions
 		
 		public override void OnActionEnded ()
 		{
-			NPCSpawnPoint.StopPawning();
+			NPCSpawnPoint.StopSpawning();
 		}
 	}
 }

@@ -13,7 +13,7 @@ namespace Belsavel.Game.Tutorials.Actions
 
 		public override void OnActionStarted ()
 		{
-			NPCSpawnPoint.StopPawning();
+			NPCSpawnPoint.StopSpawning();
 		}
 		
 		public override void OnActionEnded ()
