@@ -116,7 +116,7 @@ namespace Belsavel.CellBoard
 		public Vector3? GetNearestFreePosition()
 		{
 			var free = BoardManager.Instance.FreeSlotPositions();
-			return free.Count == 0 ? (Vector3?)null : free.OrderBy(position => Vector3.Distance(position, transform.position)).First();
+			return free.Count == 0 ? null : free.OrderBy(position => Vector3.Distance(position, transform.position)).First();
 		}
 
 		private (int x, int y, int rotation) Place
@@ -226,10 +226,10 @@ namespace Belsavel.CellBoard
 		/// </summary>
 		public bool AddItem()
 		{
-			var item = AppItemList.Instance.LoadById(ItemId);
+			var itemMessage = AppItemList.Instance.LoadById(ItemId);
 			var fromStorage = BoardStorageManager.Instance.HasItem(ItemId);
 			if (IsPlacedInWorld() || !IsItemPlacementValid()
-				|| (!fromStorage && !Belsavel.Currency.CurrencyManager.Instance.SpendCurrency(item.GetCurrencyCost(), item.GetCurrencyType())))
+				|| (!fromStorage && !Belsavel.Currency.CurrencyManager.Instance.SpendCurrency(itemMessage.GetCurrencyCost(), itemMessage.GetCurrencyType())))
 			{
 				return false;
 			}

@@ -45,9 +45,9 @@ namespace Belsavel.Core {
 
 			// Rotation size scales with interp, so turning is fastest near the colour2 end.
 			if(up)
-				_lightRef.transform.Rotate((float)interp * 0.2f,(float)interp * 0.4f,(float)interp * 0.4f );
+				_lightRef.transform.Rotate(interp * 0.2f,interp * 0.4f,interp * 0.4f );
 			else 
-				_lightRef.transform.Rotate(-(float)interp * 0.2f,-(float)interp * 0.4f,-(float)interp * 0.4f );
+				_lightRef.transform.Rotate(-interp * 0.2f,-interp * 0.4f,-interp * 0.4f );
 
 		}	
 	}
