@@ -74,8 +74,7 @@ public class FastSimulationManager : Singleton<FastSimulationManager>
         {
             // Going to the background stores the time, and coming back simulates the gap since
             // then.
-            var now = TimeUtils.Now;
-            AppUserInfo.Instance.LastFastSimulationTime = now;
+            AppUserInfo.Instance.LastFastSimulationTime = TimeUtils.Now;
         }
     }
 
@@ -254,10 +253,6 @@ public class FastSimulationManager : Singleton<FastSimulationManager>
         if (serveTime <= 0)
             serveTime = 1.0f;
 
-        var cleanupTime = pathTimeToTable * 2f + waitTime + eatingTime;
-        if (cleanupTime <= 0)
-            cleanupTime = 1;
-        
         // People served is limited by both arrivals and table turnover. For example, with 3600 s
         // elapsed, spawn frequency 7, serve time 60 and 4 tables, the result is min(514, 240) =
         // 240.
@@ -265,7 +260,7 @@ public class FastSimulationManager : Singleton<FastSimulationManager>
 
         if (AppConstants.Instance.FastSimulationMultiplier > 0)
         {
-            maxPeopleServedBySpawn = (int)((float)maxPeopleServedBySpawn * AppConstants.Instance.FastSimulationMultiplier);
+            maxPeopleServedBySpawn = (int)(maxPeopleServedBySpawn * AppConstants.Instance.FastSimulationMultiplier);
         }
    
         var peopleServed = maxPeopleServedBySpawn;

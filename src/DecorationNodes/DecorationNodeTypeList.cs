@@ -14,7 +14,7 @@ namespace Belsavel.DecorationNodes {
 		{
 			if(Data == null || Data.data == null || string.IsNullOrEmpty(nodeType)) 
 				return null;
-			DecorationNodeTypeMessage msg = null;
+			DecorationNodeTypeMessage msg;
 			// A missing key or a zero total weight yields null, which also keeps the division
 			// below off a zero divisor.
 			if(Data.data.TryGetValue(nodeType, out msg) && msg.TotalWeight > 0) 
@@ -33,7 +33,7 @@ namespace Belsavel.DecorationNodes {
 					// Cumulative pick: weights 1, 3 give a total of 4, so a roll under 0.25 picks
 					// the first entry and a roll from 0.25 up to 1 picks the second. Zero-weight
 					// entries are never chosen.
-					if((float)(entry.weight + weightCount)/(float)msg.TotalWeight > rollAmount) 
+					if((float)(entry.weight + weightCount)/msg.TotalWeight > rollAmount) 
 					{
 						return entry.nodeId;
 					}

@@ -106,8 +106,8 @@ namespace Belsavel.Social {
             var scrutinySuccess = true;
             // At or above the cap nothing is accepted and false is returned.
             if (AppUserInfo.Instance.SocialPoint >= AppConstants.Instance.SocialPointsCap) {
-                var maxFBGames = new MessageViewController(AppSharedStrings.FailMessageTitle, AppSharedStrings.FBMaxQuickServe);
-                MessageViewController.Present(maxFBGames, ViewPresentation.Immediate);
+                var maxSocialPoints = new MessageViewController(AppSharedStrings.FailMessageTitle, AppSharedStrings.FBMaxQuickServe);
+                MessageViewController.Present(maxSocialPoints, ViewPresentation.Immediate);
                 return false;
             } else {
                 // Each selected gift is counted as one point here. Example: 95 points, cap 100, 8

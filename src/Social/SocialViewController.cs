@@ -42,7 +42,7 @@ namespace Belsavel.Social
 				return gifts;
 			}
 			var requests = new SocialRequestsCollectionDataSource();
-			return requests.GetElementsCount() > 0 ? (ISocialCollectionDataSource)requests : new SocialFriendsCollectionDataSource();
+			return requests.GetElementsCount() > 0 ? requests : new SocialFriendsCollectionDataSource();
 		}
 
 		public string ExecuteButtonText
