@@ -299,10 +299,10 @@ namespace Belsavel.Game
 				Singleton<AppStrings>.Instance.StringForKey("ANDROID:BACK_BUTTON:HEADER"),
 				Singleton<AppStrings>.Instance.StringForKey("ANDROID:BACK_BUTTON:BODY"),
 				"MessageDialog",
-				"Quit", null, new System.Action ( () =>
+				"Quit", null, () =>
 				{
 					Application.Quit();
-				}), null, true);
+				}, null, true);
 				
 			MessageViewController.Present(messageViewController, ViewPresentation.Immediate);
 		}
